@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty component; attaching it adds no behaviour.
+/// </summary>
+public class BuildSceneTool : MonoBehaviour
+{
+
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class GuideModeManager : MonoBehaviour
+{
+    public Transform[] BornPos;
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

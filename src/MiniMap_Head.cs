@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MiniMap_Head : MonoBehaviour
+{
+    public Image headIcon;
+    [HideInInspector]
+    public bool isFirst;
+}

@@ -1,0 +1,12 @@
+namespace Photon.Realtime
+{
+    public enum ServerConnection
+    {
+        /// <summary>
+        /// MasterServer is 0, the value an unset field holds.
+        /// </summary>
+        MasterServer,
+        GameServer,
+        NameServer
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members and holds no data.
+/// </summary>
+public class SkillLevelUpInfo
+{
+}

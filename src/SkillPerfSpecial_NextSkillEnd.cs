@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using SkillTrigger;
+using UnityEngine;
+
+/// <summary>
+/// 通過性技能下一招技能 結束
+/// </summary>
+public class SkillPerfSpecial_NextSkillEnd : SkillPerfBase
+{
+    public SkillPerfSpecial_NextSkillEnd(SubSkillBase subSkill) : base(subSkill)
+    {
+    }
+
+    /// <summary>
+    /// 技能發動結束
+    /// </summary>
+    /// <param name="FinishByHit"></param>
+    public override void SkillFinish(bool FinishByHit)
+    {
+        _subSkill.Notify.CleanUp();
+
+        int count = _subSkill.List != null ? _subSkill.List.Length : 0;
+        for (int i = 0; i < count; i++)
+        {
+            if (_subSkill.List[i].TriggerState != TriggerState.End)
+            {
+                _subSkill.List[i].End();
+            }
+        }
+
+        //下一招技能(吸印之陣)
+        if (_subSkill.NextSubSkill != null)
+        {
+            for (int i = 0; i < _subSkill.NextSubSkill.Length; i++)
+            {
+                // With no effect, the code falls back to the original StartPos, so a missing
+                // effect does not throw here.
+                SkillTarget sTarget = new SkillTarget(_subSkill.SkillTarget.StartEuler, _subSkill.Fx == null ? _subSkill.SkillTarget.StartPos : _subSkill.Fx.transform.position, "0", _subSkill.SkillTarget.TargetType, false);
+                _subSkill.NextSubSkill[i].SetSkillTarget(sTarget);
+                _subSkill.NextSubSkill[i].StartLogic(_subSkill.Ctrl.OwnerID);
+            }
+        }
+
+        _subSkill.RecycleGo();
+    }
+}

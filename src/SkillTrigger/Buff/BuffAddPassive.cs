@@ -1,0 +1,25 @@
+namespace SkillTrigger.Buff
+{
+    public class BuffAddPassive:BuffBase
+    {
+        public override void StartLogic()
+        {
+            base.StartLogic();
+            // Only the owning client sends the RPC to all, so the passive is added once per
+            // client. Finish removes it by the same id.
+            if (_owner.photonView.IsMine)
+            {
+                _owner.photonView.RPC("RPC_SetPassiveSkillIdList", Photon.Pun.RpcTarget.All, _buffValue.ToString());
+            }
+        }
+
+        public override void Finish()
+        {
+            if (_owner.photonView.IsMine)
+            {
+                _owner.photonView.RPC("RPC_RemovePassiveSkillById", Photon.Pun.RpcTarget.All, _buffValue.ToString());
+            }
+            base.Finish();
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+namespace SkillTrigger.Buff
+{
+    /// <summary>冲刺Buff</summary>
+    public class BuffSprint : BuffBase
+    {
+        public override void StartLogic()
+        {
+            float rushSpeed = _buffValue;
+            _owner.playerStateNum[(int) PlayerStateNumType.Sprint] = 1;
+            _owner.Base_RefreshState();
+            // Turns off collisions within layer 12 for the whole world while sprinting; Finish
+            // turns them back on even if another sprint or jump is active.
+            Physics.IgnoreLayerCollision(12, 12, true);
+            base.StartLogic();
+        }
+
+        public override void IntervalTrigger()
+        {
+            base.IntervalTrigger();
+            Vector3 dir = _owner.characterAni.transform.forward;
+            dir.y = 0;
+            // Movement follows the model's facing each frame, flattened to the ground.
+            Vector3 controllerDis = dir * Time.deltaTime * _buffValue;
+            _owner.characterController.Move(controllerDis);
+        }
+
+        public override void Finish()
+        {
+            if (_owner.playerStateNum[(int) PlayerStateNumType.Sprint] > 0)
+            {
+                _owner.playerStateNum[(int) PlayerStateNumType.Sprint] = 0;
+                _owner.Base_RefreshState();
+            }
+
+            Physics.IgnoreLayerCollision(12, 12, false);
+            base.Finish();
+        }
+    }
+}

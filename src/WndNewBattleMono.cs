@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Two stage buttons, each with name, label and description texts, plus back and help buttons.
+/// </summary>
+public class WndNewBattleMono : BaseMono
+{
+    public GameObject objBtn_1;
+    public Text txtBtn_Name_1_Language;
+    public Text txtBtn_1_Language;
+    public Text txtBtn_Desc_1_Language;
+
+    public GameObject objBtn_2;
+    public Text txtBtn_Name_2_Language;
+    public Text txtBtn_2_Language;
+    public Text txtBtn_Desc_2_Language;
+
+    public GameObject objBtn_Back;
+    public GameObject objBtn_Question;
+}
