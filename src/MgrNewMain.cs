@@ -7,6 +7,8 @@ public class MgrNewMain : MonoBehaviour
 {
     public WndNewMono wndMono;
     public static MgrNewMain instance = null;
+    // host:port of the game server (a setting of the start)
+    public static string ServerAddress = "203.0.113.14:9966";
 
     void Awake()
     {
@@ -88,7 +90,7 @@ public class MgrNewMain : MonoBehaviour
         headers["charset"] = "utf-8";
         headers.Add("SignatureVerify", CommonFunction.UserMd5(_signatureVerifyTime + CommonFunction.md5Sign));
         byte[] _body = Encoding.UTF8.GetBytes(JsonUtilityPlus.ToString(json));
-        string url = "http://203.0.113.14:9966/Offine/SetLeaderboard.ashx";
+        string url = "http://" + ServerAddress + "/Offine/SetLeaderboard.ashx";
         StartCoroutine(CommonFunction.Post(url, _body, headers, null));
     }
     // _dataType  1=昵称/2=固定货币/3=临时货币
@@ -143,7 +145,7 @@ public class MgrNewMain : MonoBehaviour
         headers["charset"] = "utf-8";
         headers.Add("SignatureVerify", CommonFunction.UserMd5(_signatureVerifyTime + CommonFunction.md5Sign));
         byte[] _body = Encoding.UTF8.GetBytes(JsonUtilityPlus.ToString(json));
-        string url = "http://203.0.113.14:9966/Offine/SetPlayerData.ashx";
+        string url = "http://" + ServerAddress + "/Offine/SetPlayerData.ashx";
         StartCoroutine(CommonFunction.Post(url, _body, headers, _ac));
     }
 
@@ -183,7 +185,7 @@ public class MgrNewMain : MonoBehaviour
         headers["charset"] = "utf-8";
         headers.Add("SignatureVerify", CommonFunction.UserMd5(_signatureVerifyTime + CommonFunction.md5Sign));
         byte[] _body = Encoding.UTF8.GetBytes(JsonUtilityPlus.ToString(json));
-        string url = "http://203.0.113.14:9966/Offine/GetPlayerData.ashx";
+        string url = "http://" + ServerAddress + "/Offine/GetPlayerData.ashx";
         StartCoroutine(CommonFunction.Post(url, _body, headers, _ac =>
         {
             if (_ac != "error")

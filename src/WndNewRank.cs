@@ -7,6 +7,8 @@ using UnityEngine;
 /// </summary>
 public class WndNewRank : BaseWndSingleton<WndNewRank, WndNewRankMono>
 {
+    // host:port of the leaderboard server (a setting of the start)
+    public static string LeaderboardAddress = "203.0.113.10:9966";
     List<WndNewRankItem> itemList;
     WndNewRankItem itemSelf;
 
@@ -68,7 +70,7 @@ public class WndNewRank : BaseWndSingleton<WndNewRank, WndNewRankMono>
         headers["charset"] = "utf-8";
         headers.Add("DeviceUniqueId", MgrGameDataLogin.DeviceUniqueId);
 
-        string url = "http://203.0.113.10:9966/Offine/GetLeaderboard.ashx";
+        string url = "http://" + LeaderboardAddress + "/Offine/GetLeaderboard.ashx";
         mono.StartCoroutine(CommonFunction.Post(url, null, headers, s =>
         {
             // The two error strings are skipped, and an empty list also leaves the view unchanged.
