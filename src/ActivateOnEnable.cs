@@ -1,4 +1,3 @@
-using MUI_TWEEN;
 using UnityEngine;
 
 public class ActivateOnEnable : MonoBehaviour

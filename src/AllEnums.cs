@@ -282,7 +282,7 @@ public enum ElementType
     Green = 6,
 }
 /// <summary>
-/// Each message is pinned from 100 to 126, so the range does not overlap ModeMsg, which starts at
+/// Each message is pinned from 100 to 131, so the range does not overlap ModeMsg, which starts at
 /// 401.
 /// </summary>
 public enum FightMsg
@@ -314,6 +314,11 @@ public enum FightMsg
     AddScoreToPlayer = 124,
     UseChargeSkill = 125,
     TestChangeWpon = 126,//测试换武器
+    StartExit = 127,
+    SkillLaunch = 128,
+    HitSet = 129,
+    DisableHit = 130,
+    ResetPosition2Begin = 131,
 }
 
 public enum FlyPerformanceType
@@ -598,6 +603,11 @@ public enum ModeMsg
     CountDownOver,
     GetDisConnectList,
     GameModeStateChange,
+    GuideGameOver,
+}
+public enum MyGameOverReason
+{
+    SpeedFalseCount,
 }
 public enum PassiveType
 {
@@ -661,6 +671,9 @@ public enum PlayerState
     Stun = 34, //眩晕
     ReflectDamage = 35, //反弹伤害
     HaulToPosition = 36, //拉移到指定点
+    ReduceHp = 37, //受到的伤害转为回血
+    ReduceHpReco = 38,
+    Move2 = 39, //不能移动时仍可被拉扯
 }
 
 
@@ -738,11 +751,6 @@ public enum SDKCommand
     IsWeiChatInstalled,
     RequestLogin,
 }
-public enum SI_TriggerType
-{
-    OnceEnter,
-    Continue
-}
 public enum SceneItemEvent
 {
     Ready,
@@ -772,10 +780,6 @@ public enum SceneItemType
     Trigger
 }
 
-public enum ShowUIType
-{
-    CrystalKey,
-}
 public enum SkillAniNumber
 {
     NONE,
@@ -785,7 +789,8 @@ public enum SkillAniNumber
     FOUR,
     FIVE,
     SIX,
-    JUMP
+    JUMP,
+    CHARGE
 }
 public enum SkillDamageType
 {
@@ -962,4 +967,8 @@ public enum TaskType
     /// 累计合成符文带
     /// </summary>
     CombineRuneSkillTotal = 13,
+}
+public enum WeChatErrCode
+{
+    ERR_OK = 0,
 }

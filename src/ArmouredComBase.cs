@@ -1,7 +1,6 @@
 using UnityEngine;
 using Photon.Pun;
 using CodeStage.AntiCheat.ObscuredTypes;
-using UnityEngine.UIElements;
 using System.Linq;
 using DG.Tweening;
 

@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 
-public class CommonFunction
+public static class CommonFunction
 {
     #region 组件操作
     /// <summary>
@@ -64,7 +64,7 @@ public class CommonFunction
     /// </summary>
     /// <param name="_taget">找到的控件</param>
     /// <param name="_content">赋值内容</param>
-    public static void SetText(Text _taget, string _content)
+    public static void SetText(this Text _taget, string _content)
     {
         if (_taget != null) _taget.text = _content;
     }
@@ -82,7 +82,7 @@ public class CommonFunction
     /// </summary>
     /// <param name="_obj">隐藏或者显示物体</param>
     /// <param name="_active">激活状态  默认为真</param>
-    public static void SetObjActive(GameObject _obj, bool _active = true)
+    public static void SetObjActive(this GameObject _obj, bool _active = true)
     {
         if (_obj != null) _obj.SetActive(_active);
     }

@@ -20,8 +20,8 @@ public class FightTaskManager
     {
         _notify = notify;
         _taskDic = new Dictionary<TaskType, List<FightTaskInfoBase>>();
-        _notify.add<FightTaskInfoBase>((ushort)NotifyCommand.note_Total_Fight_Task, CalculateFightTask);
-        _notify.add<FightTaskInfoBase[]>((ushort)NotifyCommand.note_Total_Fight_Tasks, CalculateFightTasks);
+        _notify.add<FightTaskInfoBase>((ushort)ModeMsg.CalculateFightTask, CalculateFightTask);
+        _notify.add<FightTaskInfoBase[]>((ushort)ModeMsg.CalculateFightTasks, CalculateFightTasks);
 
         _taskDic.Add(TaskType.KillTotal, new List<FightTaskInfoBase>());
         _taskDic.Add(TaskType.AssistToTal, new List<FightTaskInfoBase>());

@@ -1,7 +1,4 @@
-using BattlePB;
-using Photon;
 using Photon.Pun;
-using Protocol;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

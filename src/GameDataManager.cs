@@ -76,6 +76,11 @@ public class GameDataManager
         get { return GetInt(GameDataParamName.gameDataVIP, 0); }
         set { SetInt(GameDataParamName.gameDataVIP, value); }
     }
+    public enum VIP
+    {
+        _FALSE,
+        _TRUE
+    }
 
     /// <summary>
     /// VIP开始日期.
@@ -336,7 +341,7 @@ public class GameDataManager
     {
         get
         {
-            return (RoomType)GetInt(GameDataParamName.gameDataRoomType, (int)RoomType.Room_3);
+            return (RoomType)GetInt(GameDataParamName.gameDataRoomType, (int)RoomType.SoloRank);
         }
         set
         {

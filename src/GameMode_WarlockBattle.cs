@@ -3,7 +3,6 @@ using Photon.Pun;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using static ConstDefineGM2DS;
 
 /// <summary>
 /// 岩浆战
@@ -112,13 +111,13 @@ public class GameMode_WarlockBattle : GameModeBasic
 
     protected virtual void AddNotify()
     {
-        _notify.add((ushort)ENTER_NET_EVENT.ModeSetStartState, CheckPlanIndexByMaster);
-        _notify.add<string>((ushort)ENTER_NET_EVENT.PlayerDie, PlayerDie);
-        _notify.add<int, int>((ushort)ENTER_NET_EVENT.DropArea, DropArea);
-        _notify.add<int, int>((ushort)ENTER_NET_EVENT.ShowWarning, ShowWarning);
-        _notify.add((ushort)ENTER_NET_EVENT.CountDownOver, CountDownOver);
+        _notify.add((ushort)ModeMsg.CheckMaster, CheckPlanIndexByMaster);
+        _notify.add<string>((ushort)ModeMsg.PlayerDie, PlayerDie);
+        _notify.add<int, int>((ushort)ModeMsg.DropArea, DropArea);
+        _notify.add<int, int>((ushort)ModeMsg.ShowWarning, ShowWarning);
+        _notify.add((ushort)ModeMsg.CountDownOver, CountDownOver);
 
-        _notify.add<string>((ushort)ENTER_NET_EVENT.DisconnectPlayer, GetDisconnectList);
+        _notify.add<string>((ushort)ModeMsg.GetDisConnectList, GetDisconnectList);
 
         _warlockScene = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
     }
@@ -187,7 +186,7 @@ public class GameMode_WarlockBattle : GameModeBasic
             _planIndex = 0;
         }
 
-        if (_modeState == ModeState.Prepare && PlayerButtonEventReg.instance != null)
+        if (_modeState == ModeState.None && PlayerButtonEventReg.instance != null)
         {
             var back = PlayerButtonEventReg.instance.GetComponent<GraphicRaycaster>();
             back.enabled = false;
@@ -242,7 +241,7 @@ public class GameMode_WarlockBattle : GameModeBasic
 
     private void ShowCounDownTxt(int delta)
     {
-        if (_modeState == ModeState.Prepare && PlayerButtonEventReg.instance != null)
+        if (_modeState == ModeState.None && PlayerButtonEventReg.instance != null)
         {
             var back = PlayerButtonEventReg.instance.GetComponent<GraphicRaycaster>();
             back.enabled = false;
@@ -272,7 +271,7 @@ public class GameMode_WarlockBattle : GameModeBasic
         }
 
         // Only the master announces the end, once, while still in Prepare.
-        if (PhotonNetwork.IsMasterClient && CountDownSecond == 0 && _modeState == ModeState.Prepare)
+        if (PhotonNetwork.IsMasterClient && CountDownSecond == 0 && _modeState == ModeState.None)
         {
             LaunchManager.instance.photonView.RPC("RPC_CountDownOver", RpcTarget.All);
         }

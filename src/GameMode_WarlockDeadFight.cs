@@ -141,7 +141,7 @@ public class GameMode_WarlockDeadFight : GameMode_WarlockBattle
         {
             rank++;
             ppd.Rank = rank;
-            if (ppd.BaseCtrl.characterType == CHARACTER_TYPE.HUMAN)
+            if (ppd.BaseCtrl.characterType == CharacterType.Player)
             {
                 LaunchManager.instance.allPlayerDataList.Add(ppd);
             }

@@ -1,8 +1,6 @@
-using DarkTonic.MasterAudio;
 using Photon.Pun;
 using System.Collections;
 using UnityEngine;
-using static ConstDefineGM2DS;
 
 /// <summary>
 /// 岩浆指引
@@ -13,12 +11,12 @@ public class GameMode_WarlockGuide : GameMode_WarlockBattle
 	{
         // Only the countdown, death and guide-end events are registered; warnings and drops are
         // never registered in the tutorial.
-        _notify.add((ushort)ENTER_NET_EVENT.CountDownOver, CountDownOver);
-        _notify.add<string>((ushort)ENTER_NET_EVENT.PlayerDie, PlayerDie);
+        _notify.add((ushort)ModeMsg.CountDownOver, CountDownOver);
+        _notify.add<string>((ushort)ModeMsg.PlayerDie, PlayerDie);
         _warlockScene = MyGameMgr_Extensions_Normal.instance.GetComponent<WarLockScene>();
 
 
-        _notify.add((ushort)ENTER_NET_EVENT.GuideGameOver, GameOver);
+        _notify.add((ushort)ModeMsg.GuideGameOver, GameOver);
     }
     protected override void GameStart(object[] data)
     {

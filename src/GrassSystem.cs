@@ -1,5 +1,4 @@
 using UnityEngine;
-using BattlePB;
 public class GrassSystem : MonoBehaviour {
 
     public int GrassAreaNumber;

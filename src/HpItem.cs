@@ -51,7 +51,7 @@ public class HpItem : MonoBehaviour
         }
         // ClearData must release this same handler, or the notifier keeps a reference to a
         // destroyed panel.
-        _ctrl.Notify.add<bool>((ushort)Notifys.UseMoveSkill, MoveSkillCD);
+        _ctrl.Notify.add<bool>((ushort)FightMsg.UseMoveSkill, MoveSkillCD);
     }
 
     public void Active(bool active)
@@ -98,7 +98,7 @@ public class HpItem : MonoBehaviour
 
     public void ClearData()
     {
-        _ctrl.Notify.release<bool>((ushort)Notifys.UseMoveSkill, MoveSkillCD);
+        _ctrl.Notify.release<bool>((ushort)FightMsg.UseMoveSkill, MoveSkillCD);
         // Texts is moved back under this panel before Destroy, so it is destroyed along with the
         // panel.
         Texts.parent = _rectTrans;

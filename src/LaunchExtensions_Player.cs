@@ -1,8 +1,6 @@
-using com.ootii.Messages;
 using DG.Tweening;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Rendering.PostProcessing;
 using UnityEngine.UI;
 /// <summary>
 /// 玩家对象处理

@@ -256,7 +256,7 @@ public class LaunchManager : MonoBehaviourPunCallbacks {
             string ip = Network.player.ipAddress;
             JsonValue log = new JsonValue();
             log.Add("IpAddress", ip);
-            log.Add("Reason", (int)MyEnum.MyGameOverReason.SpeedFalseCount);
+            log.Add("Reason", (int)MyGameOverReason.SpeedFalseCount);
         }
     }
     public void CheckTime() {
@@ -1582,12 +1582,12 @@ public class LaunchManager : MonoBehaviourPunCallbacks {
 
     [PunRPC]
     private void RPC_ShowWarning(int lavaStateInt, int planIndex) {
-        GameModeManager.Instance.GameMode.Notify.broadcast((ushort)MyEnum.MyGameNotifyType.ShowLavaAtPlace, lavaStateInt, planIndex);
+        GameModeManager.Instance.GameMode.Notify.broadcast((ushort)ModeMsg.ShowWarning, lavaStateInt, planIndex);
     }
 
     [PunRPC]
     private void RPC_CountDownOver() {
-        GameModeManager.Instance.GameMode.Notify.broadcast((ushort)MyEnum.MyGameNotifyType.CountDownStart);
+        GameModeManager.Instance.GameMode.Notify.broadcast((ushort)ModeMsg.CountDownOver);
     }
 
     [PunRPC]

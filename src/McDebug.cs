@@ -160,7 +160,7 @@ public class McDebug : MonoBehaviour {
 				for(int i=0;i<BaseRefDataSingleton<RefSkillList>.Instance.refList.Count;i++)
 				{
 					// Only passive skills are listed.
-					if(BaseRefDataSingleton<RefSkillList>.Instance.refList[i].skillType==SkillTypeEnum.Passive)
+					if(BaseRefDataSingleton<RefSkillList>.Instance.refList[i].skillType==IO.Operations.MySkillType.PASSIVE)
 					ItemInfo=ItemInfo+BaseRefDataSingleton<RefSkillList>.Instance.refList[i].itemId+":"+0+";";
 				}
 				ItemInfo=ItemInfo.Remove(ItemInfo.Length-1);

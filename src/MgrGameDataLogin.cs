@@ -67,6 +67,7 @@ public class MgrGameDataLogin
     {
         if (MgrRefData.Instance == null)
             MgrRefData.Instance = new MgrRefData();
+        MgrRefData.Instance.Init();
 
         MgrMusic.Instance.Init();
 

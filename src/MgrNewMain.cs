@@ -27,6 +27,9 @@ public class MgrNewMain : MonoBehaviour
         {
             MgrGameDataLogin.Instance = new MgrGameDataLogin();
             MgrGameDataLogin.Instance.Init();
+            // The first step loads Task_List before StartCoroutine returns, so Login's new-player
+            // task list sees it; the other tables follow and refresh the lobby as they arrive.
+            StartCoroutine(MgrRefData.Instance.StartLoad());
             MgrGameDataLogin.Instance.Login(() =>
             {
                 //调用一次刷新UI

@@ -376,7 +376,7 @@ public class MyGameManager : MonoBehaviourPunCallbacks
     [PunRPC]
     void DropArea(int lavaStateInt, int index)
     {
-        GameModeManager.Instance.GameMode.Notify.broadcast((ushort)FuncDef.NewRevWarlockMode_LavaChange, lavaStateInt, index);
+        GameModeManager.Instance.GameMode.Notify.broadcast((ushort)ModeMsg.DropArea, lavaStateInt, index);
     }
 
     ///增加豆子的RPC函数。这里的内容通过豆豆的id判断实际的处理步骤。

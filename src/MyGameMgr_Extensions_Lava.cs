@@ -1,4 +1,3 @@
-using p2proomapi;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using p2proomapi;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using MOBA.Skill;
 using System;
 using System.Text;
 using UnityEngine;

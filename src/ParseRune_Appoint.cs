@@ -1,4 +1,3 @@
-using MOBA.Skill;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;

@@ -24,7 +24,7 @@ public class ParseRune_Area : ParseRuneBase
         // exactly one sub skill, and a Count of zero or less yields none.
         int performanceCount = 1;
 
-        if (areaPerf.Type == (int)AreaPerfType.Continuous)
+        if (areaPerf.Type == (int)AreaPerfType.MultiShot)
         {
             performanceCount = areaPerf.Count;
         }
@@ -33,7 +33,7 @@ public class ParseRune_Area : ParseRuneBase
         {
             // The SpiralFall flag is fixed at construction. ParseCollider also reads the same
             // type, so both must stay in step.
-            SubSkillBase subSkill = new SubSkill_Area(areaPerf.Type == (int)AreaPerfType.SpiralFall);
+            SubSkillBase subSkill = new SubSkill_Area(areaPerf.Type == (int)AreaPerfType.Continue);
 
             // Only the first cast keeps the plain skill id. Every later repeat shares the single
             // id with "_1" appended.
@@ -58,9 +58,9 @@ public class ParseRune_Area : ParseRuneBase
             // Repeats are staggered by index. Circular or square areas centred on the owner step
             // 0.4 s apart, and all others step 0.7 s apart; the third cast (i = 2) starts at 0.8 s
             // or 1.4 s.
-            if (area.AreaType == (int)AreaTarget.OnOwner)
+            if (area.AreaType == (int)AreaType.SelfArea)
             {
-                if (area.Type == (int)AreaType.Circular || area.Type == (int)AreaType.Square)
+                if (area.Type == (int)AreaActionType.Circle || area.Type == (int)AreaActionType.Square)
                 {
                     subSkill.SetStartParam(i * 0.4f);
                 }
@@ -125,7 +125,7 @@ public class ParseRune_Area : ParseRuneBase
 
         int empty = 0;
 
-        if (areaPerf.AreaType == (int)AreaTarget.OnOwner)
+        if (areaPerf.AreaType == (int)AreaType.SelfArea)
         {
             empty = 1;
         }
@@ -140,7 +140,7 @@ public class ParseRune_Area : ParseRuneBase
         // the position in PlayStartFx.
         int empty = 0;
 
-        if (area.AreaType == (int)AreaTarget.OnOwner)
+        if (area.AreaType == (int)AreaType.SelfArea)
         {
             empty = 1;
         }
@@ -290,7 +290,7 @@ public class ParseRune_Area : ParseRuneBase
     {
         // Reads SpiralFall from the parent's performance data, not from the child's own areaPerf
         // built below.
-        SubSkillBase chainSkill = new SubSkill_Area(((parentDt.PerformanceData as AreaPerformanceRune).Type == (int)AreaPerfType.SpiralFall));
+        SubSkillBase chainSkill = new SubSkill_Area(((parentDt.PerformanceData as AreaPerformanceRune).Type == (int)AreaPerfType.Continue));
 
         ElementRuneData erd = new ElementRuneData(
             0,
@@ -394,13 +394,13 @@ public class ParseRune_Area : ParseRuneBase
         stringBuilder.Append("CheckCollider(103, , , , , ");
         stringBuilder.Append("2");
         stringBuilder.Append(",");
-        stringBuilder.Append((int)CheckLayer.Player + "|" + (int)CheckLayer.Wall);
+        stringBuilder.Append(LayerManager.LAYER_PLAYER + "|" + LayerManager.LAYER_WALL);
         stringBuilder.Append(",");
         stringBuilder.Append(dt.RuneFxData.SkillTarget);
         stringBuilder.Append(",");
         // SpiralFall uses 0.3 where every other type uses 999, and its last argument is 0 instead
         // of 1. The two branches must change together.
-        if (areaPerf.Type == (int)AreaPerfType.SpiralFall)
+        if (areaPerf.Type == (int)AreaPerfType.Continue)
         {
             stringBuilder.Append("0.3");
         }
@@ -411,7 +411,7 @@ public class ParseRune_Area : ParseRuneBase
         stringBuilder.Append(",");
         stringBuilder.Append(area.StartTime);
         stringBuilder.Append(",");
-        if (areaPerf.Type == (int)AreaPerfType.SpiralFall)
+        if (areaPerf.Type == (int)AreaPerfType.Continue)
         {
             stringBuilder.Append("0");
         }

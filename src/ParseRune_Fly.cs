@@ -32,7 +32,7 @@ public class ParseRune_Fly : ParseRuneBase
 
         int performanceCount = 1;
 
-        if (flyPerfDt.Type == (int)FlyPerfType.Continuous)
+        if (flyPerfDt.Type == (int)FlyPerformanceType.MultiShot)
         {
             performanceCount = flyPerfDt.Count;
         }
@@ -95,7 +95,7 @@ public class ParseRune_Fly : ParseRuneBase
 
 
                 // parse curve
-                if (flyDt.Type== (int)FlyType.Wriggle)
+                if (flyDt.Type== (int)FlyType.Curve)
                 {
                     // This lookup key concatenates the RuneSkillData object itself, not its
                     // SkillId, so the key depends on that object's ToString. The
@@ -153,7 +153,7 @@ public class ParseRune_Fly : ParseRuneBase
     /// </summary>
     private void ParsePerformance(RuneSkillData runeSkillData, FlyPerformanceRuneData flyPerf, SubSkillBase subSkill)
     {
-        if (flyPerf.Type == (int)FlyPerfType.Division)
+        if (flyPerf.Type == (int)FlyPerformanceType.Division)
         {
             subSkill.SkillPerf = new SkillPerfFlyDivision(subSkill);
             // Unlike the other branches, the Division id has no owner-id prefix.
@@ -161,13 +161,13 @@ public class ParseRune_Fly : ParseRuneBase
                      flyPerf.Count, flyPerf.Frequency, runeSkillData);
 
         }
-        else if (flyPerf.Type == (int)FlyPerfType.Chain)
+        else if (flyPerf.Type == (int)FlyPerformanceType.Chain)
         {
             subSkill.SkillPerf = new SkillPerfFlyChain(subSkill);
             Chain(subSkill, _ownerId + runeSkillData.SkillId + "_0_1", 
                   flyPerf.Frequency, runeSkillData);
         }
-        else if (flyPerf.Type == (int)FlyPerfType.Dart)
+        else if (flyPerf.Type == (int)FlyPerformanceType.Dart)
         {
             subSkill.SkillPerf = new SkillPerfFlyDart(subSkill);
             Dart(subSkill, _ownerId + runeSkillData.SkillId + "_0_1", runeSkillData);
@@ -316,7 +316,7 @@ public class ParseRune_Fly : ParseRuneBase
         string position = dt.RuneFxData.Position;
 
         // Snake shots ignore the configured position and use a fixed offset.
-        if (flyDt.Type == (int)FlyType.Snake)
+        if (flyDt.Type == (int)FlyType.SLine)
         {
             position = "3|0|3";
         }
@@ -366,7 +366,7 @@ public class ParseRune_Fly : ParseRuneBase
         ParseCollider(subSkillStrBuilder, runeSkillData);
 
         // Both branches write the same dart hit line.
-        if (flyDt.Type == (int)FlyType.Snake || flyDt.Type == (int)FlyType.Dart)
+        if (flyDt.Type == (int)FlyType.SLine || flyDt.Type == (int)FlyType.Follow)
         {
             ParseDartHitTarget(subSkillStrBuilder, runeSkillData);
         }
@@ -399,7 +399,7 @@ public class ParseRune_Fly : ParseRuneBase
         // Returns at 1.5x speed. With speed 10 it writes 15, and the 99999 distance does not end
         // the flight before it returns.
         stringBuilder.Append("PlayDarkBackFly(103, , , , , ");
-        stringBuilder.Append((int)FlyType.Dart);
+        stringBuilder.Append((int)FlyType.Follow);
         stringBuilder.Append(",");
         stringBuilder.Append(dt.Speed * 1.5f);
         stringBuilder.Append(",");
@@ -416,7 +416,7 @@ public class ParseRune_Fly : ParseRuneBase
         stringBuilder.Append("CheckCollider(103, , , , , ");
         stringBuilder.Append("1");
         stringBuilder.Append(",");
-        stringBuilder.Append((int)CheckLayer.Player + "|" + (int)CheckLayer.Wall);
+        stringBuilder.Append(LayerManager.LAYER_PLAYER + "|" + LayerManager.LAYER_WALL);
         stringBuilder.Append(",");
         stringBuilder.Append(dt.RuneFxData.SkillTarget);
         stringBuilder.Append(",");
@@ -447,11 +447,11 @@ public class ParseRune_Fly : ParseRuneBase
         stringBuilder.Append(",");
         // Chain and division follow-ups use their own speeds. Distance always comes from flyDt,
         // not from dt.Distance.
-        if (flyPerfDt.Type == (int)FlyPerfType.Chain)
+        if (flyPerfDt.Type == (int)FlyPerformanceType.Chain)
         {
             stringBuilder.Append(flyDt.ChainSpeed);
         }
-        else if (flyPerfDt.Type == (int)FlyPerfType.Division)
+        else if (flyPerfDt.Type == (int)FlyPerformanceType.Division)
         {
             stringBuilder.Append(flyDt.DivisionSpeed);
         }
@@ -484,21 +484,21 @@ public class ParseRune_Fly : ParseRuneBase
             stringBuilder.Append(dt.Distance);
             stringBuilder.Append(", , , ");
         }
-        else if (flyDt.Type == (int)FlyType.Wriggle)
+        else if (flyDt.Type == (int)FlyType.Curve)
         {
             stringBuilder.Append(dt.Speed);
             stringBuilder.Append(",");
             stringBuilder.Append(dt.Distance);
             stringBuilder.Append(", , , ");
         }
-        else if (flyDt.Type == (int)FlyType.Dart)
+        else if (flyDt.Type == (int)FlyType.Follow)
         {
             stringBuilder.Append(dt.Speed);
             stringBuilder.Append(",");
             stringBuilder.Append(dt.Distance);
             stringBuilder.Append(", , , ");
         }
-        else if (flyDt.Type == (int)FlyType.Division)
+        else if (flyDt.Type == (int)FlyType.Multiple)
         {
             stringBuilder.Append(dt.Speed);
             stringBuilder.Append(",");
@@ -507,7 +507,7 @@ public class ParseRune_Fly : ParseRuneBase
             stringBuilder.Append(flyDt.Count);
             stringBuilder.Append(", , ");
         }
-		else if(flyDt.Type == (int)FlyType.Snake)
+		else if(flyDt.Type == (int)FlyType.SLine)
 		{
 			stringBuilder.Append(dt.Speed);
 			stringBuilder.Append(",");

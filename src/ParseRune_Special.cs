@@ -366,6 +366,29 @@ public override SkillMain GetSkillMain(string ownerId ,RuneSkillData runeSkillDa
 	protected override void ParseStartFx(StringBuilder strBuilder ,RuneSkillData dt ) {
 		
 	}
+
+	/// <summary>
+	/// The recipes above write their own action and collider lines, so these add none; the string
+	/// form keeps the layout of the other builders.
+	/// </summary>
+	public override string GetSubSkillString(RuneSkillData runeSkillData ,int index ,int shotCount = 1) {
+		StringBuilder strBuilder = new StringBuilder();
+		if (index == 0) {
+			ParseAnimation(strBuilder ,runeSkillData.RuneFxData ,shotCount);
+			ParseSound(strBuilder ,runeSkillData.RuneFxData ,1);
+		}
+		ParseStartFx(strBuilder ,runeSkillData);
+		ParseAction(strBuilder ,runeSkillData);
+		ParseCollider(strBuilder ,runeSkillData);
+		ParseHitTarget(strBuilder ,runeSkillData);
+		return strBuilder.ToString();
+	}
+
+	protected override void ParseAction(StringBuilder strBuilder ,RuneSkillData dt ) {
+	}
+
+	protected override void ParseCollider(StringBuilder strBuilder ,RuneSkillData dt ) {
+	}
 #region 仿星模式
 
 		/// <summary>

@@ -43,7 +43,7 @@ public class PhotonReceive : MonoBehaviourPun
             skillTarget.TargetId = targetId;
             skillTarget.TargetType = targetType;
             skillTarget.PressTime = pressTime;
-            _notify.broadcast(NetState.RPC_UseSkill, skillId, skillTarget, skillStep);
+            _notify.broadcast((ushort)FightMsg.UseSkill, skillId, skillTarget, skillStep);
         }
     }
 
@@ -59,7 +59,7 @@ public class PhotonReceive : MonoBehaviourPun
             skillTarget.TargetType = targetType;
             skillTarget.PressTime = pressTime;
             // Charge skill events carry no skill id or step, only the target.
-            _notify.broadcast(NetState.RPC_UseChargeSkill, skillTarget);
+            _notify.broadcast((ushort)FightMsg.UseChargeSkill, skillTarget);
         }
     }
 
@@ -74,7 +74,7 @@ public class PhotonReceive : MonoBehaviourPun
             skillTarget.TargetId = targetId;
             skillTarget.TargetType = targetType;
             // This RPC sends no press time, so PressTime stays at its default of 0.
-            _notify.broadcast(NetState.RPC_UseSkillNoConditon, skillId, skillTarget, skillStep);
+            _notify.broadcast((ushort)FightMsg.UseSkillNoCondition, skillId, skillTarget, skillStep);
         }
     }        
 
@@ -88,7 +88,7 @@ public class PhotonReceive : MonoBehaviourPun
             skillTarget.RelativeEuler = true;
             skillTarget.TargetId = targetId;
             skillTarget.TargetType = targetType;
-            _notify.broadcast(NetState.RPC_UsePassiveSkill, skillId,skillTarget);
+            _notify.broadcast((ushort)FightMsg.UsePassiveSkill, skillId,skillTarget);
         }
     }
 
@@ -98,7 +98,7 @@ public class PhotonReceive : MonoBehaviourPun
         if (_notify != null) {
             // Stop requests forward only the skill id; listeners decide which running instance it
             // matches.
-            _notify.broadcast(NetState.RPC_StopSkill, skillId);
+            _notify.broadcast((ushort)FightMsg.StopSkill, skillId);
         }
     }
 
@@ -111,7 +111,7 @@ public class PhotonReceive : MonoBehaviourPun
         if (_notify != null) {
             // The array is forwarded as one argument, so listeners index it by the slot order
             // given above.
-            _notify.broadcast(NetState.RPC_SyncTestSkill, skillIds);
+            _notify.broadcast((ushort)FightMsg.SyncTestSkill, skillIds);
         }
     }
 
@@ -124,7 +124,7 @@ public class PhotonReceive : MonoBehaviourPun
         if (_notify != null)
         {
             // The weapon ids array is passed on as received, with no check on its length.
-            _notify.broadcast(NetState.RPC_ChangeWpon, wponId);
+            _notify.broadcast((ushort)FightMsg.TestChangeWpon, wponId);
         }
     }
 
@@ -134,7 +134,7 @@ public class PhotonReceive : MonoBehaviourPun
         if (_notify != null) {
             // Only a name and position are sent; each client builds the slowing zone from these
             // values.
-            _notify.broadcast(NetState.RPC_CreateSpeedDownArea, name, pos);
+            _notify.broadcast((ushort)FightMsg.CreateSpeedDownArea, name, pos);
         }
     }
             
@@ -143,7 +143,7 @@ public class PhotonReceive : MonoBehaviourPun
         if (_notify != null) {
             // Listeners receive the score array as is, so any meaning of its layout depends on the
             // sender.
-            _notify.broadcast(NetState.RPC_AddScoreToPlayer, scoreArray);            
+            _notify.broadcast((ushort)FightMsg.AddScoreToPlayer, scoreArray);            
         }
     }
 }

@@ -1,6 +1,4 @@
 using UnityEngine;
-using MOBA.RunTime.Skill;
-using MOBA.framework;
 
 /// <summary>
 /// Exposes its Transform through get_transform for code that uses the ITransform interface.
@@ -10,6 +8,12 @@ public class PlayerAbs : MonoBehaviour,IPlayer,ITransform{
     {
         get {
             return transform;
+        }
+    }
+    public int Id
+    {
+        get {
+            return GetInstanceID();
         }
     }
 }

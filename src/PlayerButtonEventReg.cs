@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Photon.Pun;
 using DG.Tweening;
-using Game.Manager;
+using IO.Operations;
 
 public class PlayerButtonEventReg : MonoBehaviour
 {
@@ -89,8 +89,8 @@ public class PlayerButtonEventReg : MonoBehaviour
 
         // The handler is released before it is added, so calling Init more than once leaves a
         // single RefreshUICd subscription rather than stacking duplicates.
-        PlayerCtrl.LocalPlayerInstance.Notify.release((ushort)(PlayerEvent.UpdateUI), new Callback<string, float>(RefreshUICd));
-        PlayerCtrl.LocalPlayerInstance.Notify.add((ushort)(PlayerEvent.UpdateUI), new Callback<string, float>(RefreshUICd));
+        PlayerCtrl.LocalPlayerInstance.Notify.release((ushort)(FightMsg.RefreshCd), new Callback<string, float>(RefreshUICd));
+        PlayerCtrl.LocalPlayerInstance.Notify.add((ushort)(FightMsg.RefreshCd), new Callback<string, float>(RefreshUICd));
 
 
         //“移动”的操纵杆(带方向)
@@ -386,7 +386,7 @@ public class PlayerButtonEventReg : MonoBehaviour
     /// </summary>
     /// <param name="isSilence"></param>
     /// <param name="ignoreSkillID">需要忽略的符文ID</param>
-    public void SilenceAllRuneSkill(bool isSilence, string ignoreSkillID = "")
+    public void SilenceAllRuneSkill(bool isSilence = false, string ignoreSkillID = "")
     {
         inSilence = isSilence;
         if (myPlayerCtrl.OwnerID == PlayerCtrl.LocalPlayerInstance.OwnerID)

@@ -532,7 +532,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
                 characterController.Move(movementDir);
             }
         }
-        else if (!this.isRobot && photonView.IsMine && CanMove && InitDown && characterController.enabled && playerStateNum[(int)PlayerState.Fingon] == 0)
+        else if (!this.isRobot && photonView.IsMine && CanMove && InitDown && characterController.enabled && playerStateNum[(int)PlayerState.Jump] == 0)
         {
             Vector3 movementDir = Vector3.down * Gravity * Time.deltaTime;
             characterController.Move(movementDir);
@@ -565,7 +565,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
     }
     bool IsGround()
     {
-        if (playerStateNum[(int)PlayerState.Fly] != 0)
+        if (playerStateNum[(int)PlayerState.Jump] != 0)
         {
             return true;
         }
@@ -610,7 +610,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
                 lastDir = direction;
                 WalkingDir_T.rotation = Quaternion.LookRotation(new Vector3(direction.x, 0, direction.y)) * Quaternion.Euler(0, Camera.main.transform.eulerAngles.y, 0);
             }
-            if (playerStateNum[(int)PlayerState.Stop] == 0)
+            if (playerStateNum[(int)PlayerState.STOP] == 0)
             {
                 Vector3 movementDir = WalkingDir_T.forward * Time.deltaTime * MoveSpeed;
                 characterController.Move(movementDir);
@@ -633,7 +633,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
                 }
 
             }
-            if (playerStateNum[(int)PlayerState.Stop] == 0)
+            if (playerStateNum[(int)PlayerState.STOP] == 0)
             {
                 Vector3 movementDir = WalkingDir_T.forward * Time.deltaTime * MoveSpeed;
                 characterController.Move(movementDir);
@@ -658,7 +658,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
                 lastDir = lookAtV3;
                 this.WalkingDir_T.rotation = Quaternion.LookRotation(new Vector3(lookAtV3.x, 0, lookAtV3.y)) * Quaternion.Euler(0, Camera.main.transform.eulerAngles.y, 0);
             }
-            if (playerStateNum[(int)PlayerState.Stop] == 0)
+            if (playerStateNum[(int)PlayerState.STOP] == 0)
             {
                 Vector3 movementDir = WalkingDir_T.forward * Time.deltaTime * MoveSpeed;
                 characterController.Move(movementDir);
@@ -673,7 +673,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
             }
             characterAni.transform.rotation = Quaternion.Lerp(characterAni.transform.rotation, this.WalkingDir_T.rotation, 0.1f);
 
-            if (playerStateNum[(int)PlayerState.Stop] == 0)
+            if (playerStateNum[(int)PlayerState.STOP] == 0)
             {
                 Vector3 movementDir = WalkingDir_T.forward * Time.deltaTime * MoveSpeed;
                 if (this.characterController.enabled)
@@ -1065,7 +1065,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
         FullPowerFx.transform.localPosition = Vector3.zero;
         FullPowerFx.SetActive(false);
 
-        if (LocalPlayerInstance != this || _wponComponent.WponData.WponType == (int)WeaponType.Melee)
+        if (LocalPlayerInstance != this || _wponComponent.WponData.WponType == (int)WponType.Circle)
         {
             _castFx = new GameObject("Cast");
             _castFx.transform.SetParent(bulletShotPoint_T);
@@ -1489,7 +1489,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
         }
     }
 
-    public override void OnDamage(ObscuredInt damage, string shoterID, List<SkillEffect> skillEffectList, int __skillId, Transform shoter_T = null, float thrust = 0f)
+    public override void OnDamage(ObscuredInt damage, string shoterID, List<SkillEffect> skillEffectList = null, int __skillId = 0, Transform shoter_T = null, float thrust = 0f)
     {
         if (GameModeManager.Instance.GameMode.ModeState1 == GameModeBase.ModeState.End)
         {
@@ -1630,7 +1630,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
         }
     }
 
-    public override void CreateOneHitEffect(Vector3 pos, HitPoolType hpType, string fromplayerID)
+    public override void CreateOneHitEffect(Vector3 pos, HitPoolType hpType, string fromplayerID = null)
     {
         if (playerStateNum[(int)PlayerState.Invincible] > 0)
         {
@@ -1921,7 +1921,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
         return null;
     }
 
-    public void DestroyBullet(int skillid, long tempid, int hittimes)
+    public void DestroyBullet(int skillid, long tempid, int hittimes = 0)
     {
         if (bulletDic.ContainsKey(skillid))
         {
@@ -2210,7 +2210,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
             }
         }
 
-        if (_b && playerStateNum[(int)PlayerState.Flowering] > 0)
+        if (_b && playerStateNum[(int)PlayerState.HideSkin] > 0)
         {
             return;
         }
@@ -3462,7 +3462,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
         }
         else
         {
-            if (playerStateNum[(int)PlayerState.Slow] > 0)
+            if (playerStateNum[(int)PlayerState.EffectSeftDeceleration] > 0)
             {
                 characterAni.speed = 0.6f;
             }

@@ -71,11 +71,11 @@ public class RefSkillList : BaseRefDataSingleton<RefSkillList>
             {
                 continue;
             }
-            if (refSkill.skillType != MySkillType.SKILL)
+            if (refSkill.skillType != MySkillType.ACTIVE)
             {
                 continue;
             }
-            if ((_skillTag == SkillTag.NONE) || (refSkill.skillTag.Contains(_skillTag.ToString())))
+            if ((_skillTag == SkillTag.All) || (refSkill.skillTag.Contains(_skillTag.ToString())))
             {
                 // SortNum is written onto the shared table entry, so every caller sees the latest
                 // value.
@@ -107,7 +107,7 @@ public class RefSkillList : BaseRefDataSingleton<RefSkillList>
             {
                 continue;
             }
-            if (refSkill.skillType != MySkillType.SKILL)
+            if (refSkill.skillType != MySkillType.ACTIVE)
             {
                 continue;
             }
@@ -144,7 +144,7 @@ public class RefSkillList : BaseRefDataSingleton<RefSkillList>
             }
             if (refSkill.skillType == _skillType)
             {
-                if (_skillType == MySkillType.SKILL)
+                if (_skillType == MySkillType.ACTIVE)
                 {
                     list.Add(refSkill);
                 }

@@ -968,7 +968,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
                 
             }
         }
-        else if (targetType == SkillTargetEnum.Boss)
+        else if (targetType == SkillTargetEnum.Enemy)
         {
             for (int i = 0; i < len; i++)
             {

@@ -21,7 +21,7 @@ public class SearchSystem : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		fromPC.Notify.add<float>(ChannelDefine.CD_SEARCH_START, SearchImmediatly);
+		fromPC.Notify.add<float>((ushort)FightMsg.SearchEnemy, SearchImmediatly);
 	}
 
 	void SearchImmediatly(float dis)
@@ -61,7 +61,7 @@ public class SearchSystem : MonoBehaviour
 				if (tarPlayer != null &&
 					tarPlayer != PlayerCtrl.LocalPlayerInstance &&
 					tarPlayer.Health > 0 &&
-					(tarPlayer.playerStateNum[(int)SkillTrigger.StateType.Stealthing] == 0) &&
+					(tarPlayer.playerStateNum[(int)PlayerState.Invisible] == 0) &&
 					PlayerCtrl.LocalPlayerInstance.SideID != tarPlayer.SideID)
 				{
 					var playerPos = fromPC.transform.position - tarPlayer.transform.position;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using LitJson;
-using Utility;
 using Beebyte.Obfuscator;
 
 public class SignatureVerify

@@ -31,7 +31,7 @@ public class SingleGrassSystem : MonoBehaviour
 					player.InGrass = true;
                     // Raises the InGrassOrLava condition with this grass's position, so passive
                     // items keyed to that condition can trigger.
-                    GameModeManager.Instance.GameMode.Notify.broadcast(ChannelDefine.OnConditionTriggered, SkillTrigger.ConditionType.InGrassOrLava, new PassiveItemParam(null, new SkillTarget(Vector3.zero, transform.position, player.OwnerID), "0", player.OwnerID));
+                    GameModeManager.Instance.GameMode.Notify.broadcast((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.InGrassOrLava, new PassiveItemParam(null, new SkillTarget(Vector3.zero, transform.position, player.OwnerID), "0", player.OwnerID));
 				}
 			}
 		}
@@ -51,7 +51,7 @@ public class SingleGrassSystem : MonoBehaviour
 					player.InGrass = false;
 					// Exit removes the condition on the player's own channel, while entry
 					// broadcasts on the game mode's channel.
-					player.Notify.broadcast(ChannelDefine.RemoveCondition, SkillTrigger.ConditionType.InGrassOrLava, false);
+					player.Notify.broadcast((ushort)FightMsg.CancelPassive, SkillTrigger.ConditionType.InGrassOrLava, false);
 				}
 			}
 		}

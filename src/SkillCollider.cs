@@ -115,7 +115,7 @@ public class SkillCollider : MonoBehaviour
     protected virtual bool OnHitPlayer(Collider other)
     {
         CharacterBaseCtrl tempCtrl = null;
-        if (other.gameObject.layer == (int)PhysicsLayer.PLAYER)
+        if (other.gameObject.layer == LayerManager.LAYER_PLAYER)
         {
             tempCtrl = other.gameObject.GetComponent<CharacterBaseCtrl>();
             if (tempCtrl != null)
@@ -159,6 +159,6 @@ public class SkillCollider : MonoBehaviour
 			FollowTarget.instance.AtkShake(_mainSkillId,FollowTarget.SkillShakeType.Hit);
 		}
 
-        _notify.broadcast<Collider,Vector3>((ushort)GamePlay.NotifyMsg.SkillCollider_Hit, other, closetPoint);
+        _notify.broadcast<Collider,Vector3>((ushort)FightMsg.HitBroadcast, other, closetPoint);
     }
 }

@@ -23,9 +23,9 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
     public override void Init(CharacterBaseCtrl ctrl, string[] skillIds)
     {
         base.Init(ctrl, skillIds);
-        ctrl.Notify.add<string, float>((ushort)GamePlay.NotifyMsg.SubSkillPassiveCallBack_Script, RefreshCd);
-        ctrl.Notify.add<SkillTrigger.ConditionType, bool>((ushort)GamePlay.NotifyMsg.SubLogicPassiveEnd_Script, CancelPassive);
-        ctrl.Notify.add<SkillEffectType, bool>((ushort)GamePlay.NotifyMsg.SubLogicPassiveEndByBuffType_Script, CancelPassiveByBuffType);
+        ctrl.Notify.add<string, float>((ushort)FightMsg.RefreshCd, RefreshCd);
+        ctrl.Notify.add<SkillTrigger.ConditionType, bool>((ushort)FightMsg.CancelPassive, CancelPassive);
+        ctrl.Notify.add<SkillEffectType, bool>((ushort)FightMsg.CancelPassiveByBuffType, CancelPassiveByBuffType);
     }
     /// <summary>
     /// Local-player cast path. It checks cooldown first and starts cooldown before the cast, so a
@@ -48,7 +48,7 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
         // Only the skill in slot 1 puts the character into the no-move state.
         if (tmpSkillItem == Skills[1])
         {
-            _ctrl.Notify.broadcast<bool>((ushort)GamePlay.NotifyMsg.NoMoveSkillState_Script, true);
+            _ctrl.Notify.broadcast<bool>((ushort)FightMsg.UseMoveSkill, true);
         }
         if (tmpSkillItem is SkillEntity)
         {
@@ -64,18 +64,18 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
             }
             //符文技能完成任务
             FightTaskInfoBase taskInfo = new FightTaskInfoBase(TaskType.UseRuneSkillOneGame, tmpSkillItem.RuneskillData.ElementData.Type, 10);
-            GameModeManager.Instance.GameMode.Notify.broadcast<FightTaskInfoBase>((ushort)GamePlay.NotifyMsg.GameMode_FinishNormalTask, taskInfo);
+            GameModeManager.Instance.GameMode.Notify.broadcast<FightTaskInfoBase>((ushort)ModeMsg.CalculateFightTask, taskInfo);
             _curSkillTarget = skillTarget;
             if (tmpSkillItem.RuneskillData.SkillType == RuneSkillType.Ball)
             {
                 // Ball-type skills fire an extra UseSkillBall passive check ahead of the generic
                 // UseSkill one.
-                GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)GamePlay.NotifyMsg.SubSkillPassiveCheck_Script, SkillTrigger.ConditionType.UseSkillBall, new PassiveItemParam(null, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Self), "0", _ctrl.OwnerID));
+                GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.UseSkillBall, new PassiveItemParam(null, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Self), "0", _ctrl.OwnerID));
             }
             //使用技能时联动被动
-            GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)GamePlay.NotifyMsg.SubSkillPassiveCheck_Script, SkillTrigger.ConditionType.UseSkill, new PassiveItemParam(null, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Self), "0", _ctrl.OwnerID));
+            GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.UseSkill, new PassiveItemParam(null, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Self), "0", _ctrl.OwnerID));
            //攻击时联动被动
-            GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)GamePlay.NotifyMsg.SubSkillPassiveCheck_Script, SkillTrigger.ConditionType.UseSkillCount, new PassiveItemParam(new string[] { "1" }, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Enemy), "0", _ctrl.OwnerID));
+            GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.UseSkillCount, new PassiveItemParam(new string[] { "1" }, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Enemy), "0", _ctrl.OwnerID));
         }
         // The step was set before the cast. CheckStep runs after it, so it sees the step used for
         // this cast.
@@ -276,8 +276,8 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
     public override void Clear()
     {
         base.Clear();
-        _ctrl.Notify.release<string, float>((ushort)GamePlay.NotifyMsg.SubSkillPassiveCallBack_Script, RefreshCd);
-        _ctrl.Notify.release<SkillTrigger.ConditionType, bool>((ushort)GamePlay.NotifyMsg.SubLogicPassiveEnd_Script, CancelPassive);
-        _ctrl.Notify.release<SkillEffectType, bool>((ushort)GamePlay.NotifyMsg.SubLogicPassiveEndByBuffType_Script, CancelPassiveByBuffType);
+        _ctrl.Notify.release<string, float>((ushort)FightMsg.RefreshCd, RefreshCd);
+        _ctrl.Notify.release<SkillTrigger.ConditionType, bool>((ushort)FightMsg.CancelPassive, CancelPassive);
+        _ctrl.Notify.release<SkillEffectType, bool>((ushort)FightMsg.CancelPassiveByBuffType, CancelPassiveByBuffType);
     }
 }

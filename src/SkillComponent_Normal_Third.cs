@@ -13,11 +13,11 @@ public class SkillComponent_Normal_Third : SkillComponentBase
     {
         base.Init(ctrl, skillIds);
         Dic = new Dictionary<string, Queue<SubSkillBase>>();
-        ctrl.Notify.add<string, SkillTarget, int>((ushort)GamePlay.NotifyMsg.UseSkill_Script, UseSkill);
-        ctrl.Notify.add<SkillTarget>((ushort)GamePlay.NotifyMsg.UseSkillCharge_Script, UseChargeSkill);
-        ctrl.Notify.add<string, SkillTarget>((ushort)GamePlay.NotifyMsg.UsePassiveSkill_Script, UsePassiveSkill);
+        ctrl.Notify.add<string, SkillTarget, int>((ushort)FightMsg.UseSkill, UseSkill);
+        ctrl.Notify.add<SkillTarget>((ushort)FightMsg.UseChargeSkill, UseChargeSkill);
+        ctrl.Notify.add<string, SkillTarget>((ushort)FightMsg.UsePassiveSkill, UsePassiveSkill);
 
-        ctrl.Notify.add<string, SkillTarget, int>((ushort)GamePlay.NotifyMsg.UseSkillNoCondition_Script, UseSkillNoCondition);
+        ctrl.Notify.add<string, SkillTarget, int>((ushort)FightMsg.UseSkillNoCondition, UseSkillNoCondition);
 
         //创建技能实体
         int max = skillIds.Length;
@@ -134,14 +134,14 @@ public class SkillComponent_Normal_Third : SkillComponentBase
     {
         if (_ctrl != null)
         {
-            _ctrl.Notify.release<string, SkillTarget, int>((ushort)GamePlay.NotifyMsg.UseSkill_Script, UseSkill);
-            _ctrl.Notify.release<SkillTarget>((ushort)GamePlay.NotifyMsg.UseSkillCharge_Script, UseChargeSkill);
+            _ctrl.Notify.release<string, SkillTarget, int>((ushort)FightMsg.UseSkill, UseSkill);
+            _ctrl.Notify.release<SkillTarget>((ushort)FightMsg.UseChargeSkill, UseChargeSkill);
             for (int i = 0, imax = _skills.Count; i < imax; i++)
             {
                 _skills[i].Clear();
             }
-            _ctrl.Notify.release<string, SkillTarget>((ushort)GamePlay.NotifyMsg.UsePassiveSkill_Script, UsePassiveSkill);
-            _ctrl.Notify.release<string, SkillTarget, int>((ushort)GamePlay.NotifyMsg.UseSkillNoCondition_Script, UseSkillNoCondition);
+            _ctrl.Notify.release<string, SkillTarget>((ushort)FightMsg.UsePassiveSkill, UsePassiveSkill);
+            _ctrl.Notify.release<string, SkillTarget, int>((ushort)FightMsg.UseSkillNoCondition, UseSkillNoCondition);
         }
     }
 

@@ -44,14 +44,14 @@ public class SkillEntity : SkillEntityBase
         if (_ctrl == PlayerCtrl.LocalPlayerInstance)
         {
             _pointer = ParseSkillTxt.Instance.GetPointer(_runeSkillData);
-            _ctrl.Notify.add<string, Vector2>((ushort)NotifyType.MovePressDir, MovePointer);
-            _ctrl.Notify.add<string>((ushort)NotifyType.UpdatePointer, UpdatePointer);
-            _ctrl.Notify.add<bool, string>((ushort)NotifyType.ActivePointer, ActivePointer);
+            _ctrl.Notify.add<string, Vector2>((ushort)FightMsg.MovePointer, MovePointer);
+            _ctrl.Notify.add<string>((ushort)FightMsg.UpdatePointer, UpdatePointer);
+            _ctrl.Notify.add<bool, string>((ushort)FightMsg.ActivePointer, ActivePointer);
         }
 
         // Every entity on this ctrl listens for UseSkillWithData. The handler does not filter by
         // id and casts with the data it is given.
-        _ctrl.Notify.add<string, SkillTarget, RuneSkillData>((ushort)NotifyType.UseSkillWithData, UseSkill);
+        _ctrl.Notify.add<string, SkillTarget, RuneSkillData>((ushort)FightMsg.UseSkillTest, UseSkill);
     }
 
     private void ActivePointer(bool active, string skillId)
@@ -121,7 +121,7 @@ public class SkillEntity : SkillEntityBase
                 if (_ctrl == PlayerCtrl.LocalPlayerInstance)
                 {
                     // The WhenSkillCD passive trigger is sent only for the local player.
-                    GameModeManager.Instance.GameMode.Notify.broadcast((ushort)NotifyType.TriggerPassiveSkill, ConditionType.WhenSkillCD, new PassiveItemParam(null, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Self), "0", _ctrl.OwnerID));
+                    GameModeManager.Instance.GameMode.Notify.broadcast((ushort)FightMsg.CheckPassive, ConditionType.WhenSkillCD, new PassiveItemParam(null, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Self), "0", _ctrl.OwnerID));
                 }
             }
         }
@@ -140,7 +140,7 @@ public class SkillEntity : SkillEntityBase
 
             if (_ctrl == PlayerCtrl.LocalPlayerInstance)
             {
-                GameModeManager.Instance.GameMode.Notify.broadcast((ushort)NotifyType.TriggerPassiveSkill, ConditionType.WhenSkillCD, new PassiveItemParam(null, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Self), "0", _ctrl.OwnerID));
+                GameModeManager.Instance.GameMode.Notify.broadcast((ushort)FightMsg.CheckPassive, ConditionType.WhenSkillCD, new PassiveItemParam(null, new SkillTarget(Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Self), "0", _ctrl.OwnerID));
             }
         }
     }
@@ -194,11 +194,11 @@ public class SkillEntity : SkillEntityBase
     {
         if (_ctrl == PlayerCtrl.LocalPlayerInstance)
         {
-            _ctrl.Notify.release<string, Vector2>((ushort)NotifyType.MovePressDir, MovePointer);
-            _ctrl.Notify.release<string>((ushort)NotifyType.UpdatePointer, UpdatePointer);
+            _ctrl.Notify.release<string, Vector2>((ushort)FightMsg.MovePointer, MovePointer);
+            _ctrl.Notify.release<string>((ushort)FightMsg.UpdatePointer, UpdatePointer);
         }
 
-        _ctrl.Notify.release<string, SkillTarget, RuneSkillData>((ushort)NotifyType.UseSkillWithData, UseSkill);
+        _ctrl.Notify.release<string, SkillTarget, RuneSkillData>((ushort)FightMsg.UseSkillTest, UseSkill);
     }
 
     private void MovePointer(string skillId, Vector2 dir)

@@ -30,7 +30,7 @@ public class SkillEntity_Charge : SkillEntityBase
         {
             _runeSkillData = new RuneSkillData();
 
-            ElementRuneData ed = new ElementRuneData((int)ItemElementEnum.None, 0);
+            ElementRuneData ed = new ElementRuneData((int)ElementType.None, 0);
 
             BuffRuneData buff = new BuffRuneData();
             SpecialRuneData special = new SpecialRuneData(0, 0, 4f, 1, 6f, 8f);
@@ -51,7 +51,7 @@ public class SkillEntity_Charge : SkillEntityBase
         if (_ctrl == PlayerCtrl.LocalPlayerInstance)
         {
             _pointer = ParseSkillTxt.Instance.GetPointer(_runeSkillData);
-            _ctrl.Notify.add<bool, string>((ushort)NotifyType.ActivePointer, ActivePointer);
+            _ctrl.Notify.add<bool, string>((ushort)FightMsg.ActivePointer, ActivePointer);
         }
     }
 
@@ -103,7 +103,7 @@ public class SkillEntity_Charge : SkillEntityBase
         base.Clear();
         if (_ctrl == PlayerCtrl.LocalPlayerInstance)
         {
-            _ctrl.Notify.release<bool, string>((ushort)NotifyType.ActivePointer, ActivePointer);
+            _ctrl.Notify.release<bool, string>((ushort)FightMsg.ActivePointer, ActivePointer);
         }
     }
 }

@@ -42,14 +42,14 @@ public class SkillEventComponent : MonoBehaviour
 	{
 		skillJs = js;
 		// playerCtrl is set in Awake, so Init must not run before Awake.
-		playerCtrl.Notify.add<int>(ChannelDefine.CD_HUNTABLE_EVENT, WeaponLevelUp);
+		playerCtrl.Notify.add<int>((ushort)FightMsg.LevelUp, WeaponLevelUp);
 	}
 
 	public void WeaponLevelUp(int level)
 	{
 		// Levels above 5 are clamped, since the "Skill_" sprites are picked by that number.
 		level = Mathf.Min(5, level);
-		RefWeaponCfg cfg = BaseRefDataSingleton<RefWeaponList>.Instance.GetDataBySkillId(RuneSkill.RuneskillData.SkillId);
+		WeaponData cfg = BaseRefDataSingleton<RefWeaponList>.Instance.GetDataBySkillId(RuneSkill.RuneskillData.SkillId);
 		if (cfg != null)
 		{
 			GameObject go = GamePool.instance.GetGO("SkillLeveUp", true);
@@ -93,7 +93,7 @@ public class SkillEventComponent : MonoBehaviour
 	bool CanUseSkill()
 	{
 		// Even a debuff-removing skill stays blocked while any crowd-control state is active.
-		return _canRemoveDebuff && playerCtrl.playerStateNum[(int) SkillTrigger.StateType.CC] <= 0;
+		return _canRemoveDebuff && playerCtrl.playerStateNum[(int) PlayerState.Stun] <= 0;
 	}
 
 	public void TouchStartDirectionAimByRune(Vector2 vec)
@@ -116,7 +116,7 @@ public class SkillEventComponent : MonoBehaviour
 	public void skillCancel_TSetActiveByRune(bool _bol)
 	{
 		PlayerButtonEventReg.instance.skillCancel_T.gameObject.SetActive(_bol);
-		playerCtrl.Notify.broadcast(ChannelDefine.CD_CANCEL_AIM, _bol, RuneSkill.RuneskillData.SkillId);
+		playerCtrl.Notify.broadcast((ushort)FightMsg.ActivePointer, _bol, RuneSkill.RuneskillData.SkillId);
 	}
 
 	public void InDirectionAimByRune(Vector2 direction)
@@ -137,7 +137,7 @@ public class SkillEventComponent : MonoBehaviour
 		// The joystick's y axis maps to world z; the flag clears because this direction is
 		// relative to the camera.
 		pointerDir = new Vector3(direction.x, 0, direction.y);
-		playerCtrl.Notify.broadcast(ChannelDefine.CD_SET_AIM_DEGREE, RuneSkill.RuneskillData.SkillId, direction);
+		playerCtrl.Notify.broadcast((ushort)FightMsg.MovePointer, RuneSkill.RuneskillData.SkillId, direction);
 	}
 
 	public void TouchEndDirectionAimByRune(bool isFire)
@@ -169,7 +169,7 @@ public class SkillEventComponent : MonoBehaviour
 			
 			if (curSkill == (playerCtrl.SkillComponent as SkillComponent_Normal).Skills[1])
 			{
-				playerCtrl.Notify.broadcast(ChannelDefine.CD_CHARGE_SKILL_BRAKE, false);
+				playerCtrl.Notify.broadcast((ushort)FightMsg.UseMoveSkill, false);
 			}
 			
 			playerCtrl.characterAni.SetInteger("SkillNum", 0);
@@ -192,7 +192,7 @@ public class SkillEventComponent : MonoBehaviour
 			return;
 		}
 		CharacterBaseCtrl skillTarget = null;
-		if (curSkill.RuneskillData.ActionData is FlyRuneData && (curSkill.RuneskillData.ActionData as FlyRuneData).Type == (int)FlyRuneDataType.NORMTAB)
+		if (curSkill.RuneskillData.ActionData is FlyRuneData && (curSkill.RuneskillData.ActionData as FlyRuneData).Type == (int)FlyType.Follow)
 		{
 			skillTarget = SkillTools.GetSkillTarget(playerCtrl, (SkillTargetEnum) curSkill.RuneskillData.RuneFxData.SkillTarget, curSkill.RuneskillData.Distance, false);
 		}
@@ -218,7 +218,7 @@ public class SkillEventComponent : MonoBehaviour
 			if (subs[i].Fx != null)
 			{
 				subs[i].SkillTarget.StartEuler = Vector3.up * playerCtrl.characterAni.transform.eulerAngles.y;
-				subs[i].Notify.broadcast(ChannelDefine.SkillLaunch, true);
+				subs[i].Notify.broadcast((ushort)FightMsg.SkillLaunch, true);
 			}
 		}
 		RuneSkill.GoToCD(true);
@@ -242,16 +242,16 @@ public class SkillEventComponent : MonoBehaviour
 			{
 				// Area rune types 4 and 5 search at the 12 unit cap whatever their configured
 				// distance.
-				playerCtrl.Notify.broadcast(ChannelDefine.CD_SEARCH_START, 12f);
+				playerCtrl.Notify.broadcast((ushort)FightMsg.SearchEnemy, 12f);
 			}
 			else
 			{
-				playerCtrl.Notify.broadcast(ChannelDefine.CD_SEARCH_START, RuneSkill.RuneskillData.Distance);
+				playerCtrl.Notify.broadcast((ushort)FightMsg.SearchEnemy, RuneSkill.RuneskillData.Distance);
 			}
 		}
 		else
 		{
-			playerCtrl.Notify.broadcast(ChannelDefine.CD_SEARCH_START, RuneSkill.RuneskillData.Distance);
+			playerCtrl.Notify.broadcast((ushort)FightMsg.SearchEnemy, RuneSkill.RuneskillData.Distance);
 		}
 
 		// Read straight after the broadcast; this only sees the new target if the search listener
@@ -273,7 +273,7 @@ public class SkillEventComponent : MonoBehaviour
 	{
 		if (playerCtrl != null && _clickDown)
 		{
-			playerCtrl.Notify.broadcast(ChannelDefine.CD_CHARGE_AIM_UPDATE, RuneSkill.RuneskillData.SkillId);
+			playerCtrl.Notify.broadcast((ushort)FightMsg.UpdatePointer, RuneSkill.RuneskillData.SkillId);
 			// _readyFire makes sure the charge RPC goes out only once per press, as soon as charge
 			// time builds up.
 			if (playerCtrl.TrullyPressTime > 0 && !_readyFire)
@@ -304,7 +304,7 @@ public class SkillEventComponent : MonoBehaviour
 		CharacterBaseCtrl skillTarget = null;
 		if (curSkill.RuneskillData.SkillType == RuneSkillType.Ball)
 		{
-			if ((curSkill.RuneskillData.ActionData as FlyRuneData).Type == (int)FlyRuneDataType.NORMTAB)
+			if ((curSkill.RuneskillData.ActionData as FlyRuneData).Type == (int)FlyType.Follow)
 			{
 				// Targets are looked up within 200 units here, well past the 12 unit aim search.
 				skillTarget = SkillTools.GetSkillTarget(playerCtrl, (SkillTargetEnum) curSkill.RuneskillData.RuneFxData.SkillTarget, 200, false);
@@ -399,7 +399,7 @@ public class SkillEventComponent : MonoBehaviour
 			CharacterBaseCtrl skillTarget = null;
 			if (curSkill.RuneskillData.SkillType == RuneSkillType.Ball)
 			{
-				if ((curSkill.RuneskillData.ActionData as FlyRuneData).Type == (int)FlyRuneDataType.NORMTAB)
+				if ((curSkill.RuneskillData.ActionData as FlyRuneData).Type == (int)FlyType.Follow)
 				{
 					skillTarget = SkillTools.GetSkillTarget(playerCtrl, (SkillTargetEnum) curSkill.RuneskillData.RuneFxData.SkillTarget, 200, false);
 				}
@@ -451,7 +451,7 @@ public class SkillEventComponent : MonoBehaviour
 
 			foreach (var t in childrenSub)
 			{
-				t.Notify.broadcast(ChannelDefine.SkillLaunch, true);
+				t.Notify.broadcast((ushort)FightMsg.SkillLaunch, true);
 			}
 		}
 	}
@@ -516,7 +516,7 @@ public class SkillEventComponent : MonoBehaviour
 		
 		hasDrag_3 = true;
 
-		playerCtrl.Notify.broadcast(ChannelDefine.CD_SET_AIM_DEGREE, RuneSkill.RuneskillData.SkillId, direction);
+		playerCtrl.Notify.broadcast((ushort)FightMsg.MovePointer, RuneSkill.RuneskillData.SkillId, direction);
 	}
 
 	public void SetInCancel(bool cancel)

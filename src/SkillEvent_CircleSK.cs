@@ -4,7 +4,6 @@ using DG.Tweening;
 using Photon.Pun;
 using System.Collections;
 using System.Collections.Generic;
-using Unity.Linq;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Beebyte.Obfuscator;
 using DG.Tweening;
 using UnityEngine.UI;
-using NORRIVIK;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>

@@ -1,9 +1,5 @@
-using BehaviorDesigner.Runtime.Tasks;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DG.Tweening;
-using Game.Battle;
-using GameData;
-using NORRIVIK;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

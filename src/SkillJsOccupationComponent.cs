@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using NORRIVIK;
 
 /// <summary>
 /// Button for the charge-gated skill, usable only when Occupation reaches MaxOccupation.

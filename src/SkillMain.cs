@@ -106,7 +106,7 @@ public class SkillMain : SkillMain_Abs
         {
             for (int i = 0, imax = skill.NextSubSkill.Length; i < imax; i++)
             {
-                skill.NextSubSkill[i].Notify.broadcast<bool>((ushort)GamePlay.NotifyMsg.StopSkill, false);
+                skill.NextSubSkill[i].Notify.broadcast<bool>((ushort)FightMsg.StopSkill, false);
                 StopChild(skill.NextSubSkill[i]);
             }
         }
@@ -119,14 +119,14 @@ public class SkillMain : SkillMain_Abs
         {
             // Passing false marks an interrupted stop, as opposed to SkillFinishSuccess, which
             // passes true.
-            _skillFirsts[i].Notify.broadcast<bool>((ushort)GamePlay.NotifyMsg.StopSkill, false);
+            _skillFirsts[i].Notify.broadcast<bool>((ushort)FightMsg.StopSkill, false);
         }
         if (_skillSeconds != null)
         {
             max = _skillSeconds.Length;
             for (int i = 0; i < max; i++)
             {
-                _skillSeconds[i].Notify.broadcast<bool>((ushort)GamePlay.NotifyMsg.StopSkill, false);
+                _skillSeconds[i].Notify.broadcast<bool>((ushort)FightMsg.StopSkill, false);
             }
         }
         if (_skillThirds != null)
@@ -134,7 +134,7 @@ public class SkillMain : SkillMain_Abs
             max = _skillThirds.Length;
             for (int i = 0; i < max; i++)
             {
-                _skillThirds[i].Notify.broadcast<bool>((ushort)GamePlay.NotifyMsg.StopSkill, false);
+                _skillThirds[i].Notify.broadcast<bool>((ushort)FightMsg.StopSkill, false);
             }
         }
 
@@ -146,7 +146,7 @@ public class SkillMain : SkillMain_Abs
         int max = _skillFirsts.Length;
         for (int i = 0; i < max; i++)
         {
-            _skillFirsts[i].Notify.broadcast<bool>((ushort)GamePlay.NotifyMsg.StopSkill, true);
+            _skillFirsts[i].Notify.broadcast<bool>((ushort)FightMsg.StopSkill, true);
         }
     }
 }

@@ -1,4 +1,3 @@
-using NORRIVIK;
 using UnityEngine;
 using UnityEngine.UI;
 

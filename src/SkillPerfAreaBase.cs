@@ -20,7 +20,7 @@ public class SkillPerfAreaBase : SkillPerfBase
         RuneSkillData data=SkillTrigger.ParseSkillTxt.Instance.GetRuneSkillData(_subSkill.MainSkillId);
         // Rune skills are unsilenced at the end only when this skill locked them and the caster
         // has no silence state of its own.
-        if (data.LockSkill() && _subSkill.Ctrl.playerStateNum[(int)CharacterDampingType.silence] == 0)
+        if (data.LockSkill() && _subSkill.Ctrl.playerStateNum[(int)PlayerState.Silent] == 0)
         {
             PlayerButtonEventReg.instance.SilenceAllRuneSkill(false, string.Empty);
         }

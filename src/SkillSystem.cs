@@ -376,7 +376,7 @@ public class SkillSystem : MonoBehaviour
 					// tell them.
 					if (SkillSystem.InAttackClient)
 					{
-						if (component.characterType == CharacterBaseCtrl.CharacterType.Player)
+						if (component.characterType == CharacterType.Player)
 						{
 							PlayerCtrl component2 = other.gameObject.GetComponent<PlayerCtrl>();
 							if ((component2.IsReflect || component2.IsSuperReflect) && !this.SSP.isReflected && component2.SideID != this.fromPC.SideID)
@@ -690,7 +690,7 @@ public class SkillSystem : MonoBehaviour
 									switch (this.SSP.skillID)
 									{
 									case 6103:
-										if (component.characterType == CharacterBaseCtrl.CharacterType.Player)
+										if (component.characterType == CharacterType.Player)
 										{
 											PlayerCtrl component5 = other.gameObject.GetComponent<PlayerCtrl>();
 											List<SkillEffect> selfSkillEffectList = component5.GetSelfSkillEffectList(this.SSP.skillID);
@@ -1025,7 +1025,7 @@ public class SkillSystem : MonoBehaviour
 										switch (this.SSP.skillID)
 										{
 										case 4007:
-											if (component.characterType != CharacterBaseCtrl.CharacterType.Player)
+											if (component.characterType != CharacterType.Player)
 											{
 												break;
 											}
@@ -1048,7 +1048,7 @@ public class SkillSystem : MonoBehaviour
 											}
 											break;
 										case 4101:
-											if (component.characterType != CharacterBaseCtrl.CharacterType.Player)
+											if (component.characterType != CharacterType.Player)
 											{
 												break;
 											}
@@ -1119,7 +1119,7 @@ public class SkillSystem : MonoBehaviour
 									{
 										this.continueHitCounterDic[component.OwnerID] -= this.SSP.intervalTime;
 										this.continuehitTimesCounterDic[component.OwnerID]++;
-										if (component.characterType == CharacterBaseCtrl.CharacterType.Player)
+										if (component.characterType == CharacterType.Player)
 										{
 											component.photonView.RPC("RPC_AddHP", RpcTarget.All, new object[]
 											{
@@ -1151,7 +1151,7 @@ public class SkillSystem : MonoBehaviour
 									{
 										this.continueHitCounterDic[component.OwnerID] -= this.SSP.intervalTime;
 										this.continuehitTimesCounterDic[component.OwnerID]++;
-										if (component.characterType == CharacterBaseCtrl.CharacterType.Player)
+										if (component.characterType == CharacterType.Player)
 										{
 											for (int i = 0; i < this.skillEffectList.Count; i++)
 											{
@@ -1259,7 +1259,7 @@ public class SkillSystem : MonoBehaviour
 								this.fromPC.OwnerID,
 								this.SSP.skillID
 							});
-							if (component.characterType == CharacterBaseCtrl.CharacterType.Player)
+							if (component.characterType == CharacterType.Player)
 							{
 								component.photonView.RPC("RPC_ChangePos", RpcTarget.All, new object[]
 								{

@@ -26,7 +26,7 @@ public class SkillTarget
     public SkillTarget() {
     }
 
-    public SkillTarget(Vector3 startEuler, Vector3 pos, String targetId, SkillTargetEnum targetType,bool relativeEuler)
+    public SkillTarget(Vector3 startEuler, Vector3 pos, String targetId, SkillTargetEnum targetType = SkillTargetEnum.Enemy,bool relativeEuler = false)
     {
         this._startEuler = startEuler;
         this._startPos = pos;

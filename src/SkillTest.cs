@@ -437,7 +437,7 @@ public class SkillTest : MonoBehaviour
                 }
                
             }
-            PlayerCtrl.LocalPlayerInstance.Notify.broadcast<string, SkillTarget, RuneSkillData>((ushort)ECreateSkillEventType.CreateSkill, PlayerCtrl.LocalPlayerInstance.OwnerID, skillTarget, runeSkillData);
+            PlayerCtrl.LocalPlayerInstance.Notify.broadcast<string, SkillTarget, RuneSkillData>((ushort)FightMsg.UseSkillTest, PlayerCtrl.LocalPlayerInstance.OwnerID, skillTarget, runeSkillData);
         }
     }
     /// <summary>

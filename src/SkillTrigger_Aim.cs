@@ -19,7 +19,7 @@ public class SkillTrigger_Aim : SkillTriggerBase
         CharacterBaseCtrl caster = RoomDataManager.instance.GetPlayerCtrl(SubSkill.SkillTarget.TargetId);
         if (caster!=null)
         {
-            SubSkill.Notify.broadcast<Collider, Vector3>((ushort)ESkillSubEvtType.HasAim, caster.GetComponent<Collider>(), caster.transform.position);
+            SubSkill.Notify.broadcast<Collider, Vector3>((ushort)FightMsg.HitBroadcast, caster.GetComponent<Collider>(), caster.transform.position);
         }
     }
 
@@ -33,7 +33,7 @@ public class SkillTrigger_Aim : SkillTriggerBase
         base.End();
         // Unsubscribes the StartAim handler registered in ParseParam, so a trigger that has ended
         // no longer restarts on that event.
-        SubSkill.Notify.release((ushort)ESkillSubEvtType.StartAim, Start);
+        SubSkill.Notify.release((ushort)FightMsg.BroadTrigger, Start);
     }
 
     public override void ParseParam(SubSkillBase skillBase, string[] strs, int index)
@@ -41,7 +41,7 @@ public class SkillTrigger_Aim : SkillTriggerBase
         base.ParseParam(skillBase, strs, index);
         RuneSkillData data = ParseSkillTxt.Instance.GetRuneSkillData(SubSkill.MainSkillId);
         // Start runs on the StartAim event as well as when the condition passes.
-        SubSkill.Notify.add((ushort)ESkillSubEvtType.StartAim, Start);
+        SubSkill.Notify.add((ushort)FightMsg.BroadTrigger, Start);
         int count = ValueParseTool.ToInt(strs[5]);
     }
 }

@@ -41,8 +41,8 @@ public class SkillTrigger_BuffFly : SkillTrigger_Fly
         // Reset must run after the fly action is built, since RefreshFlyDis calls Reset on
         // _flyParam.
         RefreshFlyDis();
-        SubSkill.Notify.add(NotifyDefine.SKILL_ACTIONSTART, Start);
-        SubSkill.Notify.add(NotifyDefine.SKILL_ESSENTIALREFRESH, RefreshFlyDis);
+        SubSkill.Notify.add((ushort)FightMsg.BroadTrigger, Start);
+        SubSkill.Notify.add((ushort)FightMsg.RefreshFlyDis, RefreshFlyDis);
         _moveDis = 0;
     }
 
@@ -74,7 +74,7 @@ public class SkillTrigger_BuffFly : SkillTrigger_Fly
 
         if (_remainDistance <= 0)
         {
-            SubSkill.Notify.broadcast(NotifyDefine.SKILL_REMOVESUBSKILLFX, false);
+            SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, false);
         }
     }
 }

@@ -53,7 +53,7 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
             {
                 _collider.enabled = false;
                 //防止进行分支判断后剩余帧数过大而不触发下一个子弹道
-                SubSkill.Notify.broadcast(NotifyDefine.SKILL_REMOVESUBSKILLFX, true);
+                SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, true);
             }
         }
     }
@@ -66,7 +66,7 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
         {
             _collider.enabled = false;
         }
-        SubSkill.Notify.release(NotifyDefine.SKILL_ACTIONSTART, Start);
+        SubSkill.Notify.release((ushort)FightMsg.BroadTrigger, Start);
     }
 
     public override void ParseParam(SubSkillBase skillBase, string[] strs, int index)
@@ -85,6 +85,6 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
         //消失方式
         _useFrame = ValueParseTool.ToInt(strs[10]) == 1 ? true : false;
         _colliderInfo = new SkillCollider.ColliderInfo(SubSkill.Ctrl, type, param, target, size);
-        SubSkill.Notify.add(NotifyDefine.SKILL_ACTIONSTART, Start);
+        SubSkill.Notify.add((ushort)FightMsg.BroadTrigger, Start);
     }
 }

@@ -52,8 +52,8 @@ public class SkillTrigger_CurveFollow : SkillTrigger_Fly
         _actionParam = new[] {strs[6],strs[7],strs[8],strs[9],strs[10] };
         GetFlyAction(flyType, _actionParam);
         RefreshFlyDis();
-        SubSkill.Notify.add(NotifyDefine.SKILL_ACTIONSTART, Start);
-        SubSkill.Notify.add(NotifyDefine.SKILL_ESSENTIALREFRESH, RefreshFlyDis);
+        SubSkill.Notify.add((ushort)FightMsg.BroadTrigger, Start);
+        SubSkill.Notify.add((ushort)FightMsg.RefreshFlyDis, RefreshFlyDis);
         // Launch angle relative to the caster's facing, passed to SetTarget on Start.
         _angle =SubSkill.SkillTarget.StartEuler .y - _subSkill.Ctrl.characterAni.transform.eulerAngles.y;
     }

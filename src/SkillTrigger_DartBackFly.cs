@@ -24,15 +24,15 @@ public class SkillTrigger_DartBackFly : SkillTrigger.SkillTriggerBase
         float distance = Vector3.SqrMagnitude((SubSkill.Ctrl).transform.position-SubSkill.Fx.transform.position);
         if (distance < 2)
         {
-            SubSkill.Notify.broadcast(NotifyDefine.SKILL_REMOVESUBSKILLFX, false);
+            SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, false);
         }
     }
 
     public override void End()
     {
         base.End();
-        SubSkill.Notify.release(NotifyDefine.SKILL_ACTIONSTART, Start);
-        SubSkill.Notify.release(NotifyDefine.SKILL_ESSENTIALREFRESH, RefreshFlyDis);
+        SubSkill.Notify.release((ushort)FightMsg.BroadTrigger, Start);
+        SubSkill.Notify.release((ushort)FightMsg.RefreshFlyDis, RefreshFlyDis);
     }
 
     public override void ParseParam(SubSkillBase skillBase, string[] strs, int index)
@@ -45,8 +45,8 @@ public class SkillTrigger_DartBackFly : SkillTrigger.SkillTriggerBase
         _actionParam = new[] { (float.Parse(strs[6]) + runeData.Property.AddSpeed).ToString(), (float.Parse(strs[7]) + runeData.Property.AddDistance).ToString() };
         GetFlyAction(flyType, _actionParam);
         //增加刷新飞行距离的方法
-        SubSkill.Notify.add(NotifyDefine.SKILL_ACTIONSTART, Start);
-        SubSkill.Notify.add(NotifyDefine.SKILL_ESSENTIALREFRESH, RefreshFlyDis);        
+        SubSkill.Notify.add((ushort)FightMsg.BroadTrigger, Start);
+        SubSkill.Notify.add((ushort)FightMsg.RefreshFlyDis, RefreshFlyDis);        
         // Must follow GetFlyAction; for the Curve type _flyParam stays null and Reset throws.
         RefreshFlyDis();
     }

@@ -118,7 +118,7 @@ public class SkillTrigger_DoubleFxFlyCurve : SkillTrigger.SkillTriggerBase
         // _fx1 and _fx2 must both exist here, as they are used without null checks.
         GamePool.instance.RecycleGO(_fx1.name, _fx1.transform);
         GamePool.instance.RecycleGO(_fx2.name, _fx2.transform);
-        SubSkill.Notify.broadcast(NotifyDefine.SKILL_REMOVESUBSKILLFX, false);
+        SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, false);
     }
 
     private void CurveFly(GameObject fx, Vector3 startPos, Vector3 endPos, bool isRight)

@@ -21,7 +21,7 @@ public class SkillTrigger_FlashToPosition : SkillTrigger.SkillTriggerBase
     public override void End()
     {
         base.End();
-        SubSkill.Notify.broadcast(NotifyDefine.SKILL_REMOVESUBSKILLFX, false);
+        SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, false);
     }
 
     public override void ParseParam(SubSkillBase skillBase, string[] strs, int index)

@@ -34,15 +34,15 @@ public class SkillTrigger_Fly : SkillTrigger.SkillTriggerBase
         // Remaining distance from FlyUpdate at or below zero removes the effect.
         if (_remainDistance <= 0)
         {
-            SubSkill.Notify.broadcast(NotifyDefine.SKILL_REMOVESUBSKILLFX, false);
+            SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, false);
         }
     }
 
     public override void End()
     {
         base.End();
-        SubSkill.Notify.release(NotifyDefine.SKILL_ACTIONSTART, Start);
-        SubSkill.Notify.release(NotifyDefine.SKILL_ESSENTIALREFRESH, RefreshFlyDis);
+        SubSkill.Notify.release((ushort)FightMsg.BroadTrigger, Start);
+        SubSkill.Notify.release((ushort)FightMsg.RefreshFlyDis, RefreshFlyDis);
     }
 
     public override void ParseParam(SubSkillBase skillBase, string[] strs, int index)
@@ -56,8 +56,8 @@ public class SkillTrigger_Fly : SkillTrigger.SkillTriggerBase
         GetFlyAction(flyType, _actionParam);
         // Resets the new fly action; an unknown fly type leaves _flyParam null and this throws.
         RefreshFlyDis();
-        SubSkill.Notify.add(NotifyDefine.SKILL_ACTIONSTART, Start);
-        SubSkill.Notify.add(NotifyDefine.SKILL_ESSENTIALREFRESH, RefreshFlyDis);
+        SubSkill.Notify.add((ushort)FightMsg.BroadTrigger, Start);
+        SubSkill.Notify.add((ushort)FightMsg.RefreshFlyDis, RefreshFlyDis);
     }
 
     protected virtual void GetFlyAction(int flyType, string[] strs)

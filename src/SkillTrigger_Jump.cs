@@ -44,7 +44,7 @@ public class SkillTrigger_Jump : SkillTrigger.SkillTriggerBase
     {
         base.End();
         _subSkill.Ctrl.gameObject.layer = 12;
-        SubSkill.Notify.broadcast(RoomOptEvent.DISABLE_HIT, false);
+        SubSkill.Notify.broadcast((ushort)FightMsg.DisableHit, false);
     }
 
     public override void ParseParam(SubSkillBase skillBase, string[] strs, int index)

@@ -39,14 +39,14 @@ public class SkillTrigger_JumpToBegin : SkillTrigger.SkillTriggerBase
         base.End();
         // Start is subscribed in ParseParam and released here, so this trigger answers the reset
         // event only until its first jump ends.
-        SubSkill.Notify.release(EventName.ResetPosition2BeginAndContinueSkill, Start);
-        SubSkill.Notify.broadcast(RoomOptEvent.DISABLE_HIT, false);
+        SubSkill.Notify.release((ushort)FightMsg.ResetPosition2Begin, Start);
+        SubSkill.Notify.broadcast((ushort)FightMsg.DisableHit, false);
     }
 
     public override void ParseParam(SubSkillBase skillBase, string[] strs, int index)
     {
         base.ParseParam(skillBase, strs, index);
         // Subscribes Start so a reset event can relaunch the jump back to the initial position.
-        SubSkill.Notify.add(EventName.ResetPosition2BeginAndContinueSkill, Start);
+        SubSkill.Notify.add((ushort)FightMsg.ResetPosition2Begin, Start);
     }
 }

@@ -38,7 +38,7 @@ public class SkillTrigger_JumpToPosition : SkillTrigger.SkillTriggerBase
     public override void End()
     {
         base.End();
-        SubSkill.Notify.broadcast(RoomOptEvent.DISABLE_HIT, false);
+        SubSkill.Notify.broadcast((ushort)FightMsg.DisableHit, false);
     }
 
     public override void ParseParam(SubSkillBase skillBase, string[] strs, int index)

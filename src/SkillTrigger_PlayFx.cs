@@ -193,7 +193,7 @@ public class SkillTrigger_PlayFx : SkillTrigger.SkillTriggerBase
             _lifeTime -= Time.deltaTime;
             if (_lifeTime <= 0)
             {
-                SubSkill.Notify.broadcast(RoomOptEvent.DISABLE_HIT, false);
+                SubSkill.Notify.broadcast((ushort)FightMsg.DisableHit, false);
             }
         }
     }

@@ -49,7 +49,7 @@ public class SkillTrigger_PlayFxAtAtkPos : SkillTrigger.SkillTriggerBase
             {
                 GamePool.instance.RecycleGO(_fx.name, _fx.transform);
             }
-            SubSkill.Notify.broadcast(RoomOptEvent.DISABLE_HIT, false);
+            SubSkill.Notify.broadcast((ushort)FightMsg.DisableHit, false);
         }
     }
 

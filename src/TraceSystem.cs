@@ -35,7 +35,7 @@ public class TraceSystem : MonoBehaviourPunCallbacks, IPunObservable
 
     void Update()
     {
-        if (traceType == TraceType.FollowTrace)
+        if (traceType == TraceType.Trace)
         {
             if (needFollow && targetPC != null)
             {
@@ -81,7 +81,7 @@ public class TraceSystem : MonoBehaviourPunCallbacks, IPunObservable
     {
         // A follow trace needs its search component, so this returns before anything is sent over
         // the network.
-        if (tType == TraceType.FollowTrace && traceCom == null)
+        if (tType == TraceType.Trace && traceCom == null)
         {
             DebugGame.LogError("追踪组件未拖拽请检查！");
             return;
@@ -100,7 +100,7 @@ public class TraceSystem : MonoBehaviourPunCallbacks, IPunObservable
         _speed = new Vector3(0f, 0f, speed_z);
 
         traceType = tType;
-        if (traceType == TraceType.FollowTrace)
+        if (traceType == TraceType.Trace)
         {
             traceCom.BeginTrace(this, fromPC);
         }
@@ -229,7 +229,7 @@ public class TraceSystem : MonoBehaviourPunCallbacks, IPunObservable
             var pc_Cache =  other.gameObject.GetComponent<PlayerCtrl>();
             if (pc_Cache != null)
             {
-                if (traceType == TraceType.FollowTrace)
+                if (traceType == TraceType.Trace)
                 {
                     if (skillSideID != pc_Cache.SideID && fromPC.photonView.IsMine && isLiving)
                     {

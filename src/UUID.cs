@@ -21,7 +21,7 @@ public static class UUID
         return id;
     }
 
-    public static string RandomID(string id1, string id2, int index)
+    public static string RandomID(string id1, string id2, int index = 0)
     {
         StringBuilder build = new StringBuilder();
         // This seeded rand is not used; the digits come from RandomTool.

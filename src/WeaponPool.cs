@@ -36,7 +36,7 @@ public class WeaponPool : MonoBehaviour
     List<string> TrailGoList;
 
     /// <summary>
-    /// Each enum value keys its own queue; Start fills every key from 0 up to AllCount - 1, so
+    /// Each enum value keys its own queue; Start fills every key from 0 up to LENGTH - 1, so
     /// lookups by any value in range never miss.
     /// </summary>
     Dictionary<AttackPoolType, Queue<Transform>> AttackPoolDic;
@@ -70,19 +70,19 @@ public class WeaponPool : MonoBehaviour
         TrailGoList = new List<string>();
         // Keys are created for every enum value before any list is filled, so a Get call made
         // before preloading finds an empty queue and instantiates a new copy.
-        for (int i = 0; i < (int)AttackPoolType.AllCount; i++)
+        for (int i = 0; i < (int)AttackPoolType.LENGTH; i++)
         {
             AttackPoolDic.Add((AttackPoolType)i, new Queue<Transform>());
         }
-        for (int i = 0; i < (int)WeaponPoolType.AllCount; i++)
+        for (int i = 0; i < (int)WeaponPoolType.LENGTH; i++)
         {
             WeaponPoolDic.Add((WeaponPoolType)i, new Queue<Transform>());
         }
-        for (int i = 0; i < (int)HitPoolType.AllCount; i++)
+        for (int i = 0; i < (int)HitPoolType.LENGTH; i++)
         {
             HitPoolDic.Add((HitPoolType)i, new Queue<Transform>());
         }
-        for (int i = 0; i < (int)TrailPoolType.AllCount; i++)
+        for (int i = 0; i < (int)TrailPoolType.LENGTH; i++)
         {
             TrailPoolDic.Add((TrailPoolType)i, new Queue<Transform>());
         }
@@ -263,9 +263,9 @@ public class WeaponPool : MonoBehaviour
         //===攻击对象池
         for (int i = 0; i < initWeaponPoolCount; i++)
         {
-            // The loop is bounded by the enum's AllCount, not the list length, so each list needs
-            // at least AllCount entries or the index goes out of range.
-            for (int j = 0; j < (int)AttackPoolType.AllCount; j++)
+            // The loop is bounded by the enum's LENGTH, not the list length, so each list needs
+            // at least LENGTH entries or the index goes out of range.
+            for (int j = 0; j < (int)AttackPoolType.LENGTH; j++)
             {
                 if (attackGoList[j] != null)
                 {
@@ -294,7 +294,7 @@ public class WeaponPool : MonoBehaviour
         //===武器对象池
         for (int i = 0; i < initWeaponPoolCount; i++)
         {
-            for (int j = 0; j < (int)WeaponPoolType.AllCount; j++)
+            for (int j = 0; j < (int)WeaponPoolType.LENGTH; j++)
             {
                 if (weaponGoList[j] != null)
                 {
@@ -316,7 +316,7 @@ public class WeaponPool : MonoBehaviour
         //===受击对象池
         for (int i = 0; i < initWeaponPoolCount; i++)
         {
-            for (int j = 0; j < (int)HitPoolType.AllCount; j++)
+            for (int j = 0; j < (int)HitPoolType.LENGTH; j++)
             {
                 if (hitGoList[j] != null)
                 {

@@ -1,5 +1,4 @@
 using SkillTrigger;
-using Game;
 
 /// <summary>
 /// Registers every hard-coded weapon skill. Each skill is added to

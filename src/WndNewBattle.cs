@@ -1,5 +1,4 @@
 using UnityEngine;
-using LitJson;
 
 /// <summary>
 /// Buttons are wired once in OnInit, while texts are refilled on every OnOpen.

@@ -128,10 +128,10 @@ public class WndNewCommon : BaseWndSingleton<WndNewCommon, WndNewCommonMono>
     public void UpdateHeroBak(string _heroId , string _armsId)
     {
         // Destroying null is allowed, so the first call with no model yet does nothing here.
-        Destroy(model);
+        Object.Destroy(model);
         BaseMgrSingleton<MgrModel>.Instance.GetModelObj("Hero_" + _heroId, delegate (UiModelItem item)
         {
-            model = Instantiate(item.obj);
+            model = Object.Instantiate(item.obj);
             ModelMono _modelMono = model.GetComponent<ModelMono>();
             _modelMono.enabled = true;
             // The hero id must be numeric; the weapon lookup later reads heroId from this
@@ -165,10 +165,10 @@ public class WndNewCommon : BaseWndSingleton<WndNewCommon, WndNewCommonMono>
         WeaponData _dataInfo = BaseRefDataSingleton<RefWeaponList>.Instance.GetDataByID(int.Parse(_armsId));
         if (_dataInfo != null)
         {
-            Destroy(armsModel);
+            Object.Destroy(armsModel);
             BaseMgrSingleton<MgrModel>.Instance.GetArmsModelObj(_dataInfo.ModelName, delegate (UiModelItem item)
             {
-                armsModel = Instantiate(item.obj);
+                armsModel = Object.Instantiate(item.obj);
                 armsModel.transform.SetParent(model.GetComponent<ModelMono>().armsModel.transform);
                 RefPosition refPosition = BaseRefDataSingleton<RefPositionList>.Instance.GetRefPositionByHeroIdAndWeaponId(model.GetComponent<ModelMono>().heroId, _dataInfo.PositionId);
                 // With a position row the weapon uses its per-hero offset and rotation; without

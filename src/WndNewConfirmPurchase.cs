@@ -138,13 +138,13 @@ public class WndNewConfirmPurchase : BaseWndSingleton<WndNewConfirmPurchase, Wnd
             _CTNum -= _CTPrice;
             GameDataManager.PlayerCurrencyCT = _CTNum;
             // CT spending is synced as Buy, while DT spending is synced as Battle.
-            MgrNewMain.instance.OnUpdatePlayerData(NetApi.ChangeType.Buy, null);
+            MgrNewMain.instance.OnUpdatePlayerData(3, null);
         }
         else
         {
             _DTNum -= (int)_DTPrice;
             GameDataManager.PlayerCurrencyDT = _DTNum;
-            MgrNewMain.instance.OnUpdatePlayerData(NetApi.ChangeType.Battle, null);
+            MgrNewMain.instance.OnUpdatePlayerData(2, null);
         }
         MgrBroadCast.SendBroadCast(BroadCastType.UIRefreshCommonCurrency);
         RewardNewInfo _reward = new RewardNewInfo();

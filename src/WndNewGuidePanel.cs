@@ -65,7 +65,7 @@ public class WndNewGuidePanel : BaseWndSingleton<WndNewGuidePanel, WndNewGuidePa
         mono.CountDownObj.SetActive(false);
         mono.CloseBtn.SetActive(false);
         mono.GuideTxtObj.SetActive(false);
-        GameModeManager.Instance.GameMode.Notify.broadcast((ushort)NotifyId.WndMgr_PanelVisible);
+        GameModeManager.Instance.GameMode.Notify.broadcast((ushort)ModeMsg.GuideGameOver);
         BaseWndSingleton<WndNewHandGuide, WndNewHandGuideMono>.Instance.OnClose();
         BaseWndSingleton<WndNewWait, WndNewWaitMono>.Instance.OnClose();
         BaseWndSingleton<WndNewWait2, WndNewWaitMono2>.Instance.OnClose();

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Language;
 
 /// <summary>
 /// Only holds references assigned in the Inspector. Unity serializes these public fields by name,

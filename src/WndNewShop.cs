@@ -239,7 +239,7 @@ public class WndNewShop : BaseWndSingleton<WndNewShop, WndNewShopMono>
         if (_currSelectType == "Skin")
         {
             List<string> heroList = GameDataManager.PlayerHeros;
-            if (_thisBuyItemHero.itemId == (int) HEROS._30027)
+            if (_thisBuyItemHero.itemId == 30027)
             {
                 if (GameDataManager.GameDataIsVIP == (int) GameDataManager.VIP._TRUE)
                 {
@@ -320,7 +320,7 @@ public class WndNewShop : BaseWndSingleton<WndNewShop, WndNewShopMono>
         {
             List<string> armsList = GameDataManager.PlayerArmss;
 
-            if (_thisBuyItemWeapon.Id == (int) ARMS._23)
+            if (_thisBuyItemWeapon.Id == 23)
             {
                 if (GameDataManager.GameDataIsVIP == (int) GameDataManager.VIP._TRUE)
                 {
@@ -570,7 +570,7 @@ public class WndNewShopItem : BaseSubWndItem<WndNewShopItemMono>
         CommonFunction.SetObjActive(this.mono.objItemLock, false);
         CommonFunction.SetObjActive(this.mono.objItemToggle, false);
 
-        if (_currRefHero.itemId == (int) HEROS._30027)
+        if (_currRefHero.itemId == 30027)
         {
             CommonFunction.SetObjActive(this.mono.gameObject, false);
         }
@@ -602,7 +602,7 @@ public class WndNewShopItem : BaseSubWndItem<WndNewShopItemMono>
         CommonFunction.SetObjActive(this.mono.objItemLock, false);
         CommonFunction.SetObjActive(this.mono.objItemToggle, false);
 
-        if (_weaponData.Id == (int) ARMS._23)
+        if (_weaponData.Id == 23)
         {
             CommonFunction.SetObjActive(this.mono.gameObject, false);
         }

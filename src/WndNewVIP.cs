@@ -57,8 +57,8 @@ public class WndNewVip : BaseWndSingleton<WndNewVip, WndNewVIPMono>
         CommonFunction.SetText(this.mono.txtItemDesc_3, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(101102));
 
         CommonFunction.SetText(this.mono.txtItemName_1, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(100803));
-        CommonFunction.SetText(this.mono.txtItemName_2, BaseRefDataSingleton<RefHeroList>.Instance.GetRefHeroNameByHeroId((int) (HEROS._30027)));
-        CommonFunction.SetText(this.mono.txtItemName_3, BaseRefDataSingleton<RefHeroList>.Instance.GetRefHeroNameByHeroId((int) (HEROS._30027)));
+        CommonFunction.SetText(this.mono.txtItemName_2, BaseRefDataSingleton<RefHeroList>.Instance.GetRefHeroNameByHeroId(30027));
+        CommonFunction.SetText(this.mono.txtItemName_3, BaseRefDataSingleton<RefHeroList>.Instance.GetRefHeroNameByHeroId(30027));
 
         CommonFunction.SetText(this.mono.txtReward_Language_1, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(101103));
         CommonFunction.SetText(this.mono.txtFree_Language, BaseRefDataSingleton<RefLanguageList>.Instance.GetNewLanguage(101104));

@@ -73,7 +73,7 @@ namespace AI
                 int index = UnityEngine.Random.Range(0, BaseRefDataSingleton<RefExpressionList>.Instance.refList.Count);
                 // Sends to every client, this one included, so all players see the same
                 // expression.
-                _ctrl.photonView.RPC("RPC_FaceShow", Photon.Pun.RpcTarget.All, (int)FaceType.AI, BaseRefDataSingleton<RefExpressionList>.Instance.refList[index].iconName);
+                _ctrl.photonView.RPC("RPC_FaceShow", Photon.Pun.RpcTarget.All, (int)IO.Operations.ExpressionType.Face, BaseRefDataSingleton<RefExpressionList>.Instance.refList[index].iconName);
                 Finish();
                 // The int overload gives whole seconds from 10 to 19.
                 _cdTime = Time.time + UnityEngine.Random.Range(10, 20);
@@ -166,7 +166,7 @@ namespace AI
             {
                 // A new land is searched only when there is none yet or the current one stopped
                 // being Normal.
-                if (_curLand == null || _curLand.State != DropAreaState.Normal)
+                if (_curLand == null || _curLand.State != LavaState.Normal)
                 {
                     SearchLand();
                     RunToDestination();
@@ -186,7 +186,7 @@ namespace AI
             int count = _warlockScene.DropAreaList.Count;
             for (int i = 0; i < count; i++)
             {
-                if (_warlockScene.DropAreaList[i].State == DropAreaState.Normal)
+                if (_warlockScene.DropAreaList[i].State == LavaState.Normal)
                 {
                     Vector3 diss = _warlockScene.DropAreaList[i].transform.position - _ctrl.transform.position;
                     diss.y = 0;
@@ -277,7 +277,7 @@ namespace AI
         {
             // Arriving moves the guide scene on to simulation2.
             _state = AiLogicState.Finished;
-            (GameModeManager.Instance.Extension as MyGameMgr_Extensions_LavaGuide).SetStep(LavaGuideScene.simulation2);
+            (GameModeManager.Instance.Extension as MyGameMgr_Extensions_LavaGuide).SetStep(2);
 
         }
     }
@@ -296,7 +296,7 @@ namespace AI
         {
             if (_warlockScene != null)
             {
-                if (_curLand == null || _curLand.State != DropAreaState.Normal)
+                if (_curLand == null || _curLand.State != LavaState.Normal)
                 {
                     SearchLand();
                     RunToDestination();
@@ -320,7 +320,7 @@ namespace AI
             int count = safeList.Count;
             for (int i = 0; i < count; i++)
             {
-                if (safeList[i].State == DropAreaState.Normal)
+                if (safeList[i].State == LavaState.Normal)
                 {
                     Vector3 diss = safeList[i].transform.position - _ctrl.transform.position;
                     diss.y = 0;
@@ -441,7 +441,7 @@ namespace AI
                 List<LavaGround> safeList = new List<LavaGround>();
                 for (int i = 0; i < count; i++)
                 {
-                    if (ws.DropAreaList[i].State == DropAreaState.Normal)
+                    if (ws.DropAreaList[i].State == LavaState.Normal)
                     {
                         safeList.Add(ws.DropAreaList[i]);
                     }
@@ -557,7 +557,7 @@ namespace AI
             int count = _warlockScene.DropAreaList.Count;
             for (int i = 0; i < count; i++)
             {
-                if (_warlockScene.DropAreaList[i].State == DropAreaState.Normal)
+                if (_warlockScene.DropAreaList[i].State == LavaState.Normal)
                 {
                     safeList.Add(_warlockScene.DropAreaList[i]);
                 }
@@ -578,7 +578,7 @@ namespace AI
 
                     // During the CCG_Start guide step, the target is one unit to the model's right
                     // at y 0.
-                    if (_ctrl.AiComponent.ReceiveGuideMsg == LavaGuideMonster.CCG_Start)
+                    if (_ctrl.AiComponent.ReceiveGuideMsg == 2)
                     {
                         destPos = _ctrl.transform.position + _ctrl.characterAni.transform.right;
                         destPos.y = 0;
@@ -589,7 +589,7 @@ namespace AI
                         destPos = (land.Vec.position - _ctrl.transform.position).normalized * _runeSkillDt.Distance;
                     }
                     //使用跳跃之后，AI进入Pause状态，故向前走之类的命令无效
-                    if (specialRuneData.Type == AICoreID.jump)
+                    if (specialRuneData.Type == (int)SpecialRuneType.Jump)
                     {
                         // Pausing the AI keeps later move commands from cancelling the jump.
                         _ctrl.AiComponent.Pause = true;

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.AI;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 
 namespace AI
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 
 namespace AI
 {
@@ -95,7 +93,7 @@ namespace AI
                 _pause = true;
             }
             // Clear must release this handler.
-            _ctrl.Notify.add<GameModeBase.ModeState>((ushort)GameEvent.GAMEMODE_STATECHANGE, GameModeStateChange);
+            _ctrl.Notify.add<GameModeBase.ModeState>((ushort)ModeMsg.GameModeStateChange, GameModeStateChange);
         }
 
         void GameModeStateChange(GameModeBase.ModeState modeState)
@@ -179,7 +177,7 @@ namespace AI
                 dt.ActionParam1 = skill.ToString();
                 dt.InterruptType = 0;
                 dt.InterruptParam = "null";
-                dt.InterruptActionType = (int)InterruptEnum.NoLimit;
+                dt.InterruptActionType = -1;
                 AIBase ai = new AIBase();
                 ai.Init(this, dt);
                 _aiList.Add(ai);
@@ -313,7 +311,7 @@ namespace AI
 
         public void Clear()
         {
-            _ctrl.Notify.release<GameModeBase.ModeState>((ushort)GameEvent.GAMEMODE_STATECHANGE, GameModeStateChange);
+            _ctrl.Notify.release<GameModeBase.ModeState>((ushort)ModeMsg.GameModeStateChange, GameModeStateChange);
         }
     }
 }

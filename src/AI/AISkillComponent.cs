@@ -64,11 +64,11 @@ namespace AI
             (_skillCharge).Init(ctrl, string.Empty);
 
             Dic = new Dictionary<string, Queue<SubSkillBase>>();
-            _ctrl.Notify.add<string, SkillTarget, int>((ushort)NotifyType.UseSkill, UseSkill);
+            _ctrl.Notify.add<string, SkillTarget, int>((ushort)FightMsg.UseSkill, UseSkill);
 
-            _ctrl.Notify.add<string, SkillTarget>((ushort)NotifyType.UsePassiveSkill, UsePassiveSkill);
+            _ctrl.Notify.add<string, SkillTarget>((ushort)FightMsg.UsePassiveSkill, UsePassiveSkill);
 
-            _ctrl.Notify.add<SkillTarget>((ushort)NotifyType.UseChargeSkill, UseChargeSkill);
+            _ctrl.Notify.add<SkillTarget>((ushort)FightMsg.UseChargeSkill, UseChargeSkill);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace AI
             // must hold at least two skills.
             if (GameDataManager.RoomType == RoomType.LavaGuide && item == _ctrl.SkillComponent.Skills[1])
             {
-                _ctrl.Notify.broadcast((ushort)NotifyType.StartExit, true);
+                _ctrl.Notify.broadcast((ushort)FightMsg.StartExit, true);
             }
 
             if (item is SkillEntity_AI)
@@ -130,9 +130,9 @@ namespace AI
         /// </summary>
         public override void Clear()
         {
-            _ctrl.Notify.release<string, SkillTarget>((ushort)NotifyType.UsePassiveSkill, UsePassiveSkill);
-            _ctrl.Notify.release<string, SkillTarget, int>((ushort)NotifyType.UseSkill, UseSkill);
-            _ctrl.Notify.release<SkillTarget>((ushort)NotifyType.UseChargeSkill, UseChargeSkill);
+            _ctrl.Notify.release<string, SkillTarget>((ushort)FightMsg.UsePassiveSkill, UsePassiveSkill);
+            _ctrl.Notify.release<string, SkillTarget, int>((ushort)FightMsg.UseSkill, UseSkill);
+            _ctrl.Notify.release<SkillTarget>((ushort)FightMsg.UseChargeSkill, UseChargeSkill);
         }
 
         /// <summary>
@@ -209,10 +209,10 @@ namespace AI
 
                     // The trigger fires only when the animator is not already in the charge state,
                     // so the animation is not restarted.
-                    if (ctrl.characterAni.GetInteger("SkillNum") != (int)SkillNum.Charge)
+                    if (ctrl.characterAni.GetInteger("SkillNum") != (int)SkillAniNumber.CHARGE)
                     {
                         ctrl.characterAni.SetTrigger("Attack");
-                        ctrl.characterAni.SetInteger("SkillNum", (int)SkillNum.Charge);
+                        ctrl.characterAni.SetInteger("SkillNum", (int)SkillAniNumber.CHARGE);
                     }
 
                     ReadyFire = true;

@@ -23,7 +23,7 @@ namespace AI
                 {
                     for (int i = 0, l = _warlockScene.DropAreaList.Count; i < l; i++)
                     {
-                        if (_warlockScene.DropAreaList[i].State == DropAreaState.Normal)
+                        if (_warlockScene.DropAreaList[i].State == LavaState.Normal)
                         {
                             return true;
                         }

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 namespace AI
 {
     /// <summary>

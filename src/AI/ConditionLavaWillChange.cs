@@ -1,6 +1,4 @@
 using UnityEngine;
-using PureMVC.Interfaces;
-using PureMVC.Patterns;
 namespace AI
 {
     public class ConditionLavaWillChange : ConditionBase

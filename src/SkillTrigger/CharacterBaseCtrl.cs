@@ -4,9 +4,8 @@ using UnityEngine;
 using ExitGames.Client.Photon;
 using CodeStage.AntiCheat.ObscuredTypes;
 
-namespace SkillTrigger
-{
-    using Buff;
+using SkillTrigger;
+using SkillTrigger.Buff;
     /// <summary>
     /// 角色基类
     /// </summary>
@@ -182,7 +181,7 @@ namespace SkillTrigger
 
         public AI.AIFightState FightState { get { return _fightState; } }
         public AI.AIComponent AiComponent { get { return _aiComponent; } }
-        public AI.AIFightState _fightState = AI.AIFightState.Patrol;
+        public AI.AIFightState _fightState = AI.AIFightState.Normal;
         public string RuneSkillId = string.Empty;
 
         public int AIConfigId = 0;
@@ -202,9 +201,9 @@ namespace SkillTrigger
         /// <param name="skillEffectList">需要广播的</param>
         /// <param name="__skillId">300001 300002被动技能需要检查射击者是不是自己</param>
         /// <param name="shoter_T">不一定是攻击者</param>
-        public virtual void OnDamage(ObscuredInt damage, string shoterID, List<SkillEffect> skillEffectList, int __skillId, Transform shoter_T = null, float thrust = 0)
+        public virtual void OnDamage(ObscuredInt damage, string shoterID, List<SkillEffect> skillEffectList = null, int __skillId = 0, Transform shoter_T = null, float thrust = 0)
         {
-            if (health <= 0 || playerStateNum[(int)SkillEffectType.Invincible] > 0)//玩家已死，或者免疫伤害
+            if (health <= 0 || playerStateNum[(int)PlayerState.Invincible] > 0)//玩家已死，或者免疫伤害
                 return;
             bool isDamage0 = damage == 0;
             CharacterBaseCtrl atker = null;
@@ -236,7 +235,7 @@ namespace SkillTrigger
                     apRate += atker.TotalAddition.Add.DamageByDebuff;
                 }
                 //失生之术  根据自己损失的血量获得伤害加成
-                if (atker != null && atker.playerStateNum[(int)SkillEffectType.Valiant] > 0)
+                if (atker != null && atker.playerStateNum[(int)PlayerState.SkillDamageAdditionByHealth] > 0)
                 {
                     apRate += ((int)maxhealth - (int)health) * 1.0f / (int)maxhealth * 100 * atker.TotalAddition.Add.DamageByHealth;
                 }
@@ -297,12 +296,12 @@ namespace SkillTrigger
             }
             if (health > (health - damage) && _notify != null)
             {
-                _notify.broadcast((ushort)AI.ListenEventType.SelfStateChanged, AI.AIFightState.BeAttack);
+                _notify.broadcast((ushort)FightMsg.BeAttackState, AI.AIFightState.BeAttack);
             }
 
             if (damage > 0)
             {
-                if (__skillId > 10000000 && playerStateNum[(int)SkillEffectType.Thorns] > 0)
+                if (__skillId > 10000000 && playerStateNum[(int)PlayerState.ReflectDamage] > 0)
                 {
                     string strSkillId = __skillId + "00000000";
                     RuneSkillData rs_d = ParseSkillTxt.Instance.AddRuneSkillData(strSkillId);
@@ -389,13 +388,13 @@ namespace SkillTrigger
         /// <returns></returns>
         public bool HasDebuff()
         {
-            if (playerStateNum[(int)SkillEffectType.Haul] > 0
-                || playerStateNum[(int)SkillEffectType.STOP] > 0
-                || playerStateNum[(int)SkillEffectType.Poison] > 0
-                || playerStateNum[(int)SkillEffectType.Freeze] > 0
-                || playerStateNum[(int)SkillEffectType.Silent] > 0
-                || playerStateNum[(int)SkillEffectType.ReduceHpReco] > 0
-                || playerStateNum[(int)SkillEffectType.SpecialDeBuff2] > 0
+            if (playerStateNum[(int)PlayerState.Haul] > 0
+                || playerStateNum[(int)PlayerState.STOP] > 0
+                || playerStateNum[(int)PlayerState.Dot] > 0
+                || playerStateNum[(int)PlayerState.Freeze] > 0
+                || playerStateNum[(int)PlayerState.Silent] > 0
+                || playerStateNum[(int)PlayerState.ReduceHpReco] > 0
+                || playerStateNum[(int)PlayerState.BeDamageInCrease] > 0
                 )
             {
                 return true;
@@ -449,9 +448,9 @@ namespace SkillTrigger
                 {
                     yield break;
                 }
-                if (!skillId.Equals("0") && playerStateNum[(int)SkillEffectType.Shield] > 0)
+                if (!skillId.Equals("0") && playerStateNum[(int)PlayerState.Shield] > 0)
                 {
-                    _notify.broadcast((ushort)SkillEventType.IsShield1, SkillEffectType.Shield, true);
+                    _notify.broadcast((ushort)FightMsg.CancelPassiveByBuffType, SkillEffectType.Shield, true);
                     yield break;
                 }
                 if (this == PlayerCtrl.LocalPlayerInstance && photonView.IsMine && !skillId.Equals("0"))
@@ -460,11 +459,11 @@ namespace SkillTrigger
                 }
                 OnGameModeDamageReceive(_damage, shoterID, skillId, thrust);
 
-                if (playerStateNum[(int)SkillEffectType.ReduceHp] > 0)
+                if (playerStateNum[(int)PlayerState.ReduceHp] > 0)
                 {
                     health = Mathf.Clamp(health + _damage, health, ppData.playerMaxHealth);
                 }
-                else if (playerStateNum[(int)SkillEffectType.Undying] > 0)
+                else if (playerStateNum[(int)PlayerState.Athanasy] > 0)
                 {
                     health = Mathf.Clamp(health - _damage, 1, ppData.playerMaxHealth);
                 }
@@ -472,7 +471,7 @@ namespace SkillTrigger
                 {
                     if (health - _damage <= 0 && shoterID == PlayerCtrl.LocalPlayerInstance.OwnerID)
                     {
-                        GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, SkillTrigger.PassiveItemParam>((ushort)CocosStuff.GameEventType.AttackElement, SkillTrigger.ConditionType.WillKillPlayer, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Enemy), "0", shoterID));
+                        GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.WillKillPlayer, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Enemy), "0", shoterID));
                     }
                     if (this is BossCtrl || this is DeadManCtrl)
                     {
@@ -496,18 +495,18 @@ namespace SkillTrigger
 
                 if (!skillId.Equals("0") && shoterID == PlayerCtrl.LocalPlayerInstance.OwnerID)
                 {
-                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, SkillTrigger.PassiveItemParam>((ushort)CocosStuff.GameEventType.AttackElement, SkillTrigger.ConditionType.HitPlayer, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Enemy), "0", shoterID));
-                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, SkillTrigger.PassiveItemParam>((ushort)CocosStuff.GameEventType.AttackElement, SkillTrigger.ConditionType.HitPlayerWhenHeSlowDown, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Enemy), "0", shoterID));
+                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.HitPlayer, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Enemy), "0", shoterID));
+                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.HitPlayerWhenHeSlowDown, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Enemy), "0", shoterID));
                 }
 
                 if (!skillId.Equals("0") && this == PlayerCtrl.LocalPlayerInstance)
                 {
-                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, SkillTrigger.PassiveItemParam>((ushort)CocosStuff.GameEventType.AttackElement, SkillTrigger.ConditionType.BeHit, new PassiveItemParam(null, new SkillTarget(Vector3.zero, transform.position, shoterID, SkillTargetEnum.Enemy), "0", OwnerID));
+                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.BeHit, new PassiveItemParam(null, new SkillTarget(Vector3.zero, transform.position, shoterID, SkillTargetEnum.Enemy), "0", OwnerID));
                 }
 
                 if (health > 0 && this == PlayerCtrl.LocalPlayerInstance)
                 {
-                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, SkillTrigger.PassiveItemParam>((ushort)CocosStuff.GameEventType.AttackElement, SkillTrigger.ConditionType.BelowHp, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, shoterID, SkillTargetEnum.Self), "0", OwnerID));
+                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.BelowHp, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, shoterID, SkillTargetEnum.Self), "0", OwnerID));
                 }
 
 
@@ -515,10 +514,10 @@ namespace SkillTrigger
                 {
                     if (shoterID == PlayerCtrl.LocalPlayerInstance.OwnerID)
                     {
-                        GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, SkillTrigger.PassiveItemParam>((ushort)CocosStuff.GameEventType.AttackElement, SkillTrigger.ConditionType.KillPlayer, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Enemy), "0", shoterID));
+                        GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.KillPlayer, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Enemy), "0", shoterID));
                     }
 
-                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, SkillTrigger.PassiveItemParam>((ushort)CocosStuff.GameEventType.AttackElement, SkillTrigger.ConditionType.SomeoneDeadInRange, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Self), "0", PlayerCtrl.LocalPlayerInstance.OwnerID));
+                    GameModeManager.Instance.GameMode.Notify.broadcast<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, SkillTrigger.ConditionType.SomeoneDeadInRange, new PassiveItemParam(new string[] { OwnerID }, new SkillTarget(Vector3.zero, transform.position, OwnerID, SkillTargetEnum.Self), "0", PlayerCtrl.LocalPlayerInstance.OwnerID));
                     //只要收到了死亡消息就赶紧停掉手里正在进行的动画 不然动画卡死 
                     Base_RefreshState();
                     StartCoroutine(OnDeath(shoterID));
@@ -546,10 +545,10 @@ namespace SkillTrigger
         protected void RPC_RunTrigger()
         {
             characterAni.SetTrigger(Trigger_run);
-            if (playerStateNum[(int)SkillEffectType.Haste] > 0)
+            if (playerStateNum[(int)PlayerState.EffectSelfSpeed] > 0)
             {
                 characterAni.speed = 1.5f;
-            }else if (playerStateNum[(int)SkillEffectType.STOP] <= 0 && playerStateNum[(int)SkillEffectType.Dizzy] <= 0)
+            }else if (playerStateNum[(int)PlayerState.STOP] <= 0 && playerStateNum[(int)PlayerState.Stun] <= 0)
             {
                 characterAni.speed = 1.0f;
             }
@@ -574,7 +573,7 @@ namespace SkillTrigger
         /// <param name="pos">位置</param>
         /// <param name="hpType">HitPoolType</param>
         /// <param name="fromplayerID">攻击者id</param>
-        public  virtual void CreateOneHitEffect(Vector3 pos, HitPoolType hpType,string fromplayerID)
+        public  virtual void CreateOneHitEffect(Vector3 pos, HitPoolType hpType,string fromplayerID = null)
         {
             GameObject oneGo = WeaponPool.instance.GetHitGO(hpType);
             float synTime = 1.0f;
@@ -599,7 +598,7 @@ namespace SkillTrigger
                 _photonReceive = gameObject.GetComponent<PhotonReceive>();
             }
             _notify = new EventNotifyBase<ushort>();
-            _notify.add<AI.AIFightState>((ushort)AI.ListenEventType.SelfStateChanged, SetFightState);
+            _notify.add<AI.AIFightState>((ushort)FightMsg.BeAttackState, SetFightState);
             _photonReceive.Init(_notify);
             ////网络协助类初始化
             _netSycn = new NetSyncBase(_notify, this);
@@ -757,5 +756,3 @@ namespace SkillTrigger
 
         #endregion
     }
-
-}

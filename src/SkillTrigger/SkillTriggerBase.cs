@@ -54,9 +54,9 @@ namespace SkillTrigger
         }
         public virtual TriggerState OnUpdate()
         {
-            if (_triggerState == TriggerState.Init)
+            if (_triggerState == TriggerState.Ready)
             {
-                // The condition is ticked only while in Init, so timers in conditions stop
+                // The condition is ticked only while in Ready, so timers in conditions stop
                 // counting once the trigger has started.
                 _condition.OnUpdate();
                 // 检查是否满足条件

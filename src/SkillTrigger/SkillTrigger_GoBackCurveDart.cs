@@ -89,13 +89,13 @@ namespace SkillTrigger
             _startAngle = ValueParseTool.ToFloat( strs[6]);
             _flyMaxDis = ValueParseTool.ToFloat(strs[7]);
             _isRight = ValueParseTool.ToBool(strs[8]);
-            SubSkill.Notify.add(NotifyDefine.SKILL_ACTIONSTART, Start);
+            SubSkill.Notify.add((ushort)FightMsg.BroadTrigger, Start);
         }
 
         public override void End()
         {
             base.End();
-            SubSkill.Notify.broadcast(NotifyDefine.SKILL_REMOVESUBSKILLFX, false);
+            SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, false);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace SkillTrigger
             base.End();
             // Unsubscribe here to balance the add in ParseParam, so a finished skill no longer
             // receives hit events.
-            SubSkill.Notify.release<Collider, Vector3>(SubSkillNotice.Skill_HitEvent, ReceiveHit);
+            SubSkill.Notify.release<Collider, Vector3>((ushort)FightMsg.HitBroadcast, ReceiveHit);
         }
 
 
@@ -57,7 +57,7 @@ namespace SkillTrigger
             _thrust = ValueParseTool.ToFloat(strs[9]);
             _hitSound = skillData.RuneFxData.HitSound;
             // Hits are only received once ParseParam has run, and End removes this subscription.
-            SubSkill.Notify.add<Collider, Vector3>(SubSkillNotice.Skill_HitEvent, ReceiveHit);
+            SubSkill.Notify.add<Collider, Vector3>((ushort)FightMsg.HitBroadcast, ReceiveHit);
         }
 
         //接收碰撞事件
@@ -147,7 +147,7 @@ namespace SkillTrigger
                 }
                 // HitPlayerPos is set before Skill_End is broadcast, so listeners to the end event
                 // can read it.
-                SubSkill.Notify.broadcast(SubSkillNotice.Skill_End, true);
+                SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, true);
             }
         }
 

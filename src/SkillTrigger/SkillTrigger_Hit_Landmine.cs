@@ -104,7 +104,7 @@ namespace SkillTrigger
                 {
                     SubSkill.Fx.GetComponent<SkillCollider>().HitPlayerPos = pos;
                 }
-                SubSkill.Notify.broadcast(SubSkillNotice.Skill_End, true);
+                SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, true);
             }
         }
     }

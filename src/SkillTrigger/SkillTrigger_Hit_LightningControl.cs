@@ -92,7 +92,7 @@ namespace SkillTrigger
             }
             // The skill ends on every hit, character or not, so the hit count read in ParseParam
             // has no effect here.
-            SubSkill.Notify.broadcast(SubSkillNotice.Skill_End, true);
+            SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, true);
         }
     }
 }

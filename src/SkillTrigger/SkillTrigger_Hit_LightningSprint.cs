@@ -54,7 +54,7 @@ namespace SkillTrigger
                 pos = hiter.transform.position;
                 // Skill_HitSet tells listeners that a character was hit, and the skill does not
                 // end here.
-                SubSkill.Notify.broadcast(SubSkillNotice.Skill_HitSet);
+                SubSkill.Notify.broadcast((ushort)FightMsg.HitSet);
             }
             else
             {
@@ -64,7 +64,7 @@ namespace SkillTrigger
                 }
                 // Hitting a non-character ends the skill with false, unlike the true sent by the
                 // counted variants.
-                SubSkill.Notify.broadcast(SubSkillNotice.Skill_End, false);
+                SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, false);
             }
             if (hitFx != null)
             {

@@ -60,7 +60,7 @@ namespace SkillTrigger
                     hitFx.transform.position = hitPoint;
                 }
                 // The skill ends with false when it hits something that is not a character.
-                SubSkill.Notify.broadcast(SubSkillNotice.Skill_End, false);
+                SubSkill.Notify.broadcast((ushort)FightMsg.SkillFinish, false);
             }
             if (hitFx != null)
             {

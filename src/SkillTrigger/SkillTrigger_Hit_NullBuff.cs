@@ -70,7 +70,7 @@ namespace SkillTrigger
                 {
                     SubSkill.Fx.GetComponent<SkillCollider>().HitPlayerPos = playerPos;
                 }
-                SubSkill.Notify.broadcast(RoomOptEvent.DISABLE_HIT, true);
+                SubSkill.Notify.broadcast((ushort)FightMsg.DisableHit, true);
             }
         }
     }

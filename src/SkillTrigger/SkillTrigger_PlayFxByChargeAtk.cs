@@ -36,7 +36,7 @@ namespace SkillTrigger
             // A dead caster has hits disabled and the effect is no longer updated.
             if (_subSkill.Ctrl.HasDead)
             {
-                _subSkill.Notify.broadcast(RoomOptEvent.DISABLE_HIT, false);
+                _subSkill.Notify.broadcast((ushort)FightMsg.DisableHit, false);
                 return;
             }
             // Scale grows by 0.45 for each second pressed and is capped at 3.7; for example 2

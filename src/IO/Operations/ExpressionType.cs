@@ -1,10 +1,12 @@
 namespace IO.Operations
 {
     /// <summary>
-    /// Default is the only member and also the zero value.
+    /// Default is the zero value; Face (1) and Chat (2) are the types RPC_FaceShow shows.
     /// </summary>
     public enum ExpressionType{
         Default,
+        Face,
+        Chat,
         
     }
 

@@ -12,15 +12,15 @@ namespace SkillTrigger.Buff
             _additionOnce.BeDamageInCreaseValue = _buffValue;
             // The counter rises here and falls in Finish only while positive, so it never drops
             // below zero.
-            _owner.playerStateNum[(int)GameProperty.AbilityState.kBeDamageInCrease]++;
+            _owner.playerStateNum[(int)PlayerState.BeDamageInCrease]++;
             _owner.Base_RefreshState(false);
             base.StartLogic();
         }
         public override void Finish()
         {
-            if (_owner.playerStateNum[(int)GameProperty.AbilityState.kBeDamageInCrease] > 0)
+            if (_owner.playerStateNum[(int)PlayerState.BeDamageInCrease] > 0)
             {
-                _owner.playerStateNum[(int)GameProperty.AbilityState.kBeDamageInCrease]--;
+                _owner.playerStateNum[(int)PlayerState.BeDamageInCrease]--;
                 _owner.Base_RefreshState(false);
             }
             base.Finish();

@@ -11,8 +11,8 @@ namespace SkillTrigger.Buff
             _additionOnce = new BufferAddition();
             _addition.PlayerSpeedPer = _buffValue;
             _additionOnce.PlayerSpeedPer = _buffValue;
-            _owner.playerStateNum[(int)GameProperty.AbilityState.kSpeedChange]++;
-            _owner.playerStateNum[(int)GameProperty.AbilityState.kAnimatorSpeedChange]++;
+            _owner.playerStateNum[(int)PlayerState.EffectSelfSpeed]++;
+            _owner.playerStateNum[(int)PlayerState.EffectSeftDeceleration]++;
 
             GameObject Go = GamePool.instance.GetGO("Sheep", true);
             Sheep = Go.GetComponent<SheepLogic>();
@@ -38,14 +38,14 @@ namespace SkillTrigger.Buff
             // base.Finish runs first, so the buff leaves the manager before the counters drop and
             // the sheep is recycled.
             base.Finish();
-            if (_owner.playerStateNum[(int)GameProperty.AbilityState.kSpeedChange] > 0)
+            if (_owner.playerStateNum[(int)PlayerState.EffectSelfSpeed] > 0)
             {
-                _owner.playerStateNum[(int)GameProperty.AbilityState.kSpeedChange]--;
+                _owner.playerStateNum[(int)PlayerState.EffectSelfSpeed]--;
 
             }
-            if (_owner.playerStateNum[(int)GameProperty.AbilityState.kAnimatorSpeedChange] > 0)
+            if (_owner.playerStateNum[(int)PlayerState.EffectSeftDeceleration] > 0)
             {
-                _owner.playerStateNum[(int)GameProperty.AbilityState.kAnimatorSpeedChange]--;
+                _owner.playerStateNum[(int)PlayerState.EffectSeftDeceleration]--;
             }
             GamePool.instance.RecycleGO(Sheep.name,Sheep.transform);
             (_owner as PlayerCtrl).ResumeCharacter();

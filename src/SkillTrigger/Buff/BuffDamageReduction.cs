@@ -12,7 +12,7 @@ namespace SkillTrigger.Buff
             _additionOnce = new BufferAddition();
             _addition.DamageReductionValue = _buffValue;
             _additionOnce.DamageReductionValue = _buffValue;
-            _owner.playerStateNum[(int)GameProperty.AbilityState.kDamageReduction]++;
+            _owner.playerStateNum[(int)PlayerState.DamageReduction]++;
             _owner.Base_RefreshState(false);
             base.StartLogic();
         }
@@ -20,9 +20,9 @@ namespace SkillTrigger.Buff
         {
             // Decrements only while positive, so the counter never goes negative, then refreshes
             // state so the reduction stops applying.
-            if (_owner.playerStateNum[(int)GameProperty.AbilityState.kDamageReduction] > 0)
+            if (_owner.playerStateNum[(int)PlayerState.DamageReduction] > 0)
             {
-                _owner.playerStateNum[(int)GameProperty.AbilityState.kDamageReduction]--;
+                _owner.playerStateNum[(int)PlayerState.DamageReduction]--;
                 _owner.Base_RefreshState(false);
             }
             base.Finish();

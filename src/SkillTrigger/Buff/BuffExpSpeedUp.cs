@@ -10,13 +10,13 @@ namespace SkillTrigger.Buff
             _additionOnce.ExpSpeed = _buffValue;
             // The counter rises on start and falls on Finish. No state refresh is called either
             // way.
-            _owner.playerStateNum[(int)GameProperty.AbilityState.kExpSpeedUp]++;
+            _owner.playerStateNum[(int)PlayerState.ExpSpeedUp]++;
             base.StartLogic();
         }
         public override void Finish()
         {
             base.Finish();
-            _owner.playerStateNum[(int)GameProperty.AbilityState.kExpSpeedUp]--;
+            _owner.playerStateNum[(int)PlayerState.ExpSpeedUp]--;
         }
     }
 }

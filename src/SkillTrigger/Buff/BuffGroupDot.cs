@@ -7,7 +7,7 @@ namespace SkillTrigger.Buff
     {
         public override void StartLogic()
         {
-            _owner.playerStateNum[(int)GameProperty.AbilityState.kTrigger]++;
+            _owner.playerStateNum[(int)PlayerState.Dot]++;
             base.StartLogic();
         }
 
@@ -43,7 +43,7 @@ namespace SkillTrigger.Buff
                     }
                 }
             }
-            _owner.playerStateNum[(int)GameProperty.AbilityState.kTrigger]--;
+            _owner.playerStateNum[(int)PlayerState.Dot]--;
         }
     }
 }

@@ -13,9 +13,9 @@ namespace SkillTrigger.Buff
             base.StartLogic();
             // The pull starts only if the owner can move or has kMove2; otherwise it ends at once.
             // kBeForceMove is set to 1, not incremented, and Finish resets it to 0.
-            if (_owner.CanMove||_owner.playerStateNum[(int)GameProperty.AbilityState.kMove2]>0)
+            if (_owner.CanMove||_owner.playerStateNum[(int)PlayerState.Move2]>0)
             {
-                _owner.playerStateNum[(int)GameProperty.AbilityState.kBeForceMove] = 1;
+                _owner.playerStateNum[(int)PlayerState.Haul] = 1;
                 _targetPos = _info.targetPos;
                 _targetPos.y = _owner.transform.position.y;
             }
@@ -58,9 +58,9 @@ namespace SkillTrigger.Buff
 
         public override void Finish()
         {
-            if (_owner.playerStateNum[(int)GameProperty.AbilityState.kBeForceMove] > 0)
+            if (_owner.playerStateNum[(int)PlayerState.Haul] > 0)
             {
-                _owner.playerStateNum[(int)GameProperty.AbilityState.kBeForceMove] = 0;
+                _owner.playerStateNum[(int)PlayerState.Haul] = 0;
             }
             base.Finish();
         }

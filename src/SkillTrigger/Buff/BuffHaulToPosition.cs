@@ -1,4 +1,3 @@
-using ClientServerCommon;
 using UnityEngine;
 
 namespace SkillTrigger.Buff
@@ -18,9 +17,9 @@ namespace SkillTrigger.Buff
             // ran base start logic before Finish.
             base.StartLogic();
             //施法者修改状态为无敌状态
-            if (_owner.CanMove || _owner.playerStateNum[(int) PlayerStateNumType.Vacuum] > 0)
+            if (_owner.CanMove || _owner.playerStateNum[(int) PlayerState.Vacuum] > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.Haul] = 1;
+                _owner.playerStateNum[(int) PlayerState.HaulToPosition] = 1;
                 _targetPos = _info.targetPos;
                 // The target keeps the owner's own height, so the pull stays on the horizontal
                 // plane.
@@ -74,9 +73,9 @@ namespace SkillTrigger.Buff
         {
             // Ending the haul also ends every Invincible buff on the owner, whatever its source.
             _owner.BuffManager.RemoveBuffByType(SkillEffectType.Invincible);
-            if (_owner.playerStateNum[(int) PlayerStateNumType.Haul] > 0)
+            if (_owner.playerStateNum[(int) PlayerState.HaulToPosition] > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.Haul] = 0;
+                _owner.playerStateNum[(int) PlayerState.HaulToPosition] = 0;
             }
 
             base.Finish();

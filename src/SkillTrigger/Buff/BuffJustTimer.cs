@@ -13,53 +13,53 @@ namespace SkillTrigger.Buff
             switch (_info.effectType)
             {
                 case SkillEffectType.Invisible:
-                    _owner.playerStateNum[(int) PlayerStateNumType.Invisible]++;
+                    _owner.playerStateNum[(int) PlayerState.Invisible]++;
                     break;
                 case SkillEffectType.Shield:
-                    _owner.playerStateNum[((int) PlayerStateNumType.Shield)] = 1;
+                    _owner.playerStateNum[((int) PlayerState.Shield)] = 1;
                     break;
                 case SkillEffectType.Vacuum:
-                    _owner.playerStateNum[(int) PlayerStateNumType.Vacuum]++;
+                    _owner.playerStateNum[(int) PlayerState.Vacuum]++;
                     break;
                 case SkillEffectType.Freeze:
-                    _owner.playerStateNum[(int) PlayerStateNumType.Freeze]++;
+                    _owner.playerStateNum[(int) PlayerState.Freeze]++;
                     break;
                 case SkillEffectType.Reflect:
-                    _owner.playerStateNum[(int) PlayerStateNumType.Reflect]++;
+                    _owner.playerStateNum[(int) PlayerState.Reflect]++;
                     break;
                 case SkillEffectType.SuperReflect:
                     // Clearing the reflected skill list on start means a new SuperReflect begins
                     // with an empty list.
                     _owner.ReflectionSkills.Clear();
-                    _owner.playerStateNum[(int) PlayerStateNumType.SuperReflect]++;
+                    _owner.playerStateNum[(int) PlayerState.SuperReflect]++;
                     break;
                 case SkillEffectType.STOP:
-                    _owner.playerStateNum[(int) PlayerStateNumType.STOP]++;
+                    _owner.playerStateNum[(int) PlayerState.STOP]++;
                     break;
                 case SkillEffectType.Invincible:
-                    _owner.playerStateNum[(int) PlayerStateNumType.Invincible]++;
+                    _owner.playerStateNum[(int) PlayerState.Invincible]++;
                     break;
                 case SkillEffectType.Athanasy:
-                    _owner.playerStateNum[(int) PlayerStateNumType.Atanasi]++;
+                    _owner.playerStateNum[(int) PlayerState.Athanasy]++;
                     break;
                 case SkillEffectType.Imprison:
-                    _owner.playerStateNum[(int) PlayerStateNumType.ImprisonStarted]++;
+                    _owner.playerStateNum[(int) PlayerState.Imprison]++;
                     break;
                 case SkillEffectType.ImmuneDeBuff:
-                    _owner.playerStateNum[((int) PlayerStateNumType.ImmuneDeBuff)]++;
+                    _owner.playerStateNum[((int) PlayerState.ImmuneDeBuff)]++;
                     break;
                 case SkillEffectType.Jump:
-                    _owner.playerStateNum[(int) PlayerStateNumType.Jump] = 1;
+                    _owner.playerStateNum[(int) PlayerState.Jump] = 1;
                     // Layer 12 stops colliding with itself for the whole game while any Jump is
                     // active; Finish turns this back on globally, even if another Jump or Sprint
                     // still needs it.
                     Physics.IgnoreLayerCollision(12, 12, true);
                     break;
                 case SkillEffectType.Honor:
-                    _owner.playerStateNum[(int) PlayerStateNumType.Honor] = 1;
+                    _owner.playerStateNum[(int) PlayerState.Honor] = 1;
                     break;
                 case SkillEffectType.Silent:
-                    _owner.playerStateNum[((int) PlayerStateNumType.Silent)]++;
+                    _owner.playerStateNum[((int) PlayerState.Silent)]++;
                     // Silence stops any ongoing skill before the rune buttons are locked.
                     _owner.Base_ContinueSkillStop();
                     // Only the local human player's buttons are locked, and only once, guarded by
@@ -72,10 +72,10 @@ namespace SkillTrigger.Buff
 
                     break;
                 case SkillEffectType.HideSkin:
-                    _owner.playerStateNum[((int)PlayerStateNumType.HideSkin)]++;
+                    _owner.playerStateNum[((int)PlayerState.HideSkin)]++;
                     break;
                 case SkillEffectType.Stun: //眩晕
-                    _owner.playerStateNum[((int) PlayerStateNumType.Stun)]++;
+                    _owner.playerStateNum[((int) PlayerState.Stun)]++;
                     break;
             }
 
@@ -92,96 +92,96 @@ namespace SkillTrigger.Buff
             switch (_info.effectType)
             {
                 case SkillEffectType.Invisible:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.Invisible] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.Invisible] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.Invisible]--;
+                        _owner.playerStateNum[(int) PlayerState.Invisible]--;
                     }
 
                     break;
                 case SkillEffectType.Shield:
-                    _owner.playerStateNum[((int) PlayerStateNumType.Shield)] = 0;
+                    _owner.playerStateNum[((int) PlayerState.Shield)] = 0;
                     break;
                 case SkillEffectType.Vacuum:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.Vacuum] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.Vacuum] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.Vacuum]--;
+                        _owner.playerStateNum[(int) PlayerState.Vacuum]--;
                     }
 
                     break;
                 case SkillEffectType.Freeze:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.Freeze] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.Freeze] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.Freeze]--;
+                        _owner.playerStateNum[(int) PlayerState.Freeze]--;
                     }
 
                     break;
                 case SkillEffectType.Reflect:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.Reflect] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.Reflect] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.Reflect]--;
+                        _owner.playerStateNum[(int) PlayerState.Reflect]--;
                     }
 
                     break;
                 case SkillEffectType.SuperReflect:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.SuperReflect] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.SuperReflect] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.SuperReflect]--;
+                        _owner.playerStateNum[(int) PlayerState.SuperReflect]--;
                     }
 
                     break;
                 case SkillEffectType.STOP:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.STOP] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.STOP] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.STOP]--;
+                        _owner.playerStateNum[(int) PlayerState.STOP]--;
                     }
 
                     break;
                 case SkillEffectType.Invincible:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.Invincible] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.Invincible] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.Invincible]--;
+                        _owner.playerStateNum[(int) PlayerState.Invincible]--;
                     }
 
                     break;
                 case SkillEffectType.Athanasy:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.Atanasi] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.Athanasy] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.Atanasi]--;
+                        _owner.playerStateNum[(int) PlayerState.Athanasy]--;
                     }
 
                     break;
                 case SkillEffectType.Imprison:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.ImprisonStarted] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.Imprison] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.ImprisonStarted]--;
+                        _owner.playerStateNum[(int) PlayerState.Imprison]--;
                     }
 
                     break;
                 case SkillEffectType.Honor:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.Honor] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.Honor] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.Honor] = 0;
+                        _owner.playerStateNum[(int) PlayerState.Honor] = 0;
                     }
 
                     break;
                 case SkillEffectType.ImmuneDeBuff:
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.ImmuneDeBuff] > 0)
+                    if (_owner.playerStateNum[(int) PlayerState.ImmuneDeBuff] > 0)
                     {
-                        _owner.playerStateNum[(int) PlayerStateNumType.ImmuneDeBuff]--;
+                        _owner.playerStateNum[(int) PlayerState.ImmuneDeBuff]--;
                     }
 
                     break;
                 case SkillEffectType.Jump:
-                    _owner.playerStateNum[(int) PlayerStateNumType.Jump] = 0;
+                    _owner.playerStateNum[(int) PlayerState.Jump] = 0;
                     Physics.IgnoreLayerCollision(12, 12, false);
                     break;
                 // Buttons unlock only when the last Silent stack ends, and only for the local
                 // human player.
                 case SkillEffectType.Silent:
 
-                    if (_owner.playerStateNum[(int) PlayerStateNumType.Silent] > 0)
-                        _owner.playerStateNum[(int) PlayerStateNumType.Silent]--;
-                    if (_owner.playerStateNum[((int) PlayerStateNumType.Silent)] == 0 && !_owner.isRobot &&
+                    if (_owner.playerStateNum[(int) PlayerState.Silent] > 0)
+                        _owner.playerStateNum[(int) PlayerState.Silent]--;
+                    if (_owner.playerStateNum[((int) PlayerState.Silent)] == 0 && !_owner.isRobot &&
                         _owner.photonView.IsMine && PlayerButtonEventReg.instance.inSilence)
                     {
                         DebugGame.Log("<Color=Yellow>沉默结束...</Color>");
@@ -190,13 +190,13 @@ namespace SkillTrigger.Buff
 
                     break;
                 case SkillEffectType.HideSkin:
-                    if(_owner.playerStateNum[(int)PlayerStateNumType.HideSkin] > 0)
-                        _owner.playerStateNum[((int)PlayerStateNumType.HideSkin)]--;
+                    if(_owner.playerStateNum[(int)PlayerState.HideSkin] > 0)
+                        _owner.playerStateNum[((int)PlayerState.HideSkin)]--;
                     break;
 
                 case SkillEffectType.Stun: //眩晕
-                    if (_owner.playerStateNum[(int)PlayerStateNumType.Stun] > 0)
-                        _owner.playerStateNum[((int)PlayerStateNumType.Stun)]--;
+                    if (_owner.playerStateNum[(int)PlayerState.Stun] > 0)
+                        _owner.playerStateNum[((int)PlayerState.Stun)]--;
                     break;
             }
 
@@ -220,7 +220,7 @@ namespace SkillTrigger.Buff
                         // The first row holds 0 and 1, the second row the state index and the
                         // value to set, which is 0 here.
                         _datas[0] = new[] {0, 1};
-                        _datas[1] = new[] {(int) PlayerStateNumType.Invisible, 0};
+                        _datas[1] = new[] {(int) PlayerState.Invisible, 0};
                         _owner.Base_RPC_ChangeTargetState(Photon.Pun.RpcTarget.All, _datas);
                     }
 
@@ -229,7 +229,7 @@ namespace SkillTrigger.Buff
                     if (Photon.Pun.PhotonNetwork.IsMasterClient)
                     {
                         _datas[0] = new[] {0, 1};
-                        _datas[1] = new[] {(int) PlayerStateNumType.Vacuum, 0};
+                        _datas[1] = new[] {(int) PlayerState.Vacuum, 0};
                         _owner.Base_RPC_ChangeTargetState(Photon.Pun.RpcTarget.All, _datas);
                     }
 

@@ -11,7 +11,7 @@ namespace SkillTrigger.Buff
             // stacks gives 30.
             _addition.PlayerHpPer = _buffValue;
             _additionOnce.PlayerHpPer = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.HpChange]++;
+            _owner.playerStateNum[(int) PlayerState.MaxHealthUp]++;
             base.StartLogic();
             if (_owner.photonView.IsMine)
             {
@@ -43,7 +43,7 @@ namespace SkillTrigger.Buff
             // base.Finish removes the addition first, so the max-health RPC sees the reduced
             // total.
             base.Finish();
-            _owner.playerStateNum[(int) PlayerStateNumType.HpChange]--;
+            _owner.playerStateNum[(int) PlayerState.MaxHealthUp]--;
             if (_owner.photonView.IsMine)
             {
                 _owner.photonView.RPC("RPC_SetMaxHealth", Photon.Pun.RpcTarget.All);

@@ -1,4 +1,3 @@
-using ClientServerCommon;
 using Photon.Pun;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;

@@ -1,4 +1,3 @@
-using ClientServerCommon;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -11,7 +10,7 @@ namespace SkillTrigger.Buff
         {
             // Heal amount is scaled by the attacker's and owner's stats once at start.
             _buffValue = FightTools.GetDamage(_info.damageType, _atker, _owner, _buffValue);
-            _owner.playerStateNum[(int) PlayerStateNumType.RestoreSkill]++;
+            _owner.playerStateNum[(int) PlayerState.RecoverHP]++;
             _owner.Base_RefreshState();
             // Only the master client applies the start heal, so it is not applied once per client.
             if (Photon.Pun.PhotonNetwork.IsMasterClient)
@@ -43,9 +42,9 @@ namespace SkillTrigger.Buff
 
         public override void Finish()
         {
-            if (_owner.playerStateNum[(int) PlayerStateNumType.RestoreSkill] > 0)
+            if (_owner.playerStateNum[(int) PlayerState.RecoverHP] > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.RestoreSkill]--;
+                _owner.playerStateNum[(int) PlayerState.RecoverHP]--;
                 _owner.Base_RefreshState();
             }
 

@@ -10,15 +10,15 @@ namespace SkillTrigger.Buff
             // Stacks add reflect damage linearly through the base class.
             _addition.ReflectDamage = _buffValue;
             _additionOnce.ReflectDamage = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.AddReflection]++;
+            _owner.playerStateNum[(int) PlayerState.ReflectDamage]++;
             base.StartLogic();
         }
 
         public override void Finish()
         {
-            if (_owner.playerStateNum[(int) PlayerStateNumType.AddReflection] > 0)
+            if (_owner.playerStateNum[(int) PlayerState.ReflectDamage] > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.AddReflection]--;
+                _owner.playerStateNum[(int) PlayerState.ReflectDamage]--;
             }
 
             base.Finish();

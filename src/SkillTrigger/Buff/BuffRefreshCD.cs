@@ -16,15 +16,15 @@ namespace SkillTrigger.Buff
                 {
                     // all, cur and other select which skills the listeners reset, and value is
                     // passed along with the choice.
-                    PlayerCtrl.LocalPlayerInstance.Notify.broadcast((EventKey.RefreshSkillCd), ("all"), value);
+                    PlayerCtrl.LocalPlayerInstance.Notify.broadcast(((ushort)FightMsg.RefreshCd), ("all"), value);
                 }
                 else if (_info.effectType == SkillEffectType.RefreshCurCd)
                 {
-                    PlayerCtrl.LocalPlayerInstance.Notify.broadcast((EventKey.RefreshSkillCd), ("cur"), value);
+                    PlayerCtrl.LocalPlayerInstance.Notify.broadcast(((ushort)FightMsg.RefreshCd), ("cur"), value);
                 }
                 else if (_info.effectType == SkillEffectType.RefreshOtherSkillCd)
                 {
-                    PlayerCtrl.LocalPlayerInstance.Notify.broadcast((EventKey.RefreshSkillCd), ("other"), value);
+                    PlayerCtrl.LocalPlayerInstance.Notify.broadcast(((ushort)FightMsg.RefreshCd), ("other"), value);
                 }
             }
         }

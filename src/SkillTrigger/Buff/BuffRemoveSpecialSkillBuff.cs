@@ -1,4 +1,3 @@
-using ClientServerCommon;
 using UnityEngine;
 
 namespace SkillTrigger.Buff

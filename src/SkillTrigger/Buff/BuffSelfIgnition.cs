@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ClientServerCommon;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -10,7 +9,7 @@ namespace SkillTrigger.Buff
     {
         public override void StartLogic()
         {
-            _owner.playerStateNum[(int) PlayerStateNumType.Burning]++;
+            _owner.playerStateNum[(int) PlayerState.SelfIgnition]++;
             _owner.Base_RefreshState();
 
             // Damage rate comes from skill 6007's data; without that entry no damage is dealt.
@@ -26,9 +25,9 @@ namespace SkillTrigger.Buff
 
         public override void Finish()
         {
-            if (_owner.playerStateNum[(int) PlayerStateNumType.Burning] > 0)
+            if (_owner.playerStateNum[(int) PlayerState.SelfIgnition] > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.Burning]--;
+                _owner.playerStateNum[(int) PlayerState.SelfIgnition]--;
                 _owner.Base_RefreshState();
             }
 

@@ -9,7 +9,7 @@ namespace SkillTrigger.Buff
 
         public override void StartLogic()
         {
-            _owner.playerStateNum[(int) PlayerStateNumType.Shove] = 1;
+            _owner.playerStateNum[(int) PlayerState.Shoving] = 1;
             _owner.Base_RefreshState();
 
             var ownerPos = _owner.transform.position;
@@ -31,7 +31,7 @@ namespace SkillTrigger.Buff
             {
                 var controllerDis = _owner.WalkingDir_T.forward * Time.deltaTime * _buffValue;
                 // Any active Vacuum count blocks the push movement, though facing still turns.
-                if (_owner.playerStateNum[(int) PlayerStateNumType.Vacuum] <= 0)
+                if (_owner.playerStateNum[(int) PlayerState.Vacuum] <= 0)
                 {
                     _owner.characterController.Move(controllerDis);
                 }
@@ -45,9 +45,9 @@ namespace SkillTrigger.Buff
 
         public override void Finish()
         {
-            if (_owner.playerStateNum[(int) PlayerStateNumType.Shove] > 0)
+            if (_owner.playerStateNum[(int) PlayerState.Shoving] > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.Shove] = 0;
+                _owner.playerStateNum[(int) PlayerState.Shoving] = 0;
                 _owner.Base_RefreshState();
             }
 

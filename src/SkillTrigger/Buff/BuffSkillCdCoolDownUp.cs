@@ -10,14 +10,14 @@ namespace SkillTrigger.Buff
             // Stacks add cooldown reduction linearly through the base class.
             _addition.SkillCd = _buffValue;
             _additionOnce.SkillCd = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.CdChange]++;
+            _owner.playerStateNum[(int) PlayerState.SkillCdCoolDown]++;
             base.StartLogic();
         }
 
         public override void Finish()
         {
             base.Finish();
-            _owner.playerStateNum[(int) PlayerStateNumType.CdChange]--;
+            _owner.playerStateNum[(int) PlayerState.SkillCdCoolDown]--;
         }
     }
 }

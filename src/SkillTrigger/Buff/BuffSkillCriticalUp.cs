@@ -10,14 +10,14 @@ namespace SkillTrigger.Buff
             // Critical bonus grows by _buffValue per stack.
             _addition.SkillCriticalPer = _buffValue;
             _additionOnce.SkillCriticalPer = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.CriticalChange]++;
+            _owner.playerStateNum[(int) PlayerState.SkillCriticalUp]++;
             base.StartLogic();
         }
 
         public override void Finish()
         {
             base.Finish();
-            _owner.playerStateNum[(int) PlayerStateNumType.CriticalChange]--;
+            _owner.playerStateNum[(int) PlayerState.SkillCriticalUp]--;
         }
     }
 }

@@ -10,14 +10,14 @@ namespace SkillTrigger.Buff
             // Bonus scaled with debuffs grows by _buffValue per stack.
             _addition.DamageByDebuff = _buffValue;
             _additionOnce.DamageByDebuff = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.AddAttackByDebuffCount]++;
+            _owner.playerStateNum[(int) PlayerState.SkillDamageAdditionByDebuff]++;
             base.StartLogic();
         }
 
         public override void Finish()
         {
             base.Finish();
-            _owner.playerStateNum[(int) PlayerStateNumType.AddAttackByDebuffCount]--;
+            _owner.playerStateNum[(int) PlayerState.SkillDamageAdditionByDebuff]--;
         }
     }
 }

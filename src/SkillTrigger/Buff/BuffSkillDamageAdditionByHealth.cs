@@ -10,14 +10,14 @@ namespace SkillTrigger.Buff
             // Bonus scaled with health grows by _buffValue per stack.
             _addition.DamageByHealth = _buffValue;
             _additionOnce.DamageByHealth = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.AddAttackByHealth]++;
+            _owner.playerStateNum[(int) PlayerState.SkillDamageAdditionByHealth]++;
             base.StartLogic();
         }
 
         public override void Finish()
         {
             base.Finish();
-            _owner.playerStateNum[(int) PlayerStateNumType.AddAttackByHealth]--;
+            _owner.playerStateNum[(int) PlayerState.SkillDamageAdditionByHealth]--;
         }
     }
 }

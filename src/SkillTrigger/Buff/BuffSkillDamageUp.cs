@@ -12,14 +12,14 @@ namespace SkillTrigger.Buff
             // Damage percent grows by _buffValue per stack, added back whole on each refresh.
             _addition.SkillDamagePer = _buffValue;
             _additionOnce.SkillDamagePer = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.AttackChange]++;
+            _owner.playerStateNum[(int) PlayerState.SkillDamageUp]++;
             base.StartLogic();
         }
 
         public override void Finish()
         {
             base.Finish();
-            _owner.playerStateNum[(int) PlayerStateNumType.AttackChange]--;
+            _owner.playerStateNum[(int) PlayerState.SkillDamageUp]--;
         }
     }
 }

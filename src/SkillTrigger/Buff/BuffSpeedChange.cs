@@ -1,4 +1,3 @@
-using NormeTor;
 using UnityEngine;
 using CodeStage.AntiCheat.ObscuredTypes;
 
@@ -17,11 +16,11 @@ namespace SkillTrigger.Buff
             // neither counter.
             if (_buffValue < 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.SpeedChangeDown]++;
+                _owner.playerStateNum[(int) PlayerState.EffectSeftDeceleration]++;
             }
             else if (_buffValue > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.SpeedChangeUp]++;
+                _owner.playerStateNum[(int) PlayerState.EffectSelfSpeed]++;
             }
 
             base.StartLogic();
@@ -49,11 +48,11 @@ namespace SkillTrigger.Buff
             // balance.
             if (_buffValue < 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.SpeedChangeDown]--;
+                _owner.playerStateNum[(int) PlayerState.EffectSeftDeceleration]--;
             }
             else if (_buffValue > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.SpeedChangeUp]--;
+                _owner.playerStateNum[(int) PlayerState.EffectSelfSpeed]--;
             }
         }
     }

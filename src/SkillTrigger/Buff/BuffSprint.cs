@@ -8,7 +8,7 @@ namespace SkillTrigger.Buff
         public override void StartLogic()
         {
             float rushSpeed = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.Sprint] = 1;
+            _owner.playerStateNum[(int) PlayerState.Sprint] = 1;
             _owner.Base_RefreshState();
             // Turns off collisions within layer 12 for the whole world while sprinting; Finish
             // turns them back on even if another sprint or jump is active.
@@ -28,9 +28,9 @@ namespace SkillTrigger.Buff
 
         public override void Finish()
         {
-            if (_owner.playerStateNum[(int) PlayerStateNumType.Sprint] > 0)
+            if (_owner.playerStateNum[(int) PlayerState.Sprint] > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.Sprint] = 0;
+                _owner.playerStateNum[(int) PlayerState.Sprint] = 0;
                 _owner.Base_RefreshState();
             }
 

@@ -15,7 +15,7 @@ namespace SkillTrigger.Buff
         public override void StartLogic()
         {
             float rushSpeed = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.Sprint] = 1;
+            _owner.playerStateNum[(int) PlayerState.Sprint] = 1;
             _owner.Base_RefreshState();
             Physics.IgnoreLayerCollision(12, 12, true);
             base.StartLogic();
@@ -40,9 +40,9 @@ namespace SkillTrigger.Buff
 
         public override void Finish()
         {
-            if (_owner.playerStateNum[(int) PlayerStateNumType.Sprint] > 0)
+            if (_owner.playerStateNum[(int) PlayerState.Sprint] > 0)
             {
-                _owner.playerStateNum[(int) PlayerStateNumType.Sprint] = 0;
+                _owner.playerStateNum[(int) PlayerState.Sprint] = 0;
                 _owner.Base_RefreshState();
             }
 

@@ -10,14 +10,14 @@ namespace SkillTrigger.Buff
             // Leech grows by _buffValue per stack.
             _addition.SuckBlood = _buffValue;
             _additionOnce.SuckBlood = _buffValue;
-            _owner.playerStateNum[(int) PlayerStateNumType.AddLeech]++;
+            _owner.playerStateNum[(int) PlayerState.SuckBlood]++;
             base.StartLogic();
         }
 
         public override void Finish()
         {
             base.Finish();
-            _owner.playerStateNum[(int) PlayerStateNumType.AddLeech]--;
+            _owner.playerStateNum[(int) PlayerState.SuckBlood]--;
         }
     }
 }

@@ -112,7 +112,7 @@ namespace SkillTrigger.Buff
                 _flyTime += Time.fixedDeltaTime;
                 // Movement is skipped while the shove state counter is positive, but the curve
                 // still advances.
-                if (_owner.playerStateNum[(int)EPlayerState.mStateShove] <= 0)
+                if (_owner.playerStateNum[(int)PlayerState.Shoving] <= 0)
                 {
                     // The constant downward speed keeps the character pressed to the ground while
                     // pushed.

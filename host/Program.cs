@@ -1,0 +1,136 @@
+// The start: points the engine stand-in at the data folders, registers the scenes, loads scene 0 and runs the
+// frame loop, reading typed commands (the stand-in of the touch screen and the phone) between frames.
+//   dotnet run --project host -- [--data DIR] [--device ID] [--server HOST:PORT] [--leaderboard HOST:PORT]
+// GAME_SERVER / GAME_LEADERBOARD in the environment set the two server addresses too.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public static class Host
+{
+    public static int Main(string[] args)
+    {
+        string data = Path.Combine(Directory.GetCurrentDirectory(), "data");
+        string device = "device-0001";
+        string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+        string leaderboard = Environment.GetEnvironmentVariable("GAME_LEADERBOARD");
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            switch (args[i])
+            {
+                case "--data": data = args[i + 1]; break;
+                case "--device": device = args[i + 1]; break;
+                case "--server": server = args[i + 1]; break;
+                case "--leaderboard": leaderboard = args[i + 1]; break;
+            }
+        }
+        Start(data, device, server, leaderboard ?? server);
+        string line;
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+        {
+            string output = Execute(line);
+            if (output.Length > 0) Console.Write(output);
+        }
+        return 0;
+    }
+
+    // Sets the engine up as the phone would run the game, and loads the first scene.
+    public static void Start(string dataDir, string deviceId, string server, string leaderboard)
+    {
+        Engine.ResourcesPath = Path.Combine(AppContext.BaseDirectory, "Resources");
+        Engine.StreamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        Engine.DataPath = AppContext.BaseDirectory;
+        Directory.CreateDirectory(dataDir);
+        Engine.PersistentDataPath = dataDir;
+        Engine.DeviceId = deviceId;
+        Engine.Platform = RuntimePlatform.Android;
+        Engine.Reset();
+        if (!string.IsNullOrEmpty(server)) MgrNewMain.ServerAddress = server;
+        if (!string.IsNullOrEmpty(leaderboard)) WndNewRank.LeaderboardAddress = leaderboard;
+        Scenes.Register();
+        SceneManager.LoadScene(0);
+        Engine.Frame();
+    }
+
+    // Runs one typed command, then a frame; answers what the command prints.
+    public static string Execute(string line)
+    {
+        string[] parts = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0) return "";
+        StringBuilder sb = new StringBuilder();
+        switch (parts[0])
+        {
+            case "click":
+                GameObject target = Find(parts, sb);
+                if (target != null)
+                {
+                    PointerEventData pointer = new PointerEventData(EventSystem.current);
+                    ExecuteEvents.Execute(target, pointer, ExecuteEvents.pointerDownHandler);
+                    ExecuteEvents.Execute(target, pointer, ExecuteEvents.pointerUpHandler);
+                    ExecuteEvents.Execute(target, pointer, ExecuteEvents.pointerClickHandler);
+                }
+                break;
+            case "type":
+                GameObject field = Find(parts, sb);
+                InputField input = field != null ? field.GetComponent<InputField>() : null;
+                if (input != null)
+                {
+                    input.text = parts.Length > 2 ? parts[2] : "";
+                    input.onEndEdit.Invoke(input.text);
+                }
+                else if (field != null) sb.AppendLine("no input field at " + parts[1]);
+                break;
+            case "key":
+                Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true));
+                break;
+            case "net":
+                Engine.Reachability = parts.Length > 1 && parts[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+                break;
+            case "wait":
+                Engine.Wait(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture));
+                break;
+            case "show":
+                Show(sb);
+                break;
+            case "quit":
+                Application.Quit();
+                return "";
+            default:
+                sb.AppendLine("commands: click PATH | type PATH TEXT | key NAME | net on|off | wait SECONDS | show | quit");
+                return sb.ToString();
+        }
+        Engine.Frame();
+        return sb.ToString();
+    }
+
+    static GameObject Find(string[] parts, StringBuilder sb)
+    {
+        GameObject go = parts.Length > 1 ? GameObject.Find(parts[1]) : null;
+        if (go == null) sb.AppendLine("no active object at " + (parts.Length > 1 ? parts[1] : "(none)"));
+        return go;
+    }
+
+    static string PathOf(Transform t)
+    {
+        string path = t.name;
+        for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+        return path;
+    }
+
+    // The active objects that a player reads or touches: texts, input fields, buttons and toggles.
+    static void Show(StringBuilder sb)
+    {
+        var rows = UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text)).Select(t => PathOf(t.transform) + " = \"" + t.text + "\"")
+            .Concat(UnityEngine.Object.FindObjectsOfType<InputField>().Select(f => PathOf(f.transform) + " [input \"" + f.text + "\"]"))
+            .Concat(UnityEngine.Object.FindObjectsOfType<EventTriggerListener>().Where(l => l.onClick != null).Select(l => PathOf(l.transform) + " [button]"))
+            .Concat(UnityEngine.Object.FindObjectsOfType<Button>().Select(b => PathOf(b.transform) + " [button]"))
+            .Concat(UnityEngine.Object.FindObjectsOfType<Toggle>().Select(t => PathOf(t.transform) + " [toggle " + (t.isOn ? "on" : "off") + "]"))
+            .Distinct().OrderBy(r => r, StringComparer.Ordinal);
+        foreach (string row in rows) sb.AppendLine(row);
+    }
+}

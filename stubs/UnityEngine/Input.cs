@@ -1,0 +1,57 @@
+// Stand-in for UnityEngine.Input and KeyCode (the engine is not available here): there is no touch screen or
+// keyboard; a key pressed through Engine.PressKey is down for the next frame only.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None = 0,
+        Escape = 27,
+        G = 103
+    }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> _pending = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> _down = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> _up = new HashSet<KeyCode>();
+
+        internal static void Press(KeyCode key)
+        {
+            _pending.Add(key);
+        }
+
+        internal static void BeginFrame()
+        {
+            _down.Clear();
+            _down.UnionWith(_pending);
+            _pending.Clear();
+        }
+
+        // A key down in this frame is up in the next.
+        internal static void EndFrame()
+        {
+            _up.Clear();
+            _up.UnionWith(_down);
+            _down.Clear();
+        }
+
+        internal static void Clear()
+        {
+            _pending.Clear();
+            _down.Clear();
+            _up.Clear();
+        }
+
+        public static bool GetKeyDown(KeyCode key) { return _down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return _up.Contains(key) && !_down.Contains(key); }
+
+        // No mouse, touch or axis device.
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetButton(string buttonName) { return false; }
+        public static float GetAxis(string axisName) { return 0f; }
+    }
+}
