@@ -29,6 +29,8 @@ public static class Host
                 case "--leaderboard": leaderboard = args[i + 1]; break;
             }
         }
+        // The game server's address points at this machine unless an option or the environment names another.
+        server = server ?? "127.0.0.1:9966";
         Start(data, device, server, leaderboard ?? server);
         string line;
         while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
@@ -92,7 +94,7 @@ public static class Host
                 Engine.Reachability = parts.Length > 1 && parts[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                 break;
             case "wait":
-                Engine.Wait(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture));
+                Wait(float.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture));
                 break;
             case "show":
                 Show(sb);
@@ -106,6 +108,20 @@ public static class Host
         }
         Engine.Frame();
         return sb.ToString();
+    }
+
+    // Game time moves by the frame step; the frames are paced in real time too, as on the phone, since the
+    // game's TimerSystem counts wall-clock milliseconds.
+    static void Wait(float seconds)
+    {
+        System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        float end = Time.time + seconds;
+        while (Time.time < end && !Engine.QuitRequested)
+        {
+            Engine.Frame();
+            int ahead = (int)((Time.time - end + seconds) * 1000 - clock.ElapsedMilliseconds);
+            if (ahead > 0) System.Threading.Thread.Sleep(ahead);
+        }
     }
 
     static GameObject Find(string[] parts, StringBuilder sb)

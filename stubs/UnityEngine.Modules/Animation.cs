@@ -57,7 +57,7 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         // Seconds; a blank placeholder clip (missing art) has no sound, so its length is 0.
-        public float length { get; internal set; }
+        public float length { get; }
     }
 
     // Plays in game time: a clip is playing from Play until Stop or Pause, or until its length has run

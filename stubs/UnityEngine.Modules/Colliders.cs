@@ -1,7 +1,7 @@
 // Stand-in for the engine's collider components (Collider, BoxCollider, SphereCollider, CapsuleCollider,
 // CharacterController, CollisionFlags; the engine is not available here). There is no physics engine: a
 // collider keeps its shape, and its closest points are computed from that shape and the object's transform.
-// CharacterController.Move moves the transform by the motion and touches nothing.
+// CharacterController.Move moves the transform by the motion and runs into nothing.
 namespace UnityEngine
 {
     public enum CollisionFlags
@@ -159,9 +159,13 @@ namespace UnityEngine
             return CapsuleCollider.ClosestOnCapsule(transform, center, radius, height, RadiusScale(center), position);
         }
 
+        // A disabled controller, or one on an inactive object, does not move.
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position += motion;
+            if (enabled && gameObject.activeInHierarchy)
+            {
+                transform.position += motion;
+            }
             return CollisionFlags.None;
         }
     }

@@ -45,7 +45,15 @@ namespace UnityEngine.EventSystems
             }
             foreach (T handler in handlers)
             {
-                functor(handler, eventData);
+                // As in the engine, a handler that throws is logged and the others still run.
+                try
+                {
+                    functor(handler, eventData);
+                }
+                catch (System.Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
             return handlers.Count > 0;
         }

@@ -20,7 +20,6 @@ namespace UnityEngine.UI
     {
         private Color m_Color = Color.white;
         private bool m_RaycastTarget = true;
-        private bool m_MaterialDirty;
         [System.NonSerialized]
         private readonly List<UIVertex> m_Vertices = new List<UIVertex>();
 
@@ -48,9 +47,9 @@ namespace UnityEngine.UI
             get { return transform as RectTransform; }
         }
 
+        // Nothing is drawn, so there is no material to rebuild.
         public virtual void SetMaterialDirty()
         {
-            m_MaterialDirty = true;
         }
 
         public virtual void SetVerticesDirty()

@@ -173,6 +173,8 @@ namespace UnityEngine
     public class Renderer : Component
     {
         private Material m_SharedMaterial;
+        // Whether the material is this renderer's own copy; a copy made by Instantiate makes its own again.
+        [System.NonSerialized]
         private bool m_Instanced;
 
         public bool enabled { get; set; } = true;

@@ -2,6 +2,7 @@
 // and the alpha that the code sets; nothing is drawn.
 namespace UnityEngine
 {
+    [RequireComponent(typeof(RectTransform))]
     public sealed class Canvas : Behaviour
     {
         public bool overrideSorting { get; set; }

@@ -118,7 +118,7 @@ namespace UnityEngine
             }
             if (value is Object) return true;
             Type type = value.GetType();
-            // structs are copied as values
+            // Structs are copied as values.
             if (type.IsValueType) return true;
             if (value is Delegate) return engine;
             if (nesting >= MaxNesting) return false;
@@ -156,7 +156,8 @@ namespace UnityEngine
                 result = dst;
                 return true;
             }
-            if (SerializedFields.IsEngineType(type) || (type.IsDefined(typeof(SerializableAttribute), false) && type.Namespace != "System" && !type.Namespace.StartsWith("System.", StringComparison.Ordinal)))
+            string ns = type.Namespace ?? string.Empty;
+            if (SerializedFields.IsEngineType(type) || (type.IsDefined(typeof(SerializableAttribute), false) && ns != "System" && !ns.StartsWith("System.", StringComparison.Ordinal)))
             {
                 object dst = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
                     ? Activator.CreateInstance(type, true)

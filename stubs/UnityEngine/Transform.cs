@@ -75,7 +75,7 @@ namespace UnityEngine
                 Vector3 ps = p == null ? Vector3.one : p.lossyScale;
                 _localScale = new Vector3(Div(worldScale.x, ps.x), Div(worldScale.y, ps.y), Div(worldScale.z, ps.z));
             }
-            Engine.ParentChanged(gameObject, wasActive);
+            Engine.ActiveChanged(gameObject, wasActive);
         }
 
         static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
