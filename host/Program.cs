@@ -126,19 +126,52 @@ public static class Host
 
     static GameObject Find(string[] parts, StringBuilder sb)
     {
-        GameObject go = parts.Length > 1 ? GameObject.Find(parts[1]) : null;
+        GameObject go = parts.Length > 1 ? FindPath(parts[1]) : null;
         if (go == null) sb.AppendLine("no active object at " + (parts.Length > 1 ? parts[1] : "(none)"));
         return go;
     }
 
+    // A path as `show` prints it: "name#N" is the N-th active child of that name (rows cloned from one template).
+    static GameObject FindPath(string path)
+    {
+        int hash = path.IndexOf('#');
+        if (hash < 0) return GameObject.Find(path);
+        int cut = path.LastIndexOf('/', hash);
+        GameObject go = cut < 0 ? null : GameObject.Find(path.Substring(0, cut));
+        foreach (string part in path.Substring(cut + 1).Split('/'))
+        {
+            if (go == null) return null;
+            string[] nameIndex = part.Split('#');
+            int n = nameIndex.Length > 1 ? int.Parse(nameIndex[1]) : 1;
+            Transform found = null;
+            for (int i = 0; i < go.transform.childCount && found == null; i++)
+            {
+                Transform c = go.transform.GetChild(i);
+                if (c.name == nameIndex[0] && c.gameObject.activeSelf && --n == 0) found = c;
+            }
+            go = found != null ? found.gameObject : null;
+        }
+        return go != null && go.activeInHierarchy ? go : null;
+    }
+
     static string PathOf(Transform t)
     {
-        string path = t.name;
-        for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+        string path = Named(t);
+        for (Transform p = t.parent; p != null; p = p.parent) path = Named(p) + "/" + path;
         return path;
     }
 
-    // The active objects that a player reads or touches: texts, input fields, buttons and toggles.
+    // The second and later active children of one name are told apart as "name#2", "name#3", ...
+    static string Named(Transform t)
+    {
+        int n = 1;
+        for (int i = 0; t.parent != null && t.parent.GetChild(i) != t; i++)
+            if (t.parent.GetChild(i).name == t.name && t.parent.GetChild(i).gameObject.activeSelf) n++;
+        return n > 1 ? t.name + "#" + n : t.name;
+    }
+
+    // The active objects that a player reads, hears or touches: texts, input fields, buttons, toggles and the sounds
+    // playing.
     static void Show(StringBuilder sb)
     {
         var rows = UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text)).Select(t => PathOf(t.transform) + " = \"" + t.text + "\"")
@@ -146,6 +179,7 @@ public static class Host
             .Concat(UnityEngine.Object.FindObjectsOfType<EventTriggerListener>().Where(l => l.onClick != null).Select(l => PathOf(l.transform) + " [button]"))
             .Concat(UnityEngine.Object.FindObjectsOfType<Button>().Select(b => PathOf(b.transform) + " [button]"))
             .Concat(UnityEngine.Object.FindObjectsOfType<Toggle>().Select(t => PathOf(t.transform) + " [toggle " + (t.isOn ? "on" : "off") + "]"))
+            .Concat(UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => PathOf(a.transform) + " [playing " + a.clip.name + "]"))
             .Distinct().OrderBy(r => r, StringComparer.Ordinal);
         foreach (string row in rows) sb.AppendLine(row);
     }

@@ -372,11 +372,14 @@ public class MgrGameDataLogin
         {
             if (_rewardQueue.Count > 0)
             {
-                //弹出新奖励界面
-                RewardNewInfo _info = Instance._rewardQueue.Dequeue();
-                // The reward window opens 500 after the queue entry is taken out.
+                // The reward window opens 500 ms later and takes its entry out then, so a second
+                // call in between leaves the next reward queued for the window's close.
                 TimerSystem.Inst.AddTimer(500, () =>
                 {
+                    if (BaseWndSingleton<WndNewReward, WndNewRewardMono>.Instance.isOpen || _rewardQueue.Count == 0)
+                        return;
+                    //弹出新奖励界面
+                    RewardNewInfo _info = Instance._rewardQueue.Dequeue();
                     BaseWndSingleton<WndNewReward, WndNewRewardMono>.Instance.OnOpen();
                     BaseWndSingleton<WndNewReward, WndNewRewardMono>.Instance.OnData(_info);
                 });

@@ -80,19 +80,24 @@ public class MgrMusic
     }
 
     /// <summary>
-    /// 从设置重新读取开关。The lobby (WndNewSetting: GameData_SystemMusic switches the BGM, which
-    /// its handler pauses and resumes; GameData_SystemMusicBg the other sounds) and the battle panel
-    /// (MyGameManager: IsPlayBGMKey, IsPlayClipKey) each store their own switches; a sound plays only
-    /// while both of its switches are on.
+    /// 从设置重新读取开关。The lobby (WndNewSetting: GameData_SystemMusic the sound effects,
+    /// GameData_SystemMusicBg the background music, as GameDataParamName and the battle panel's
+    /// Tog_Music / Tog_MusicBg have them) and the battle panel (MyGameManager: IsPlayBGMKey,
+    /// IsPlayClipKey) each store their own switches; a sound plays only while both of its switches
+    /// are on. The BGM pauses while off and goes on again when switched back on.
     /// </summary>
     public void ResetIsOn()
     {
-        isPlayBGM = GameDataManager.SystemMusic == "1" && PlayerPrefs.GetInt(IsPlayBGMKey, 1) == 1;
-        isPlayClip = GameDataManager.SystemMusicBg == "1" && PlayerPrefs.GetInt(IsPlayClipKey, 1) == 1;
+        isPlayBGM = GameDataManager.SystemMusicBg == "1" && PlayerPrefs.GetInt(IsPlayBGMKey, 1) == 1;
+        isPlayClip = GameDataManager.SystemMusic == "1" && PlayerPrefs.GetInt(IsPlayClipKey, 1) == 1;
         BattleOpType = PlayerPrefs.GetInt(BattleOpTypeKey, 0) == 1;
         if (!isPlayBGM)
         {
             BGMPause();
+        }
+        else if (bgmSource != null && bgmSource.clip != null && !bgmSource.isPlaying)
+        {
+            bgmSource.Play();
         }
         if (!isPlayClip)
         {

@@ -17,8 +17,8 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
     }
 
     /// <summary>
-    /// Registers the passive and cooldown handlers in addition to the base skill handlers. Clear
-    /// must release the same three.
+    /// Registers the passive and cooldown handlers in addition to the base skill handlers, and the
+    /// passive check on the game mode. Clear must release the same four.
     /// </summary>
     public override void Init(CharacterBaseCtrl ctrl, string[] skillIds)
     {
@@ -26,6 +26,7 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
         ctrl.Notify.add<string, float>((ushort)FightMsg.RefreshCd, RefreshCd);
         ctrl.Notify.add<SkillTrigger.ConditionType, bool>((ushort)FightMsg.CancelPassive, CancelPassive);
         ctrl.Notify.add<SkillEffectType, bool>((ushort)FightMsg.CancelPassiveByBuffType, CancelPassiveByBuffType);
+        GameModeManager.Instance.GameMode.Notify.add<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, CheckPassive);
     }
     /// <summary>
     /// Local-player cast path. It checks cooldown first and starts cooldown before the cast, so a
@@ -279,5 +280,6 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
         _ctrl.Notify.release<string, float>((ushort)FightMsg.RefreshCd, RefreshCd);
         _ctrl.Notify.release<SkillTrigger.ConditionType, bool>((ushort)FightMsg.CancelPassive, CancelPassive);
         _ctrl.Notify.release<SkillEffectType, bool>((ushort)FightMsg.CancelPassiveByBuffType, CancelPassiveByBuffType);
+        GameModeManager.Instance.GameMode.Notify.release<SkillTrigger.ConditionType, PassiveItemParam>((ushort)FightMsg.CheckPassive, CheckPassive);
     }
 }

@@ -3,6 +3,7 @@
 // it is given and a button is never pressed.
 namespace UnityEngine
 {
+    [System.Serializable]
     public class GUIStyle
     {
         public int fontSize { get; set; }

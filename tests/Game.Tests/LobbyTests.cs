@@ -1,3 +1,9 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 // The lobby's jobs, each run from the start (host/) with typed commands, as a player would.
@@ -16,9 +22,87 @@ public class LobbyTests
             Assert.Contains("wndNewMainMono/txtPlayerRank = \"Bronze\"", shown);
             Assert.Equal(host.DeviceId, host.Pref("GameData_PlayerId"));
             Assert.Equal("30007", host.Pref("GameData_BattleHero"));
+            // The task list is built, and today's login counted on the login task.
+            Assert.Equal("1_1_0", host.Pref("GameData_PlayerTasksStringArray0"));
 
             host.Run("wait 3");
             Assert.Equal(nickname, host.Pref("GameData_PlayerName"));
         }
+    }
+
+    [Fact]
+    public void TheFirstStartRegistersOnTheServerAndAFreshFolderRestoresTheServersPlayer()
+    {
+        using (var host = new HostRun())
+        {
+            host.Run("wait 3");
+            Assert.Equal("0", host.Pref("gameDataIsTempData"));
+            Assert.Contains("\"PlayerName\":\"" + host.Pref("GameData_PlayerName") + "\"", host.Server.GetLeaderboard(host.DeviceId));
+
+            // A phone whose id the server knows, with its data folder wiped (as after a reinstall).
+            host.DeviceId = "device-known";
+            host.Server.GetPlayerData(Signed(host, new JObject
+            {
+                ["PlayerName"] = "Keeper", ["PlayerGD"] = 500, ["PlayerCT"] = 20, ["PlayerRank"] = 150,
+                ["PlayerHeros"] = "30007|30001|", ["PlayerArmss"] = "1|2|", ["PlayerTasks"] = "1_3_0|2_1_0|3_0_0|",
+            }));
+            Directory.Delete(host.DataDir, true);
+            string shown = host.Run("wait 3", "show", "click Canvas/Ui_Offline/wndNewConfirmationMono3/btnYes", "wait 1", "show");
+            Assert.Contains("wndNewConfirmationMono3/txtMessage = \"Do you want to load <color=red>Keeper</color>'s progress?", shown);
+            Assert.Contains("wndNewMainMono/inputFieldPlayerName [input \"Keeper\"]", shown);
+            Assert.Contains("wndNewMainMono/txtGold = \"500\"", shown);
+            Assert.Contains("wndNewMainMono/txtDiamond = \"20\"", shown);
+            Assert.Contains("wndNewMainMono/txtPlayerRank = \"Silver\"", shown);
+            Assert.Equal("30001", host.Pref("GameData_PlayerHerosStringArray1"));
+            Assert.Equal("2", host.Pref("GameData_PlayerArmssStringArray1"));
+            Assert.Equal("1_3_0", host.Pref("GameData_PlayerTasksStringArray0"));
+            Assert.Equal("0", host.Pref("gameDataIsTempData"));
+        }
+    }
+
+    [Fact]
+    public void ANewNicknameIsFilteredSavedAndSentToTheServer()
+    {
+        using (var host = new HostRun())
+        {
+            string shown = host.Run("wait 3", "type Canvas/Ui_Offline/wndNewMainMono/inputFieldPlayerName Big idiot", "wait 1",
+                "type Canvas/Ui_Offline/wndNewMainMono/inputFieldPlayerName", "wait 1", "show");
+            Assert.Equal("Big *****", host.Pref("GameData_PlayerName"));
+            Assert.Contains("\"PlayerName\":\"Big *****\"", host.Server.GetLeaderboard(host.DeviceId));
+            // An empty name puts the saved one back.
+            Assert.Contains("wndNewMainMono/inputFieldPlayerName [input \"Big *****\"]", shown);
+        }
+    }
+
+    [Fact]
+    public void TheBackKeyAsksToQuitAndConfirmingEndsTheGame()
+    {
+        using (var host = new HostRun())
+        {
+            string shown = host.Run("wait 3", "key Escape", "wait 0.5", "show", "click Canvas_Hint(Clone)/confirmButton", "wait 1", "show");
+            Assert.Contains("Canvas_Hint(Clone)/contentText = \"Quit the game?\"", shown);
+            // The game ended at the confirmation, so the second show never ran.
+            Assert.Single(Regex.Matches(shown, "contentText"));
+        }
+    }
+
+    [Fact]
+    public void LosingTheNetworkShowsTheOfflineHintUntilItComesBack()
+    {
+        using (var host = new HostRun())
+        {
+            string shown = host.Run("wait 3", "net off", "wait 2.5", "show", "net on", "wait 2.5", "show");
+            Assert.Single(Regex.Matches(shown, Regex.Escape("Canvas_OfflineHint(Clone)/Text = \"No network connection\"")));
+        }
+    }
+
+    // A request body for the server signed as the game signs it: MD5(device id + timestamp + key).
+    static string Signed(HostRun host, JObject body)
+    {
+        string timestamp = DateTime.Now.ToString("yyyyMMddHHmmssfff");
+        body["DeviceUniqueId"] = host.DeviceId;
+        body["Timestamp"] = timestamp;
+        body["SignatureVerify"] = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(host.DeviceId + timestamp + host.Server.SignKey)));
+        return body.ToString();
     }
 }
