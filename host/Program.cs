@@ -103,7 +103,7 @@ public static class Host
                 Application.Quit();
                 return "";
             default:
-                sb.AppendLine("commands: click PATH | type PATH TEXT | key NAME | net on|off | wait SECONDS | show | quit");
+                sb.AppendLine("commands: click PATH (NAME#N: the N-th child of that name) | type PATH TEXT | key NAME | net on|off | wait SECONDS | show | quit");
                 return sb.ToString();
         }
         Engine.Frame();

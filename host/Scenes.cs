@@ -58,6 +58,10 @@ public static class Scenes
         Engine.RegisterPrefab("Canvas_Hint", new SceneObject("Canvas_Hint", typeof(HintInstanceMono)),
             new SceneObject("Canvas_Hint/contentText", typeof(Text)) { Values = { ["m_Text"] = "New Text" } });
         Engine.RegisterPrefab("Canvas_OfflineHint", new SceneObject("Canvas_OfflineHint"), new SceneObject("Canvas_OfflineHint/Text", typeof(Text)));
+        // The skill aim indicators: the meshes that the pointer scripts size and build, and the target circle.
+        Engine.RegisterPrefab("ZX_Skill/Pointer/DynamicRect", new SceneObject("DynamicRect", typeof(MeshFilter), typeof(MeshRenderer), typeof(RectMesh)));
+        Engine.RegisterPrefab("ZX_Skill/Pointer/DynamicSector", new SceneObject("DynamicSector", typeof(MeshFilter), typeof(MeshRenderer), typeof(MeshFan)));
+        Engine.RegisterPrefab("ZX_Skill/Pointer/circle", new SceneObject("circle", typeof(SpriteRenderer)));
     }
 
     // A lava level's root scripts (no level content: no hero prefab list, spawn points or lava tiles); the manager's

@@ -14,6 +14,7 @@ public class Pointer_Special : PointerBase
         _areaAction = runeSkillData.ActionData as SpecialRuneData;
         
         // Unlisted types build nothing, and the reparenting below needs _smallPointer to exist.
+        // FixedSquare aims at a point as TargetCircle does (ReadyFire reads both the same way).
         switch ((PointerType)_areaAction.PointerType)
         {
             case PointerType.Arrow:
@@ -23,6 +24,7 @@ public class Pointer_Special : PointerBase
                 break;
             case PointerType.SelfCircle:
             case PointerType.TargetCircle:
+            case PointerType.FixedSquare:
                 BuildCircle();
                 break;
             case PointerType.Sector:
@@ -102,6 +104,7 @@ public class Pointer_Special : PointerBase
                 ShowCircle();
                 break;
             case PointerType.TargetCircle:
+            case PointerType.FixedSquare:
                 ShowTargetCircle();
                 break;
         }
@@ -261,7 +264,8 @@ public class Pointer_Special : PointerBase
           || _areaAction.PointerType == (int)PointerType.MutiArrow_Angle_45
           || _areaAction.PointerType == (int)PointerType.Sector
 
-          || _areaAction.PointerType == (int)PointerType.TargetCircle)
+          || _areaAction.PointerType == (int)PointerType.TargetCircle
+          || _areaAction.PointerType == (int)PointerType.FixedSquare)
         {
             float cross = 0;
             if (direction.x > 0)
@@ -421,6 +425,7 @@ public class Pointer_Special : PointerBase
                 case PointerType.SelfCircle:
                     break;
                 case PointerType.TargetCircle:
+                case PointerType.FixedSquare:
                     AutoAimTargetPos(targetT);
                     break;
             }

@@ -41,6 +41,7 @@ public class ShopTests
             Assert.Contains(Shop + "objGroupQuest/txtQuestName = \"Own 3 heroes\"", shown);
             Assert.Contains(Shop + "objGroupQuest/txtQuestFill = \"1/3\"", shown);
             Assert.Contains(Shop + "objGroupPurchaseGold/txtUnlockGold_Value = \"600\"", shown);
+            Assert.DoesNotContain("btnUnlockPurchaseDiamond", shown);
             string owned = LastShopShow(shown);
             Assert.Contains(Shop + "objUnlocked/txtUnlocked_Language = \"Unlocked\"", owned);
             Assert.DoesNotContain("objGroupPurchaseGold", owned);
