@@ -41,6 +41,9 @@ public static class Scenes
             lobby.Add(new SceneObject("Canvas/Ui_Offline/wndNewShopMono/" + path, path.Contains("/txt") ? new[] { typeof(Text) } : new System.Type[0]));
         lobby.Add(new SceneObject("Canvas/Ui_Offline/wndNewShopMono/objItemSkin", typeof(WndNewShopItemMono), typeof(Button)) { Active = false });
         lobby.Add(new SceneObject("Canvas/Ui_Offline/wndNewShopMono/objItemArms", typeof(WndNewShopItemMono), typeof(Button)) { Active = false });
+        // The result's rank bar and the lottery's Return button open with their tween.
+        lobby.Add(new SceneObject("Canvas/Ui_Offline/wndNewResultMono/objFillAni", typeof(EasyTween)));
+        lobby.Add(new SceneObject("Canvas/Ui_Offline/wndNewLotteryMono/btnReturn", typeof(EasyTween)));
         Engine.RegisterScene("Scene_Ui_New", 0, lobby.ToArray());
 
         Engine.RegisterScene("PunBasics_Room_30001", 1, Battle("", typeof(MyGameMgr_Extensions_Normal)));

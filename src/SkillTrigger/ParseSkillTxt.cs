@@ -31,7 +31,7 @@ namespace SkillTrigger
         }
 
         /// <summary>
-        /// Special and weapon configs load only on the first call. Passive data and the pointer
+        /// Special, passive and weapon configs load only on the first call. Passive data and the pointer
         /// cache are cleared on every call.
         /// </summary>
         public void Init()
@@ -39,6 +39,7 @@ namespace SkillTrigger
             if (!_isInit)
             {
                 SpecialSkillConfig.Init();
+                PassiveSkillConfig.Init();
                 WeaponSkill.Init();
                 _isInit = true;
             }

@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Photon.Pun;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -15,13 +17,21 @@ public class BattleTests
 {
     // The start (host/) in this process, as a fresh install: the lobby's tables load and the guest
     // is created. Nothing listens at the server address, so the player stays on local data.
+    static int _dbg;
     static void StartLobby()
     {
+        Console.SetOut(new StreamWriter("/tmp/battle2-scratch/lob" + (_dbg++) + ".txt") { AutoFlush = true });
         MgrGameDataLogin.Instance = null;
         new MgrRefData().InitLogout();
         string data = Path.Combine(Path.GetTempPath(), "battle-" + Guid.NewGuid().ToString("N"));
         Host.Start(data, "device-b001", "127.0.0.1:9", "127.0.0.1:9");
         Engine.Wait(3f);
+        // The offline room (a Photon static) of an earlier match in this process is left.
+        if (PhotonNetwork.InRoom)
+        {
+            PhotonNetwork.LeaveRoom();
+            Engine.Frame();
+        }
     }
 
     // A finished lava match as GameMode_WarlockBattle.CalculateRank hands it on: the players read
@@ -129,5 +139,154 @@ public class BattleTests
         Host.Execute("wait 1");
         Assert.False(WndNewResult.Instance.mono.gameObject.activeInHierarchy);
         Assert.Equal(total, GameDataManager.PlayerCurrencyDT);
+    }
+
+    // A ranked lava match started from the lobby as a player past the tutorial starts it. The
+    // level's content that the engine scene would hold is given here: the hero prefab (with its
+    // joystick, which is the UI canvas, and no gravity since the level has no floor), the level's
+    // list of hero prefabs and its ten spawn points.
+    static PlayerCtrl StartMatch()
+    {
+        StartLobby();
+        GameDataManager.HandGuideLevel = 1;
+        GameObject aim = new GameObject("AimAtTarget");
+        UnityEngine.Object.DontDestroyOnLoad(aim);
+        Engine.RegisterPrefab("JoyStick", new SceneObject("JoyStick", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster), typeof(PlayerButtonEventReg)),
+            new SceneObject("JoyStick/skillCancel_T", typeof(RectTransform), typeof(EventTrigger)));
+        Engine.RegisterPrefab("Hero", new SceneObject("Hero", typeof(PlayerCtrl), typeof(PhotonView), typeof(PhotonReceive), typeof(CharacterController), typeof(CapsuleCollider), typeof(Rigidbody))
+            {
+                Values = { ["normalMaterial"] = Resources.Load<Material>("Materials/Hero"), ["Gravity"] = 0f, ["AimAtTarget_T"] = aim.transform, ["PlayerJoyStickPrefab"] = Resources.Load<GameObject>("JoyStick") }
+            },
+            new SceneObject("Hero/characterAni", typeof(Animator), typeof(PhotonView)));
+        Engine.RegisterPrefab("HpItem", new SceneObject("HpItem", typeof(RectTransform), typeof(HpItem)));
+        Engine.RegisterPrefab("ZX_Skill/NewEffect/*", new SceneObject("Effect", typeof(SphereCollider), typeof(SkillCollider)));
+        Engine.RegisterPrefab("ZX_Skill/NewEffect/Ghost_trail", new SceneObject("Ghost_trail", typeof(GhostTrail)));
+
+        Host.Execute("click Canvas/Ui_Offline/wndNewMainMono/btnBattle");
+        Host.Execute("click Canvas/Ui_Offline/wndNewBattleMono/objBtn_1");
+        for (int i = 0; i < 200 && SceneManager.GetActiveScene().buildIndex != 1; i++)
+        {
+            Engine.Frame();
+        }
+        MyGameManager.Instance.playerPrefabList = RefHeroList.Instance.refList.Select(h => new MyGamePlayer { HeroId = h.itemId, HeroPrefab = Resources.Load<GameObject>("Hero") }).ToList();
+        MyGameMgr_Extensions_Normal.instance.rebornPosTransList = Enumerable.Range(0, 10).Select(i =>
+        {
+            Transform t = new GameObject("Reborn" + i).transform;
+            t.position = new Vector3(i * 3, 0, 0);
+            return t;
+        }).ToList();
+        // The 3-2-1 countdown runs on the wall clock; robots join one a second.
+        Host.Execute("wait 5");
+        return PlayerCtrl.LocalPlayerInstance;
+    }
+
+    // The first robot that has joined (they join one a second).
+    static PlayerCtrl Robot()
+    {
+        return UnityEngine.Object.FindObjectsOfType<PlayerCtrl>().First(p => p.isRobot && p.InitDown);
+    }
+
+    [Fact]
+    public void JoystickMovesTheLocalHero()
+    {
+        PlayerCtrl self = StartMatch();
+        Vector3 start = self.transform.position;
+        for (int i = 0; i < 15; i++)
+        {
+            PlayerButtonEventReg.instance.playerMoveJS.onMove(new Vector2(1, 0));
+            Engine.Frame();
+        }
+        // Half a second to the right (+x with the camera unturned) at the hero's speed.
+        Assert.Equal(start.x + (float)self.MoveSpeed * 0.5f, self.transform.position.x, 0.01);
+        Assert.Equal(start.z, self.transform.position.z, 0.01);
+    }
+
+    [Fact]
+    public void HitDamagesARobotAndALethalOneKillsItLevelsTheKillerAndRanksItLast()
+    {
+        PlayerCtrl self = StartMatch();
+        PlayerCtrl robot = Robot();
+        Assert.Equal(GameModeBase.ModeState.Start, GameModeManager.Instance.GameMode.ModeState1);
+        Assert.Equal(200, (int)robot.Health);
+
+        // As SkillTrigger_Hit lands a hit: damage, the caster's id, the hit's buffs, its level, the caster.
+        robot.OnDamage(30, self.OwnerID, new List<SkillEffect>(), 1, self.transform, 0);
+        Assert.Equal(170, (int)robot.Health);
+        Assert.Equal(self.OwnerID, robot.ppData.wasKilledby_ID);
+        Assert.Equal(30, robot.ppData.DamageList[self.OwnerID]);
+
+        robot.OnDamage(500, self.OwnerID, new List<SkillEffect>(), 1, self.transform, 0);
+        Engine.Frame();
+        Engine.Frame();
+        Assert.True(robot.HasDead);
+        Assert.Equal(2, (int)self.ppData.Level);
+        Assert.Equal("1@0@0", self.ppDataScoreStr.ToString());
+        GameMode_WarlockBattle mode = (GameMode_WarlockBattle)GameModeManager.Instance.GameMode;
+        Assert.Equal(10, (int)mode.allDeathDataList[robot.OwnerID].Rank);
+        Assert.Equal("9", MyGameMgr_Extensions_Lava.instance.AliveCount.text);
+    }
+
+    [Fact]
+    public void RobotsChooseAndRunActionsOnceTheCountdownEnds()
+    {
+        StartMatch();
+        PlayerCtrl robot = Robot();
+        Vector3 start = robot.transform.position;
+        Host.Execute("wait 2");
+        // An AIData row of its AIConfig, or the weapon, move-skill or wander rows added for it.
+        Assert.NotNull(robot.AiComponent.CurAI);
+        Assert.Contains(robot.AiComponent.CurAI.Data, AIDataList.Instance.refList);
+        Assert.NotEqual(start, robot.transform.position);
+    }
+
+    [Fact]
+    public void PickedPassiveFiresWhenItsConditionIsMetByTheHerosCasts()
+    {
+        PlayerCtrl self = StartMatch();
+        // What PassiveUI.SelectPassiveSkill ends in: the pick goes to every client.
+        self.photonView.RPC(PlayerCtrl.Method_RPC_SetPassiveSkillIdList, RpcTarget.All, "100001");
+        SkillEntityBase passive = self.SkillComponent.GetSkillItemBySkillId("100001");
+        Assert.IsType<SkillEntity_Passive>(passive);
+        Assert.Equal(new[] { "100001" }, self.ppData.PassiveSkillList);
+
+        // Passive 100001 fires on every third cast: the weapon skill cast three times, as the
+        // skill button sends it, each once its cooldown is over.
+        string weapon = self.SkillComponent.Skills[0].RuneskillData.SkillId;
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.False(passive.IsInCD());
+            self.NetSync.SendRpcToServer("RPC_UseSkill", RpcTarget.All, weapon, Vector3.zero, Vector3.zero, "0", SkillTargetEnum.Enemy, 1, 0f);
+            Host.Execute("wait " + (self.SkillComponent.Skills[0].CDTime + 0.1f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+        Assert.True(passive.IsInCD());
+    }
+
+    [Fact]
+    public void LastPlaceTakesTrophiesButNotBelowZeroAndKeepsTheStreakAtLeastOne()
+    {
+        StartLobby();
+        GameDataManager.PlayerRank = 10;
+        FinishMatch(10, 0);
+        // Rank 10: -20 trophies and 5 gold.
+        Assert.Equal(0, GameDataManager.PlayerRank);
+        Assert.Equal(1, GameDataManager.BattleWinningStreak);
+        Assert.Equal("+5", WndNewResult.Instance.mono.txtAddCurrency.text);
+        Assert.Equal("10th", WndNewResult.Instance.mono.txtRankNum.text);
+    }
+
+    [Fact]
+    public void ShieldStopsASkillHitButNotTheLava()
+    {
+        PlayerCtrl self = StartMatch();
+        PlayerCtrl robot = Robot();
+        robot.SkillEffectSelfCheck(new List<SkillEffect> { new SkillEffect { skillId = "10088", effectType = SkillEffectType.Shield, buffTarget = SkillEffect.BuffTargetType.Atker,
+            effectInterval = -1f, effectTime = 3f, buffProbability = 100f, SuperpositionMax = 1 } });
+        Assert.True(robot.playerStateNum[(int)PlayerState.Shield] > 0);
+
+        robot.OnDamage(30, self.OwnerID, new List<SkillEffect>(), 1, self.transform, 0);
+        Assert.Equal(200, (int)robot.Health);
+        // Lava hurts with skill id 0, which the shield does not stop.
+        robot.OnDamage(10, "0", null, 0);
+        Assert.Equal(190, (int)robot.Health);
     }
 }
