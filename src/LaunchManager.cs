@@ -118,6 +118,12 @@ public class LaunchManager : MonoBehaviourPunCallbacks {
         pv.ViewID = 999;
         SceneManager.sceneLoaded += OnSceneLoaded;
         PhotonNetwork.OfflineMode = true;
+        InvokeRepeating("TimeDelegateRepeating", 0.1f, 0.1f);
+    }
+
+    // MgrTimeDelegate's clock moves by 0.1 a call.
+    private void TimeDelegateRepeating() {
+        MgrTimeDelegate.Instance.OnInvokeRepeating();
     }
 
     private void Update() {

@@ -89,6 +89,12 @@ namespace UnityEngine
             Engine.AddInvoke(this, methodName, time);
         }
 
+        // Calls the method after time, then every repeatRate seconds (once a frame at the most).
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            Engine.AddInvoke(this, methodName, time, repeatRate);
+        }
+
         public void CancelInvoke(string methodName)
         {
             Engine.CancelInvokes(this, methodName);

@@ -10,17 +10,15 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// What happens in a match and after it: the result screen, the lottery and the reward queue
-/// back in the lobby, damage and death of a character, a robot's choice of action.
+/// What happens in a match and after it: moving, damage and death, a picked passive firing, the
+/// robots' choice of action; back in the lobby the result screen, the lottery and the reward queue.
 /// </summary>
 public class BattleTests
 {
     // The start (host/) in this process, as a fresh install: the lobby's tables load and the guest
     // is created. Nothing listens at the server address, so the player stays on local data.
-    static int _dbg;
     static void StartLobby()
     {
-        Console.SetOut(new StreamWriter("/tmp/battle2-scratch/lob" + (_dbg++) + ".txt") { AutoFlush = true });
         MgrGameDataLogin.Instance = null;
         new MgrRefData().InitLogout();
         string data = Path.Combine(Path.GetTempPath(), "battle-" + Guid.NewGuid().ToString("N"));
@@ -37,7 +35,7 @@ public class BattleTests
     // A finished lava match as GameMode_WarlockBattle.CalculateRank hands it on: the players read
     // from their room data, ranked, in the list the lobby shows; then the room is left and the
     // lobby scene loads.
-    static void FinishMatch(int localRank, int localKills)
+    static void FinishMatch(int localRank)
     {
         LaunchManager.instance.allPlayerDataList.Clear();
         for (int rank = 10; rank >= 1; rank--)
@@ -49,10 +47,6 @@ public class BattleTests
             robot.isRobot = true;
             PlayerPrivateData data = rank == localRank ? new PlayerPrivateData(LocalRoomData()) : robot;
             data.Rank = rank;
-            if (rank == localRank)
-            {
-                data.ScoreArray[0] = localKills;
-            }
             LaunchManager.instance.allPlayerDataList.Add(data);
         }
         LaunchManager.instance.SetGameOverDelegate();
@@ -72,22 +66,13 @@ public class BattleTests
         return JsonUtilityPlus.ToObjectFromJS(self.ToJson().ToStringForJS());
     }
 
-    static void Click(GameObject go)
-    {
-        PointerEventData pointer = new PointerEventData(EventSystem.current);
-        ExecuteEvents.Execute(go, pointer, ExecuteEvents.pointerDownHandler);
-        ExecuteEvents.Execute(go, pointer, ExecuteEvents.pointerUpHandler);
-        ExecuteEvents.Execute(go, pointer, ExecuteEvents.pointerClickHandler);
-        Engine.Frame();
-    }
-
     [Fact]
     public void WonMatchShowsTheResultCountsTasksRaisesTrophiesAndReturnCreditsTheGold()
     {
         StartLobby();
         int streak = GameDataManager.BattleWinningStreak;
 
-        FinishMatch(1, 2);
+        FinishMatch(1);
 
         WndNewResultMono result = WndNewResult.Instance.mono;
         Assert.True(result.gameObject.activeInHierarchy);
@@ -101,11 +86,10 @@ public class BattleTests
         Assert.Contains("3_1_0", GameDataManager.PlayerTasks);
         Assert.Equal(1, GameDataManager.MaxRankLevel);
 
-        Click(result.objReturn);
+        // Return queues the gold; the reward popup credits it half a second later.
+        Host.Execute("click Canvas/Ui_Offline/wndNewResultMono/objReturn");
         Assert.False(result.gameObject.activeInHierarchy);
-        Engine.Wait(0.7f);
-        System.Threading.Thread.Sleep(600);
-        Engine.Frame();
+        Host.Execute("wait 1");
         Assert.Equal(50, GameDataManager.PlayerCurrencyDT);
         Assert.Equal("50", WndNewReward.Instance.mono.txtCurrencyCount.text);
     }
@@ -114,7 +98,7 @@ public class BattleTests
     public void LotteryAfterAnAdAddsTheSlotRewardToTheMatchGoldAndReturnCreditsIt()
     {
         StartLobby();
-        FinishMatch(5, 0);
+        FinishMatch(5);
         // Rank 5: 20 gold. The ad plays (the phone's side reports it watched), then the wheel opens.
         Host.Execute("click Canvas/Ui_Offline/wndNewResultMono/objAdsToLottery");
         Host.Execute("wait 0.2");
@@ -224,6 +208,11 @@ public class BattleTests
         GameMode_WarlockBattle mode = (GameMode_WarlockBattle)GameModeManager.Instance.GameMode;
         Assert.Equal(10, (int)mode.allDeathDataList[robot.OwnerID].Rank);
         Assert.Equal("9", MyGameMgr_Extensions_Lava.instance.AliveCount.text);
+
+        // The kill streak lapses 20 s after the last kill (MgrTimeDelegate's clock, ticked by LaunchManager).
+        Assert.Equal(1, self.ppData.ContinuousKill);
+        Engine.Wait(21f);
+        Assert.Equal(0, self.ppData.ContinuousKill);
     }
 
     [Fact]
@@ -266,7 +255,7 @@ public class BattleTests
     {
         StartLobby();
         GameDataManager.PlayerRank = 10;
-        FinishMatch(10, 0);
+        FinishMatch(10);
         // Rank 10: -20 trophies and 5 gold.
         Assert.Equal(0, GameDataManager.PlayerRank);
         Assert.Equal(1, GameDataManager.BattleWinningStreak);
