@@ -25,10 +25,7 @@ public class BattleStartTests
     static void PastTheTutorial(HostRun host)
     {
         host.Run("wait 3");
-        string file = Path.Combine(host.DataDir, "PlayerPrefs.json");
-        var prefs = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file));
-        prefs["gameDataHandGuideLevel"] = 1;
-        File.WriteAllText(file, prefs.ToString());
+        host.SetPrefs(new Newtonsoft.Json.Linq.JObject { ["gameDataHandGuideLevel"] = 1 });
     }
 
     [Fact]

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading.Tasks;
 using GameServerStandIn;
 using Microsoft.AspNetCore.Builder;
@@ -51,6 +53,24 @@ public sealed class HostRun : IDisposable
     {
         var prefs = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine(DataDir, "PlayerPrefs.json")));
         return prefs[key]?.ToString();
+    }
+
+    // The test's own setup: PlayerPrefs values written into the data folder before the next start.
+    public void SetPrefs(Newtonsoft.Json.Linq.JObject values)
+    {
+        string file = Path.Combine(DataDir, "PlayerPrefs.json");
+        var prefs = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file));
+        prefs.Merge(values);
+        File.WriteAllText(file, prefs.ToString());
+    }
+
+    // A request body as a device signs it for the server: MD5(DeviceUniqueId [+ PlayerRank] + Timestamp + key).
+    public string Signed(Newtonsoft.Json.Linq.JObject body, bool withRank = false)
+    {
+        body["Timestamp"] = "20261214120000000";
+        string sign = (string)body["DeviceUniqueId"] + (withRank ? (string)body["PlayerRank"] : "") + (string)body["Timestamp"] + Server.SignKey;
+        body["SignatureVerify"] = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(sign)));
+        return body.ToString();
     }
 
     public void Dispose()

@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Security.Cryptography;
-using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -11,24 +8,6 @@ public class LobbyMenuTests
 {
     const string Main = "click Canvas/Ui_Offline/wndNewMainMono/";
     const string Setting = "click Canvas/Ui_Offline/wndNewSettingMono/";
-
-    // Changes saved PlayerPrefs values in the data folder between two starts.
-    static void SetPrefs(HostRun host, JObject values)
-    {
-        string path = Path.Combine(host.DataDir, "PlayerPrefs.json");
-        JObject prefs = JObject.Parse(File.ReadAllText(path));
-        prefs.Merge(values);
-        File.WriteAllText(path, prefs.ToString());
-    }
-
-    // A request body as another device signs it: MD5(DeviceUniqueId [+ PlayerRank] + Timestamp + key).
-    static string Signed(HostRun host, JObject body, bool withRank)
-    {
-        body["Timestamp"] = "20261214120000000";
-        string sign = (string)body["DeviceUniqueId"] + (withRank ? (string)body["PlayerRank"] : "") + (string)body["Timestamp"] + host.Server.SignKey;
-        body["SignatureVerify"] = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(sign)));
-        return body.ToString();
-    }
 
     [Fact]
     public void SettingsSwitchTheMusicAndSoundAndTheLanguageAndKeepThem()
@@ -65,8 +44,8 @@ public class LobbyMenuTests
         {
             foreach (var (id, name, rank) in new[] { ("other-1", "Ann", 250), ("other-2", "Bob", 40), ("other-3", "Cid", 10) })
             {
-                host.Server.GetPlayerData(Signed(host, new JObject { ["DeviceUniqueId"] = id, ["PlayerName"] = name }, false));
-                host.Server.SetLeaderboard(Signed(host, new JObject { ["DeviceUniqueId"] = id, ["PlayerRank"] = rank.ToString() }, true));
+                host.Server.GetPlayerData(host.Signed(new JObject { ["DeviceUniqueId"] = id, ["PlayerName"] = name }));
+                host.Server.SetLeaderboard(host.Signed(new JObject { ["DeviceUniqueId"] = id, ["PlayerRank"] = rank.ToString() }, true));
             }
 
             string shown = host.Run("wait 3", Main + "btnLeaderboard", "wait 2", "show");
@@ -94,7 +73,7 @@ public class LobbyMenuTests
             Assert.DoesNotContain("wndNewBattleMono", shown);
 
             // The tutorial was played to its end.
-            SetPrefs(host, new JObject { ["gameDataHandGuideLevel"] = 1 });
+            host.SetPrefs(new JObject { ["gameDataHandGuideLevel"] = 1 });
             shown = host.Run("wait 3", Main + "btnBattle", "wait 1", "show", "click Canvas/Ui_Offline/wndNewBattleMono/objBtn_1", "wait 1");
             Assert.Contains("wndNewBattleMono/txtBtn_Name_1_Language = \"Lava battle\"", shown);
             Assert.Contains("wndNewBattleMono/txtBtn_Desc_1_Language = \"<color=#FFFFFF>Tips: </color>Survive to the end!\"", shown);
@@ -116,7 +95,7 @@ public class LobbyMenuTests
 
             // A login on the third day; a second hero owned and gold for a third one.
             int yesterday = int.Parse(DateTime.Now.AddDays(-1).ToString("yyyyMMdd"));
-            SetPrefs(host, new JObject
+            host.SetPrefs(new JObject
             {
                 ["GameData_SystemLoginDate"] = yesterday, ["GameData_PlayerTasksStringArray0"] = "1_2_0", ["GameData_PlayerDT"] = 500,
                 ["GameData_PlayerHerosStringArray"] = 2, ["GameData_PlayerHerosStringArray1"] = "30002", ["GameData_PlayerTasksStringArray1"] = "2_2_0",

@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Security.Cryptography;
-using System.Text;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -41,8 +39,9 @@ public class LobbyTests
 
             // A phone whose id the server knows, with its data folder wiped (as after a reinstall).
             host.DeviceId = "device-known";
-            host.Server.GetPlayerData(Signed(host, new JObject
+            host.Server.GetPlayerData(host.Signed(new JObject
             {
+                ["DeviceUniqueId"] = host.DeviceId,
                 ["PlayerName"] = "Keeper", ["PlayerGD"] = 500, ["PlayerCT"] = 20, ["PlayerRank"] = 150,
                 ["PlayerHeros"] = "30007|30001|", ["PlayerArmss"] = "1|2|", ["PlayerTasks"] = "1_3_0|2_1_0|3_0_0|",
             }));
@@ -94,15 +93,5 @@ public class LobbyTests
             string shown = host.Run("wait 3", "net off", "wait 2.5", "show", "net on", "wait 2.5", "show");
             Assert.Single(Regex.Matches(shown, Regex.Escape("Canvas_OfflineHint(Clone)/Text = \"No network connection\"")));
         }
-    }
-
-    // A request body for the server signed as the game signs it: MD5(device id + timestamp + key).
-    static string Signed(HostRun host, JObject body)
-    {
-        string timestamp = DateTime.Now.ToString("yyyyMMddHHmmssfff");
-        body["DeviceUniqueId"] = host.DeviceId;
-        body["Timestamp"] = timestamp;
-        body["SignatureVerify"] = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(host.DeviceId + timestamp + host.Server.SignKey)));
-        return body.ToString();
     }
 }

@@ -1,7 +1,4 @@
 using System;
-using System.IO;
-using System.Security.Cryptography;
-using System.Text;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -12,15 +9,6 @@ public class ShopTests
     const string Shop = "Canvas/Ui_Offline/wndNewShopMono/";
     const string Skin = "click " + Shop + "objScrollSkin/objGridSkin/objItemSkin(Clone)";
     const string Arms = "click " + Shop + "objScrollArms/objGridArms/objItemArms(Clone)";
-
-    // The test's own setup: PlayerPrefs values written into the data folder before the next start.
-    static void Seed(HostRun host, params (string key, JToken value)[] values)
-    {
-        string file = Path.Combine(host.DataDir, "PlayerPrefs.json");
-        JObject prefs = JObject.Parse(File.ReadAllText(file));
-        foreach (var v in values) prefs[v.key] = v.value;
-        File.WriteAllText(file, prefs.ToString());
-    }
 
     // What `show` printed last for the shop (its rows start with the close button).
     static string LastShopShow(string output)
@@ -34,7 +22,7 @@ public class ShopTests
         using (var host = new HostRun())
         {
             host.Run("wait 3");
-            Seed(host, ("GameData_PlayerArmssStringArray1", "2"), ("GameData_PlayerArmssStringArray", 2));
+            host.SetPrefs(new JObject { ["GameData_PlayerArmssStringArray1"] = "2", ["GameData_PlayerArmssStringArray"] = 2 });
 
             string shown = host.Run("wait 3", "click " + Main + "btnShop", "wait 1", Skin + "#4", "show", "click " + Shop + "objToggle_2",
                 Arms + "#3", "show", Arms + "#2", "show", "click " + Shop + "btnClose", "wait 1");
@@ -64,7 +52,7 @@ public class ShopTests
             Assert.DoesNotContain("wndNewConfirmPurchaseMono", poor);
             Assert.Equal("1", host.Pref("GameData_PlayerHerosStringArray"));
 
-            Seed(host, ("GameData_PlayerDT", 1000));
+            host.SetPrefs(new JObject { ["GameData_PlayerDT"] = 1000 });
             string shown = host.Run("wait 3", "click " + Main + "btnShop", "wait 1", buy, "click " + Shop + "objGroupPurchaseGold/btnUnlockPurchaseGold",
                 "show", "click Canvas/Ui_Offline/wndNewConfirmPurchaseMono/btnBuy", "wait 1", "show");
             Assert.Contains("wndNewConfirmPurchaseMono/txtitemPrice = \"500\"", shown);
@@ -74,9 +62,7 @@ public class ShopTests
             Assert.Equal("2_2_0", host.Pref("GameData_PlayerTasksStringArray1"));
 
             // The server's record of the player (registered on the first start) has the change.
-            string stamp = "20260101000000000";
-            string sign = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(host.DeviceId + stamp + host.Server.SignKey)));
-            JObject row = (JObject)JArray.Parse(host.Server.GetPlayerData(new JObject { ["DeviceUniqueId"] = host.DeviceId, ["Timestamp"] = stamp, ["SignatureVerify"] = sign }.ToString()))[0];
+            JObject row = (JObject)JArray.Parse(host.Server.GetPlayerData(host.Signed(new JObject { ["DeviceUniqueId"] = host.DeviceId })))[0];
             Assert.Equal("exist", (string)row["result"]);
             Assert.Equal(500, (int)row["PlayerGD"]);
             Assert.Equal("30007|30001|", (string)row["PlayerHeros"]);
