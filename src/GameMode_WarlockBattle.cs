@@ -270,7 +270,7 @@ public class GameMode_WarlockBattle : GameModeBasic
             MyGameManager.Instance.countDownText.GetComponent<EasyTween>().OpenObjectAnimation();
         }
 
-        // Only the master announces the end, once, while still in Prepare.
+        // Only the master announces the end, once, while the countdown state (None) lasts.
         if (PhotonNetwork.IsMasterClient && CountDownSecond == 0 && _modeState == ModeState.None)
         {
             LaunchManager.instance.photonView.RPC("RPC_CountDownOver", RpcTarget.All);
