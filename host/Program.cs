@@ -59,6 +59,9 @@ public static class Host
         Engine.Frame();
     }
 
+    // The frames a drag takes from its first point to its second.
+    const int DragFrames = 5;
+
     // Runs one typed command, then a frame; answers what the command prints.
     public static string Execute(string line)
     {
@@ -90,6 +93,17 @@ public static class Host
             case "key":
                 Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true));
                 break;
+            case "drag":
+                // Press at the first point, move to the second over a few frames, release in the frame after.
+                float[] xy = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Skip(1)
+                    .Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                for (int i = 0; i <= DragFrames; i++)
+                {
+                    Engine.SetPointer(new Vector3(xy[0] + (xy[2] - xy[0]) * i / DragFrames, xy[1] + (xy[3] - xy[1]) * i / DragFrames, 0), true);
+                    Engine.Frame();
+                }
+                Engine.SetPointer(new Vector3(xy[2], xy[3], 0), false);
+                break;
             case "net":
                 Engine.Reachability = parts.Length > 1 && parts[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
                 break;
@@ -103,7 +117,7 @@ public static class Host
                 Application.Quit();
                 return "";
             default:
-                sb.AppendLine("commands: click PATH (NAME#N: the N-th child of that name) | type PATH TEXT | key NAME | net on|off | wait SECONDS | show | quit");
+                sb.AppendLine("commands: click PATH (NAME#N: the N-th child of that name) | type PATH TEXT | key NAME | drag X1 Y1 X2 Y2 | net on|off | wait SECONDS | show | quit");
                 return sb.ToString();
         }
         Engine.Frame();
@@ -170,8 +184,8 @@ public static class Host
         return n > 1 ? t.name + "#" + n : t.name;
     }
 
-    // The active objects that a player reads, hears or touches: texts, input fields, buttons, toggles and the sounds
-    // playing.
+    // The active objects that a player reads, hears or touches: texts, input fields, buttons, toggles, the sounds
+    // playing and the lobby's hero models with their turn about the vertical axis.
     static void Show(StringBuilder sb)
     {
         var rows = UnityEngine.Object.FindObjectsOfType<Text>().Where(t => !string.IsNullOrEmpty(t.text)).Select(t => PathOf(t.transform) + " = \"" + t.text + "\"")
@@ -179,6 +193,7 @@ public static class Host
             .Concat(UnityEngine.Object.FindObjectsOfType<EventTriggerListener>().Where(l => l.onClick != null).Select(l => PathOf(l.transform) + " [button]"))
             .Concat(UnityEngine.Object.FindObjectsOfType<Button>().Select(b => PathOf(b.transform) + " [button]"))
             .Concat(UnityEngine.Object.FindObjectsOfType<Toggle>().Select(t => PathOf(t.transform) + " [toggle " + (t.isOn ? "on" : "off") + "]"))
+            .Concat(UnityEngine.Object.FindObjectsOfType<ModelMono>().Select(m => PathOf(m.transform) + " [model turned " + Mathf.RoundToInt(m.playerAni.transform.eulerAngles.y) % 360 + "]"))
             .Concat(UnityEngine.Object.FindObjectsOfType<AudioSource>().Where(a => a.isPlaying).Select(a => PathOf(a.transform) + " [playing " + a.clip.name + "]"))
             .Distinct().OrderBy(r => r, StringComparer.Ordinal);
         foreach (string row in rows) sb.AppendLine(row);

@@ -53,8 +53,8 @@ public static class Scenes
         guide.AddRange(Battle("GuidePlane/", typeof(MyGameMgr_Extensions_LavaGuide)));
         Engine.RegisterPrefab("GuidePlane", guide.ToArray());
 
-        // Missing art: the icon prefabs are blank sprite holders.
-        Engine.RegisterPrefab("Sprite/*", new SceneObject("Sprite", typeof(SpriteRenderer)));
+        // Missing art: the icon prefabs hold a blank sprite.
+        Engine.RegisterPrefab("Sprite/*", new SceneObject("Sprite", typeof(SpriteRenderer)) { Values = { ["m_Sprite"] = Resources.Load<Sprite>("Sprite") } });
         // The lobby's hero models carry their preview script (with its weapon mount).
         Engine.RegisterPrefab("ModelUi/*", new SceneObject("Hero", typeof(ModelMono)));
         // The quit prompt's message holds the editor's default text until Android2Unity fills it in.
@@ -89,6 +89,9 @@ public static class Scenes
             new SceneObject(root + "LavaSystem", typeof(LavaSystem)),
             new SceneObject(root + "LavaDeadLine", typeof(LavaDeadLine)),
         };
+        // The result and lottery windows, hidden until the match opens them.
+        objects.Add(new SceneObject(root + "MyGameManager/wndNewResultMono", typeof(WndNewResultMono)) { Active = false });
+        objects.Add(new SceneObject(root + "MyGameManager/wndNewLotteryMono", typeof(WndNewLotteryMono)) { Active = false });
         // The tutorial is placed into the lobby, which has its own event system.
         if (root.Length == 0) objects.Add(new SceneObject("EventSystem", typeof(EventSystem)));
         return objects.ToArray();

@@ -220,7 +220,13 @@ namespace UnityEngine
 
     public sealed class SpriteRenderer : Renderer
     {
-        public Sprite sprite { get; set; }
+        private Sprite m_Sprite;
+
+        public Sprite sprite
+        {
+            get { return m_Sprite; }
+            set { m_Sprite = value; }
+        }
 
         public Vector2 size { get; set; } = Vector2.one;
     }

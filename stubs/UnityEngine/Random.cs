@@ -1,11 +1,10 @@
-// Stand-in for UnityEngine.Random (the engine is not available here): a seeded generator, seeded with a fixed
-// value at start so runs repeat.
+// Stand-in for UnityEngine.Random (the engine is not available here): a seeded generator, seeded from the clock at
+// start, as the engine seeds it differently on each run; InitState seeds it anew.
 namespace UnityEngine
 {
     public static class Random
     {
-        internal const int DefaultSeed = 12345;
-        static System.Random _rng = new System.Random(DefaultSeed);
+        static System.Random _rng = new System.Random(System.Environment.TickCount);
 
         public static void InitState(int seed)
         {

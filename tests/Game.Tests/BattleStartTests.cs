@@ -58,6 +58,8 @@ public class BattleStartTests
             Assert.Equal(9, Regex.Matches(parts[0], "存储房间Json数据：.*\"isRobot\":true").Count);
             Assert.Contains("加载场景完成：PunBasics_Room_30001", parts[0]);
             Assert.Matches("MyGameManager/countDownText = \"[1-3]\"", parts[0]);
+            // The match's result and lottery windows wait hidden until it opens them.
+            Assert.DoesNotMatch("wndNewResultMono|wndNewLotteryMono", parts[0]);
             Assert.Contains("Extensions/AliveCount = \"10\"", parts[1]);
             Assert.Contains("Extensions/WarlockTimeText = \"塌陷:1", parts[1]);
         }

@@ -29,6 +29,19 @@ public class LobbyTests
     }
 
     [Fact]
+    public void ASidewaysDragTurnsTheLobbyHeroAndAMostlyVerticalOneDoesNot()
+    {
+        using (var host = new HostRun())
+        {
+            string shown = host.Run("wait 2", "show", "drag 500 800 700 810", "show", "drag 500 800 510 1000", "show");
+            var turns = Regex.Matches(shown, @"objHeroParanct/Hero\(Clone\) \[model turned (\d+)\]");
+            Assert.Equal(3, turns.Count);
+            Assert.NotEqual(turns[0].Groups[1].Value, turns[1].Groups[1].Value);
+            Assert.Equal(turns[1].Groups[1].Value, turns[2].Groups[1].Value);
+        }
+    }
+
+    [Fact]
     public void TheFirstStartRegistersOnTheServerAndAFreshFolderRestoresTheServersPlayer()
     {
         using (var host = new HostRun())

@@ -30,6 +30,8 @@ public class ShopTests
             Assert.Contains(Shop + "objGroupQuest/txtQuestFill = \"1/3\"", shown);
             Assert.Contains(Shop + "objGroupPurchaseGold/txtUnlockGold_Value = \"600\"", shown);
             Assert.DoesNotContain("btnUnlockPurchaseDiamond", shown);
+            // Every icon has its (blank) sprite.
+            Assert.DoesNotContain("没有SpriteRenderer控件", shown);
             string owned = LastShopShow(shown);
             Assert.Contains(Shop + "objUnlocked/txtUnlocked_Language = \"Unlocked\"", owned);
             Assert.DoesNotContain("objGroupPurchaseGold", owned);
