@@ -586,7 +586,7 @@ namespace AI
                     else if (land != null)
                     {
                         //提前结算
-                        destPos = (land.Vec.position - _ctrl.transform.position).normalized * _runeSkillDt.Distance;
+                        destPos = _ctrl.transform.position + (land.Vec.position - _ctrl.transform.position).normalized * _runeSkillDt.Distance;
                     }
                     //使用跳跃之后，AI进入Pause状态，故向前走之类的命令无效
                     if (specialRuneData.Type == (int)SpecialRuneType.Jump)
