@@ -267,7 +267,8 @@ namespace AI
                 {
                     targetPostion = Vector3.zero;
                 }
-                if ((_ctrl.SkillComponent as AISkillComponent).ReadyFire)
+                bool fired = (_ctrl.SkillComponent as AISkillComponent).ReadyFire;
+                if (fired)
                 {
                     _ctrl.GetComponent<AIControlComponent>().UseSkill(_runeSkillDt.SkillId, _target, targetPostion);
                     //防止AI在一个AI的持续时间里连续使用技能
@@ -276,7 +277,7 @@ namespace AI
                     _finishTime = Time.time + _runeSkillDt.RuneFxData.Delay + _runeSkillDt.GetDuration() + UnityEngine.Random.Range(1.4f - _ctrl.AiLevel * 0.2f, 1.7f - _ctrl.AiLevel * 0.2f);
                 }
 
-                if (GameDataManager.RoomType == RoomType.LavaGuide)
+                if (fired && GameDataManager.RoomType == RoomType.LavaGuide)
                 {
                     // In the guide room, firing sends guide message 4 to the local player's AI,
                     // and this action ends at once.
