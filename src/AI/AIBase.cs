@@ -82,7 +82,10 @@ namespace AI
         {
             _state = AiLogicState.Hold;
             // Puts the entry back to Hold so it can be chosen again, and ends the running action.
-            _action.Finish();
+            if (_action != null)
+            {
+                _action.Finish();
+            }
         }
 
         public override void Destroy()
