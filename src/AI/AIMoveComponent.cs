@@ -41,9 +41,9 @@ namespace AI
         {
             _hasNextPoint = true;
             _nextPoint = NextPoint;
-            GotoDestionation(_nextPoint);
             _stopDis = stopDis;
             _moveFinish = MoveFinish;
+            GotoDestionation(_nextPoint);
         }
 
         public override void OnUpdate()
@@ -119,6 +119,7 @@ namespace AI
                 moveD.y = 0;
                 _ctrl.transform.position += moveD*0.5f;
                 _run = false;
+                _hasNextPoint = false;
                 if (_moveFinish != null)
                 {
                     _moveFinish();
@@ -140,6 +141,10 @@ namespace AI
         {
             // Probes about every 0.5 s, and only while following a path. Layer 12 holds the
             // characters to avoid.
+            if (!_run)
+            {
+                _avoiding = false;
+            }
             if (_raycastTime > 0.5f&&_run)
             {
                 RaycastHit hit;
