@@ -45,7 +45,7 @@ namespace AI
                 float dis = Vector2.SqrMagnitude(new Vector2(ctrl.transform.position.x, ctrl.transform.position.z) - new Vector2(enemyPosition.x, enemyPosition.z));
                 if (_isFound)
                 {
-                    if (dis < _radius * _radius)
+                    if (dis < _radius)
                     {
                         return true;
                     }
@@ -56,7 +56,7 @@ namespace AI
                 }
                 else
                 {
-                    if (dis < _radius * _radius)
+                    if (dis < _radius)
                     {
                         return false;
                     }
