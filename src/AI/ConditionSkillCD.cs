@@ -23,11 +23,11 @@ namespace AI
         }
 
         /// <summary>
-        /// Passes when the skill is off cooldown and the controller can attack.
+        /// Passes when the skill's cooldown state matches the configured flag and the controller can attack.
         /// </summary>
         public override bool CheckCondition(CharacterBaseCtrl ctrl)
         {
-            if (!ctrl.SkillComponent.InSkillCD(_skillID) && ctrl.CanAttack)
+            if (ctrl.SkillComponent.InSkillCD(_skillID) == _CDing && ctrl.CanAttack)
             {
                 return true;
             }
