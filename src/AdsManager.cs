@@ -73,7 +73,6 @@ public class AdsManager : MonoBehaviour
         if (Android2Unity.InAndroid || Android2Unity.InIPhone)
         {
             needUseCB = true;
-            needCheckCB = true;
             // Stopping by name first makes each restart replace the pending load loop instead of
             // stacking another one.
             StopCoroutine(Method_LoadAD);
