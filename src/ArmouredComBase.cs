@@ -66,7 +66,7 @@ public class ArmouredComBase : MonoBehaviourPunCallbacks, IPunObservable
                 OnDeath();
                 pc.photonView.RPC("RPC_GetCharacterAni", RpcTarget.All);
                 //傀儡所在玩家的拥有权要设置为玩家自己 以便其Character动画表现
-                photonView.TransferOwnership(PhotonNetwork.LocalPlayer);
+                photonView.TransferOwnership(pc.photonView.Owner);
             }
         }
     }
