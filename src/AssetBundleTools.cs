@@ -12,5 +12,6 @@ public class AssetBundleTools
         {
             Debug.Log(o[i].name);
         }
+        ab.Unload(true);
     }
 }

@@ -46,6 +46,11 @@ namespace UnityEngine
         {
             return new Object[0];
         }
+
+        // Holds nothing, so there is nothing to release.
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+        }
     }
 
     public static class Resources
