@@ -10,22 +10,22 @@ public class AutoLookAtCamara : MonoBehaviour {
 		Camera camera = Camera.main;
 		switch(lookAxis){
 			case LookAtAxis.X:
-			transform.LookAt(camera.transform.right);
+			transform.LookAt(transform.position + camera.transform.right);
 				break;
 			case LookAtAxis.Y:
-			transform.LookAt(camera.transform.up);
+			transform.LookAt(transform.position + camera.transform.up);
 				break;
 			case LookAtAxis.Z:
-			transform.LookAt(-camera.transform.forward);
+			transform.LookAt(transform.position - camera.transform.forward);
 				break;
 			case LookAtAxis.X_against:
-			transform.LookAt(-camera.transform.right);
+			transform.LookAt(transform.position - camera.transform.right);
 				break;
 			case LookAtAxis.Y_against:
-			transform.LookAt(-camera.transform.up);
+			transform.LookAt(transform.position - camera.transform.up);
 				break;
 			case LookAtAxis.Z_against:
-			transform.LookAt(camera.transform.forward);
+			transform.LookAt(transform.position + camera.transform.forward);
 				break;
 		}
 	}
