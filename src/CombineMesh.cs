@@ -42,7 +42,12 @@ public class CombineMesh : MonoBehaviour {
 
 			// Destroy is deferred to the end of the frame, so the collected meshes are still valid
 			// when combined below.
-			Destroy (meshFilters[i].gameObject);
+			if (meshFilters[i].gameObject == gameObject) {
+				Destroy (meshRender);
+				Destroy (meshFilters[i]);
+			} else {
+				Destroy (meshFilters[i].gameObject);
+			}
 		}
 
 		GameObject goCombine=new GameObject("Combine");
