@@ -78,7 +78,7 @@ public class PassiveSkillConfig
         PassiveId_100026();
         PassiveId_100027();
         // The 101xxx builders write to ParseSkillTxt.Instance.SubPassiveDic as well as
-        // RuneSkillDic. Of those called here, 101005 is the only one that does not.
+        // RuneSkillDic. Every one of those called here does so.
         PassiveId_101001();
         PassiveId_101002();
         PassiveId_101003();
@@ -753,7 +753,7 @@ public class PassiveSkillConfig
         string skilId = "101005";
         ElementRuneData eData = new ElementRuneData(0, 0);
         BuffRuneData bData = new BuffRuneData();
-        // This one calls RuneSkillDic.Add but not SubPassiveDic.Add.
+        // This one calls RuneSkillDic.Add and SubPassiveDic.Add.
         bData.SetFunctionBuff("100", "0", (42).ToString(), "-1", "-1", "0", "0.1", "0", "999");
         AppointAction aData = new AppointAction(0, 1);
         AppointPerformance paData = new AppointPerformance(1);
@@ -763,6 +763,7 @@ public class PassiveSkillConfig
             RuneSkillType.Appoint, FunctionType.Function, DamageType.Fixed, 0, 0,
             aData, paData, fData, pData, 0);
         ParseSkillTxt.Instance.RuneSkillDic.Add(skilId, sData);
+        ParseSkillTxt.Instance.SubPassiveDic.Add(skilId, sData);
 
         SkillTriggerCondition_NoParam condition = new SkillTriggerCondition_NoParam(100);
         PassiveConfigItem item = new PassiveConfigItem(ConditionType.Reborn, condition, skilId);
