@@ -15,10 +15,9 @@ public static class DateHandle
     public static int GetIntTimeStamp1970()
     {
         InitTimeStamp1970();
-        // This uses local time, and the tick count since 1970 far exceeds int range, so
-        // Convert.ToInt32 throws OverflowException.
-        long timeStamp = DateTime.Now.Ticks - TimeStamp1970;
-        return Convert.ToInt32(timeStamp);
+        // This uses UTC time and returns whole seconds since 1970, which fit in int range.
+        long timeStamp = DateTime.UtcNow.Ticks - TimeStamp1970;
+        return Convert.ToInt32(Ticks2Second(timeStamp));
     }
 
     //直接返回8字节的时间戳
