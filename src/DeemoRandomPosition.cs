@@ -25,6 +25,6 @@ public class DeemoRandomPosition : MonoBehaviour
 		Vector3 position = new Vector3 ((Time.deltaTime * Mathf.Sin (Time.time + rangeX)) * x,
 		                                (Time.deltaTime * Mathf.Sin (Time.time + rangeY)) * y,
 		                                 (Time.deltaTime * Mathf.Sin (Time.time+rangeZ)) * z);
-		transform.position += position * Time.deltaTime;
+		transform.position += position;
 	}
 }
