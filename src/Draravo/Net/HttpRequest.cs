@@ -228,9 +228,8 @@ namespace Draravo.Net
                             rs.response.Close();
                         if (onReadDataComplected != null)
                         {
-                            // GetBuffer returns the whole internal array, which can be longer than
-                            // the data actually written.
-                            onReadDataComplected(rs.ms.GetBuffer());
+                            // ToArray copies only the data actually written.
+                            onReadDataComplected(rs.ms.ToArray());
                             rs.ms.Close();
                         }
                     }
@@ -255,9 +254,9 @@ namespace Draravo.Net
             HttpWebRequest req = ar.AsyncState as HttpWebRequest;
             if (req == null) return;
             // A non-OK status ends the request without either callback firing.
-            rsp = req.EndGetResponse(ar) as HttpWebResponse;
             try
             {
+                rsp = req.EndGetResponse(ar) as HttpWebResponse;
                 if (rsp.StatusCode != HttpStatusCode.OK)
                 {
                     //無效的HTTP狀態碼
@@ -276,7 +275,7 @@ namespace Draravo.Net
             }
             catch (System.Exception e)
             {
-                rsp.Close();
+                if (rsp != null) rsp.Close();
                 Debug.LogException(e);
             }
         }
