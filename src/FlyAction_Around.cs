@@ -42,7 +42,7 @@ public class FlyAction_Around : FlyActionBase
         }
         _moveDisDelta = _param.Speed * Time.deltaTime;
 
-        if (_ctrl.HasDead && !Fx.activeSelf)
+        if (_ctrl.HasDead && Fx.activeSelf)
         {
             Fx.SetActive(false);
             _ctrl.Notify.broadcast(106, false);
