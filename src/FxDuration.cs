@@ -74,16 +74,19 @@ public class FxDuration : MonoBehaviour
     public IEnumerator FadeOut()
     {
         float time = 0;
-        yield return new WaitForEndOfFrame();
-        time += Time.deltaTime;
-        if (Materials != null && Materials.Length > 0)
+        do
         {
-            for (int i = 0, len = Materials.Length; i < len; i++)
+            yield return new WaitForEndOfFrame();
+            time += Time.deltaTime;
+            if (Materials != null && Materials.Length > 0)
             {
-                Color color = Materials[i].GetColor("_Color");
+                for (int i = 0, len = Materials.Length; i < len; i++)
+                {
+                    Color color = Materials[i].GetColor("_Color");
 
-                Materials[i].SetColor("_Color", new Color(color.r, color.g, color.b, Mathf.Lerp(InitMatAlphas[i], EndMatAlphas[i], time / FadeOutTime)));
+                    Materials[i].SetColor("_Color", new Color(color.r, color.g, color.b, Mathf.Lerp(InitMatAlphas[i], EndMatAlphas[i], time / FadeOutTime)));
+                }
             }
-        }
+        } while (time < FadeOutTime);
     }
 }
