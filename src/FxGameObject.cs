@@ -73,7 +73,7 @@ public class FxGameObject_Timer : FxGameObject
 		// The finish callback is scheduled lifeTime seconds after showing, rounded up to whole
 		// milliseconds.
 		TimerSystem.Inst.AddTimer(Mathf.CeilToInt(_lifeTime * 1000), _callFinish);
-		Hide();
+		TimerSystem.Inst.AddTimer(Mathf.CeilToInt(_lifeTime * 1000), Hide);
 	}
 }
 
