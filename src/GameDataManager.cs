@@ -239,8 +239,8 @@ public class GameDataManager
     {
         get
         {
-            // An empty or missing list comes back as one null entry, not as an empty list, because
-            // GetStringArray returns a one-slot array when the stored length is 0.
+            // An empty or missing list comes back as an empty list, because GetStringArray returns
+            // an empty array when the stored length is 0.
             string[] s = GetStringArray(GameDataParamName.gameDataPlayerHeros);
             List<string> t = new List<string>(s);
             return t;
@@ -673,9 +673,8 @@ public class GameDataManager
     /// <param name="key">Key.</param>
     public static string[] GetStringArray(string key)
     {
-        // With nothing stored this returns one null element, and callers that go through the list
-        // must skip nulls.
-        string[] strValue = new string[1];
+        // With nothing stored this returns an empty array.
+        string[] strValue = new string[0];
         int arrayLength = PlayerPrefs.GetInt(key + "StringArray");
         if (arrayLength != 0)
         {
