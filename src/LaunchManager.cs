@@ -377,7 +377,7 @@ public class LaunchManager : MonoBehaviourPunCallbacks {
                 break;
 
             case ErrorCode.JoinFailedFoundInactiveJoiner:
-                string roomName = string.Empty;
+                string roomName = LocalRoomName;
                 PhotonNetwork.RejoinRoom(roomName);
                 break;
 
@@ -709,7 +709,7 @@ public class LaunchManager : MonoBehaviourPunCallbacks {
         for (int i = 0; i < partnerList.Count; i++) {
             playerCount += partnerList[i].Length;
         }
-        if (playerCount > maxPlayersPerRoom) {
+        if (playerCount > PhotonNetwork.CurrentRoom.MaxPlayers) {
             Debug.LogError("房间成员超过最大上限请踢出多余成员！！");
             for (int i = 0; i < partnerList.Count; i++) {
                 for (int j = 0; j < partnerList[i].Length; j++) {
