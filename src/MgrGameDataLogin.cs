@@ -236,6 +236,7 @@ public class MgrGameDataLogin
         List<string> tempTaskList = new List<string>();
 
         RewardNewInfo rewardInfo = new RewardNewInfo();
+        bool skinGranted = false;
 
         foreach (string tmpData in taskDatalist)
         {
@@ -286,9 +287,15 @@ public class MgrGameDataLogin
                                 {
                                     oList.Add(tmpRefData.reward);
                                     GameDataManager.PlayerHeros = oList;
+                                    if (!string.IsNullOrEmpty(rewardInfo.RewardItemId))
+                                    {
+                                        _rewardQueue.Enqueue(rewardInfo);
+                                        rewardInfo = new RewardNewInfo();
+                                    }
+                                    skinGranted = true;
                                     rewardInfo.RewardType = "Skin";
-                                    // Only one reward is kept per call; if several tasks finish
-                                    // together, the last one that grants something wins.
+                                    // Every granted reward is kept; an earlier one is queued
+                                    // before the next one takes its place.
                                     rewardInfo.RewardItemId = tmpRefData.reward;
                                     rewardInfo.RewardItemCount = 1;
                                 }
@@ -300,6 +307,11 @@ public class MgrGameDataLogin
                                 {
                                     oList.Add(tmpRefData.reward);
                                     GameDataManager.PlayerArmss = oList;
+                                    if (!string.IsNullOrEmpty(rewardInfo.RewardItemId))
+                                    {
+                                        _rewardQueue.Enqueue(rewardInfo);
+                                        rewardInfo = new RewardNewInfo();
+                                    }
                                     rewardInfo.RewardType = "Arms";
                                     rewardInfo.RewardItemId = tmpRefData.reward;
                                     rewardInfo.RewardItemCount = 1;
@@ -338,7 +350,7 @@ public class MgrGameDataLogin
             _rewardQueue.Enqueue(rewardInfo);
 
             // 赠送皮肤会导致任务刷新.
-            if (rewardInfo.RewardType == "Skin")
+            if (skinGranted)
             {
                 // A granted skin adds one to the type-1, condition-5 task count, and that may
                 // grant another skin in turn.
