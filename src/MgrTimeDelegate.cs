@@ -84,19 +84,20 @@ public class MgrTimeDelegate : BaseMgrSingleton<MgrTimeDelegate>
         item.nextTime = curTime + _delayTime;
         item.isRepeat = _isRepeat;
         item.delegateMethod = _delegateMethod;
-        // A type of 0 takes the next automatic id. An explicit type resets the counter to that
-        // value, so later automatic ids continue from it and can clash with ids already in use.
+        // A type of 0 takes the next automatic id. An explicit type only moves the counter forward,
+        // so later automatic ids continue past it.
         if (_timeType == 0)
         {
             commonTimeType++;
+            _timeType = commonTimeType;
         }
-        else
+        else if (_timeType > commonTimeType)
         {
             commonTimeType = _timeType;
         }
-        item.delegateType = commonTimeType;
+        item.delegateType = _timeType;
         list.Add(item);
-        return commonTimeType;
+        return _timeType;
     }
 
     /// <summary>
