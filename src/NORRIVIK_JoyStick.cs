@@ -216,7 +216,7 @@ public class NORRIVIK_JoyStick : MonoBehaviour, IPointerDownHandler, IPointerUpH
         if (_inReset)
         {
             _inReset = false;
-            _clickAxisFingerCount--;
+            _clickAxisFingerCount = Mathf.Max(0, _clickAxisFingerCount - 1);
             return;
         }
 
