@@ -1,3 +1,5 @@
+using System.Globalization;
+
 /// <summary>
 /// Lazily created shared instance holding one parser per rune skill type. The public constructor
 /// still lets other instances exist.
@@ -34,6 +36,10 @@ public class ParseRuneSkill
     public SkillMain ParseRune(string ownerId, RuneSkillData runeSkillData)
     {
         SkillMain main = null;
+        // The sub skill scripts join their values with commas, so numbers are written in the
+        // invariant culture's format, whatever the phone's language.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
 
         // Ball skills use the Fly parser. An unknown type returns null, so callers must check the
         // result.
@@ -54,6 +60,7 @@ public class ParseRuneSkill
             default:
                 break;
         }
+        CultureInfo.CurrentCulture = culture;
 
         return main;
     }

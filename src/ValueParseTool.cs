@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class ValueParseTool
@@ -8,11 +9,11 @@ public class ValueParseTool
 	}
 
 	/// <summary>
-	/// Uses the current culture's number format.
+	/// Reads the invariant culture's number format, in which the skill scripts are written.
 	/// </summary>
 	public static float ToFloat(string str)
 	{
-		return float.Parse(str);
+		return float.Parse(str, CultureInfo.InvariantCulture);
 	}
 	//将字符串转换成向量
 	public static Vector3 ToVector(string str, char separator = '|')
