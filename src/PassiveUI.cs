@@ -152,10 +152,15 @@ public class PassiveUI : MonoBehaviour
     // 添加被动技能到UI显示
     public void AddUIPassive(PassiveData passive)
     {
-        // The slot comes from the owned count modulo 4. 1 opens a new row, 2 and 3 fill the middle
+        AddUIPassive(passive, _playerCtrl.ppData.PassiveSkillList.Count);
+    }
+
+    private void AddUIPassive(PassiveData passive, int count)
+    {
+        // The slot comes from the count given modulo 4: the owned count, or while the list is
+        // rebuilt the number shown so far. 1 opens a new row, 2 and 3 fill the middle
         // slots, and 0 fills the fourth slot. For example, count 5 starts the second row. Indices
         // 2, 3 and 0 rely on _curPassiveInfo from an earlier index-1 call.
-        int count = _playerCtrl.ppData.PassiveSkillList.Count;
         int index = count % 4;
 
         if (index == 1) // 第一个
@@ -198,6 +203,7 @@ public class PassiveUI : MonoBehaviour
     public void UpdateMyPassiveSkillList()
     {
         int count = _playerCtrl.ppData.PassiveSkillList.Count;
+        int shown = 0;
         for (int i = 0; i < count; i++)
         {
             PassiveData data = BaseRefDataSingleton<RefPassiveDataList>.Instance.GetDataByID(_playerCtrl.ppData.PassiveSkillList[i]);
@@ -206,7 +212,7 @@ public class PassiveUI : MonoBehaviour
             {
                 continue;
             }
-            AddUIPassive(data);
+            AddUIPassive(data, ++shown);
         }
     }
     #endregion
