@@ -707,7 +707,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
         }
         else
         {
-            photonView.RPC(Method_RPC_ConstraintMove, RpcTarget.AllBuffered, movementDir);
+            photonView.RPC(Method_RPC_ConstraintMove, RpcTarget.All, movementDir);
         }
     }
 
@@ -1183,7 +1183,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
         skillIdList.AddRange(ppData.RuneSkillIDList);
         WeaponData weaponData = BaseRefDataSingleton<RefWeaponList>.Instance.GetDataByID(ppData.WeaponId);
         skillIdList.Add(weaponData.SkillId);
-        RefHero heroRef = BaseRefDataSingleton<RefHeroList>.Instance.GetRefHeroByHeroId(int.Parse(GameDataManager.PlayerBattleHero));
+        RefHero heroRef = BaseRefDataSingleton<RefHeroList>.Instance.GetRefHeroByHeroId(photonView.IsMine ? int.Parse(GameDataManager.PlayerBattleHero) : (int)ppData.HeroID);
         skillIdList.Add(heroRef.heroMoveSkill);
         skillIdList.Add(ppData.SkillIDList[0].ToString());
         _skillComponent.Init(this, skillIdList.ToArray());
@@ -2271,7 +2271,6 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
             return;
         }
         _initExp = Mathf.FloorToInt(_initExp * (1 + ppData.playerExpRate + _totalAddition.Add.ExpSpeed));
-        playerExp += _initExp;
         if (!isRobot)
         {
             playerExp += _initExp;
