@@ -67,7 +67,7 @@ public class Pointer_Area : PointerBase
         // y is zeroed so LookRotation gives a pure yaw that matches the character's facing.
         var dir = _ctrl.characterAni.transform.forward;
         dir.y = 0;
-        _rotateRoot.transform.localRotation = Quaternion.LookRotation(dir);
+        _rotateRoot.transform.rotation = Quaternion.LookRotation(dir);
         _rotateRoot.transform.position = _ctrl.transform.position;
         _rotateRoot.transform.localPosition = Vector3.zero;
     }
