@@ -20,6 +20,7 @@ public class HitPoolTick : MonoBehaviour
         if (s <= 0)
         {
             isliving = false;
+            destroyTime = 360000;
             WeaponPool.instance.RecycleHitGO(selfType, transform);
         }
         else
@@ -55,6 +56,7 @@ public class HitPoolTick : MonoBehaviour
                 }
                 destroyAction = null;
                 isliving = false;
+                destroyTime = 360000;
                 WeaponPool.instance.RecycleHitGO(selfType, transform);
             }
         }

@@ -29,6 +29,7 @@ public class PoolTick : MonoBehaviour
             }
 
             isliving = false;
+            destroyTime = 360000;
             WeaponPool.instance.RecycleGO(selfType, transform);
         }
         else
@@ -102,6 +103,7 @@ public class PoolTick : MonoBehaviour
                         selfBS = null;
                     }
                     isliving = false;
+                    destroyTime = 360000;
                     WeaponPool.instance.RecycleGO(selfType, transform);
                 }
             }
