@@ -23,7 +23,7 @@ public class RefHeroList : BaseRefDataSingleton<RefHeroList>
     /// <summary>
     /// After appending, starts the login refresh only once both this table and the weapon table
     /// have entries. Whichever of the two loads last triggers it. Any exception, including one
-    /// thrown by the refresh, is caught and dropped.
+    /// thrown by the refresh, is caught and logged.
     /// </summary>
     protected override void Add(string dt)
     {
@@ -37,6 +37,7 @@ public class RefHeroList : BaseRefDataSingleton<RefHeroList>
         }
         catch (Exception ex)
         {
+            UnityEngine.Debug.LogException(ex);
         }
     }
 

@@ -38,13 +38,14 @@ public class RefWeaponList : BaseRefDataSingleton<RefWeaponList>
             // finishes loading last.
             if (refList.Count > 0 && BaseRefDataSingleton<RefHeroList>.Instance.refList.Count > 0)
             {
-                // An exception thrown from the broadcast or the refresh is also swallowed by the
-                // catch below.
+                // An exception thrown from the broadcast or the refresh is also caught and logged
+                // below.
                 MgrGameDataLogin.Instance.OnRefreshLogin();
             }
         }
-        catch (Exception)
+        catch (Exception ex)
         {
+            Debug.LogException(ex);
         }
     }
 
