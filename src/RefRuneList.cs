@@ -16,12 +16,16 @@ public class RefRuneList : BaseRefDataSingleton<RefRuneList>
     public List<RefRune> PropertyList = new List<RefRune>();
 	
 	/// <summary>
-	/// Only the main list is cleared, so the typed lists keep old rows and gain duplicates when the
-	/// table loads again.
+	/// The main list and the typed lists are cleared, so the table starts empty when it loads
+	/// again.
 	/// </summary>
 	public void InitLogout()
 	{
 		refList.Clear();
+		ElementDataList.Clear();
+		ActionList.Clear();
+		BuffRuneList.Clear();
+		PropertyList.Clear();
 	}
 	
 	protected override string AssetPath
