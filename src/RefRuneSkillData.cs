@@ -67,10 +67,13 @@ public class RefRuneSkillDataList : BaseRefDataSingleton<RefRuneSkillDataList>
             RefRuneSkillData data = refList[i];
 			if (data.ElementId == runeData.ElementData.Id && data.ActionId == runeData.ActionData.Id)
             {
-				// Writes onto the shared table row, so the icon stays on that row for every later
-				// caller until another buff overwrites it; with no buff the previous icon remains.
+				// Writes the buff icon onto a copy of the row, so the shared table row keeps
+				// its own icon for every later caller.
 				if (runeData.BuffRuneData != null)
+				{
+					data = CopyRow(data);
 					data.BuffIcon = "Skill_" + runeData.BuffRuneData.Id % 5000;
+				}
 
                 return data;
 			}
@@ -91,6 +94,11 @@ public class RefRuneSkillDataList : BaseRefDataSingleton<RefRuneSkillDataList>
         }
 
         return null;
+    }
+
+    private static RefRuneSkillData CopyRow(RefRuneSkillData row)
+    {
+        return JsonConvert.DeserializeObject<RefRuneSkillData>(JsonConvert.SerializeObject(row));
     }
 }
 
