@@ -169,7 +169,7 @@ public class RefSkillList : BaseRefDataSingleton<RefSkillList>
 
     /// <summary>
     /// Builds the offer pool from _passiveSkillIdList, the ids already picked, and the skills
-    /// targetPC owns, then draws _selectNum entries without replacement.
+    /// targetPC owns, then draws up to _selectNum entries without replacement.
     /// </summary>
     public List<RefSkill> GetRandomSkill(MySkillType _skillType, int _selectNum, List<int> _passiveSkillIdList, PlayerCtrl targetPC)
     {
@@ -180,7 +180,7 @@ public class RefSkillList : BaseRefDataSingleton<RefSkillList>
         if (GameDataManager.GuideLevel < 2) {
 
             // During the tutorial the pool is exactly these three ids; a missing id adds null, and
-            // asking for more than three throws.
+            // asking for more than three returns the three.
             list.Add(GetRefSkillBySkillId(2103));
             list.Add(GetRefSkillBySkillId(2104));
             list.Add(GetRefSkillBySkillId(5004));
@@ -225,8 +225,8 @@ public class RefSkillList : BaseRefDataSingleton<RefSkillList>
             }
         }
 
-        // If the filtered pool is smaller than _selectNum, the draw throws once the pool empties.
-        for (int i = 0; i < _selectNum; i++)
+        // If the filtered pool is smaller than _selectNum, the draw stops once the pool empties.
+        for (int i = 0; i < _selectNum && list.Count > 0; i++)
         {
             int index = UnityEngine.Random.Range(0, list.Count);
             RefSkill item = list[index];
