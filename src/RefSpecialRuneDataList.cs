@@ -62,12 +62,11 @@ public class RefSpecialRuneDataList : BaseRefDataSingleton<RefSpecialRuneDataLis
 
 
     /// <summary>
-    /// Copies only id, type, duration and pointer fields; mutiple, step settings, CanStop and all
-    /// buff fields revert to their defaults in the copy.
+    /// Copies every serialized field of the rune data into a new instance.
     /// </summary>
     public SpecialRuneData CopyFrom(SpecialRuneData specialRune)
     {
-        SpecialRuneData specialRuneData = new SpecialRuneData(specialRune.Id, specialRune.Type, specialRune.Duration, specialRune.PointerType, specialRune.Pointer_SmallSize, specialRune.Pointer_CircleSize);
+        SpecialRuneData specialRuneData = JsonConvert.DeserializeObject<SpecialRuneData>(JsonConvert.SerializeObject(specialRune));
         return specialRuneData;
     }
 }
