@@ -87,8 +87,8 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
                     JsonValue js = JsonUtilityPlus.ToObjectFromJS(str);
                     PlayerPrivateData temp = new PlayerPrivateData(js);
                     // Dictionary.Add throws on a duplicate key, so each "ID_" key is expected to
-                    // be seen once per Start; the key keeps its "ID_" prefix here.
-                    allInitPlayer_Dic.Add(key, temp);
+                    // be seen once per Start; the key is stored without its "ID_" prefix here.
+                    allInitPlayer_Dic.Add(key.Substring(ID_Tick.Length), temp);
                 }
                 else
                 {
@@ -284,7 +284,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
             wndPlayerRank.playerNameTxt.SetText(item.NickName);
             wndPlayerRank.playerExpTxt.SetText(item.PlayerScore.ToString());
 
-            if (PlayerCtrl.LocalPlayerInstance.ppData.PlayerID == item.PlayerID)
+            if (PlayerCtrl.LocalPlayerInstance != null && PlayerCtrl.LocalPlayerInstance.ppData.PlayerID == item.PlayerID)
             {
 
                 wndPlayerRank.playerRankTxt.color = CommonFunction.HexToColor("5EEE3CFF");
@@ -1023,7 +1023,7 @@ public class RoomDataManager : MonoBehaviourPunCallbacks
                 var item = _list[i].BaseCtrl;
                 // Finds the living teammate within 10 units with the lowest positive health. The
                 // "0" result means none was found.
-                if (item.SideID == PlayerCtrl.LocalPlayerInstance.SideID
+                if (item != null && item.SideID == PlayerCtrl.LocalPlayerInstance.SideID
                    && !item.HasDead
                    && item.OwnerID != PlayerCtrl.LocalPlayerInstance.OwnerID
                    && Vector3.Distance(item.transform.position, PlayerCtrl.LocalPlayerInstance.transform.position) <= 10f

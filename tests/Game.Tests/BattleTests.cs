@@ -198,6 +198,8 @@ public class BattleTests
         Assert.Equal(170, (int)robot.Health);
         Assert.Equal(self.OwnerID, robot.ppData.wasKilledby_ID);
         Assert.Equal(30, robot.ppData.DamageList[self.OwnerID]);
+        // The room's start list knows the hero by its player id.
+        Assert.True(RoomDataManager.instance.IsTeamMate(self.ppData.PlayerID, self.ppData.PlayerID));
 
         robot.OnDamage(500, self.OwnerID, new List<SkillEffect>(), 1, self.transform, 0);
         Engine.Frame();
