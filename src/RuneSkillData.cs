@@ -895,9 +895,8 @@ public class RuneSkillData
 		float num = pressTime * 2f;
 		this._propertyData.AddDamage = this.InitDamage * pressTime * 0.1f;
 		this._propertyData.AddThrust = num;
-		// Requires SkillLvls to be set. A null array throws here, unlike HasLevelUp, which treats
-		// null as no level-ups.
-		for (int i = this._skillLvls.Length, j = 0; j < i; j++)
+		// A null level-up list counts as having none, as in HasLevelUp.
+		for (int i = (this._skillLvls != null) ? this._skillLvls.Length : 0, j = 0; j < i; j++)
 		{
 			switch (this._skillLvls[j])
 			{
@@ -970,7 +969,7 @@ public class RuneSkillData
 		}
 		// Re-reads the base tables from the stored ids. This drops the stepped action and
 		// performance data chosen while the button was held.
-		for (int i = this._skillLvls.Length, j = 0; j < i; j++)
+		for (int i = (this._skillLvls != null) ? this._skillLvls.Length : 0, j = 0; j < i; j++)
 		{
 			switch (this._skillLvls[j])
 			{
