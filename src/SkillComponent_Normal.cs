@@ -166,7 +166,7 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
             SkillEntity_Passive p = _passiveSkills[i];
             if (p.ConfigItem.Type == type)
             {
-                for (int j = 0, jmax = p.RuneskillData.StartBuffList.Length; j < jmax; j++)
+                for (int j = 0, jmax = p.RuneskillData.StartBuffList == null ? 0 : p.RuneskillData.StartBuffList.Length; j < jmax; j++)
                 {
                     // Buff ids follow the form "<SkillId>_<effectType as int>". For example, skill
                     // "110001" with effect type 3 gives "110001_3".
@@ -191,7 +191,7 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
         for (int i = 0; i < passiveCount; i++)
         {
             SkillEntity_Passive p = _passiveSkills[i];
-            int startBuffLength = p.RuneskillData.StartBuffList.Length;
+            int startBuffLength = p.RuneskillData.StartBuffList == null ? 0 : p.RuneskillData.StartBuffList.Length;
             curStateFlag = false;
             for (int j = 0; j < startBuffLength; j++)
             {
@@ -225,7 +225,11 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
         }
         else if (str.Equals("cur"))
         {
-            (GetSkillItemBySkillId(_curUseSkillId) as SkillEntity).RefreshCd(increaseCd);
+            SkillEntity curSkill = GetSkillItemBySkillId(_curUseSkillId) as SkillEntity;
+            if (curSkill != null)
+            {
+                curSkill.RefreshCd(increaseCd);
+            }
         }
         else if (str.Equals("other"))
         {
@@ -269,6 +273,7 @@ public class SkillComponent_Normal : SkillComponent_Normal_Third
         SkillEntity_Passive tmpSkillItem = GetSkillItemBySkillId(subPassiveId) as SkillEntity_Passive;
         _skills.Remove(tmpSkillItem);
         _passiveSkills.Remove(tmpSkillItem);
+        _subSkillPassive.Remove(tmpSkillItem);
     }
 
     /// <summary>

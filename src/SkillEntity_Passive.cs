@@ -45,7 +45,7 @@ public class SkillEntity_Passive : SkillEntityBase
 
     public override void Clear()
     {
-        int count = _runeSkillData.StartBuffList.Length;
+        int count = _runeSkillData.StartBuffList == null ? 0 : _runeSkillData.StartBuffList.Length;
         for (int i = 0; i < count; i++)
         {
             // Start buffs are identified by "<SkillId>_<effectType as int>".
