@@ -161,7 +161,8 @@ public class SkillComponent_Normal_Third : SkillComponentBase
     }
 
     /// <summary>
-    /// A fresh entity is built for every call, outside _skills. The step is set before Init.
+    /// A fresh entity is built for every call, outside _skills. The step is set before Init, and
+    /// its handlers are released once it has cast.
     /// </summary>
     protected override void UseSkillNoCondition(string skillId, SkillTarget skillTarget, int skillStep)
     {
@@ -169,5 +170,6 @@ public class SkillComponent_Normal_Third : SkillComponentBase
         skillNoCondition.SetSkillStep(skillStep);
         skillNoCondition.Init(_ctrl, skillId);
         skillNoCondition.UseSkill(_ctrl.OwnerID, skillTarget);
+        skillNoCondition.Clear();
     }
 }

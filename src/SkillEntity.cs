@@ -196,6 +196,7 @@ public class SkillEntity : SkillEntityBase
         {
             _ctrl.Notify.release<string, Vector2>((ushort)FightMsg.MovePointer, MovePointer);
             _ctrl.Notify.release<string>((ushort)FightMsg.UpdatePointer, UpdatePointer);
+            _ctrl.Notify.release<bool, string>((ushort)FightMsg.ActivePointer, ActivePointer);
         }
 
         _ctrl.Notify.release<string, SkillTarget, RuneSkillData>((ushort)FightMsg.UseSkillTest, UseSkill);
