@@ -446,7 +446,17 @@ public class SkillEventComponent : MonoBehaviour
 		}
 		else
 		{
-			// The first slot skips all checks and tells every sub-skill to launch straight away.
+			// The first slot's charge went out while the button was held (ReadyFire2), so it checks
+			// only cancel, then tells every sub-skill to launch straight away.
+			skillCancel_TSetActiveByRune(false);
+			playerCtrl.CircleAimRoot_T.gameObject.SetActive(false);
+			if (PlayerButtonEventReg.instance.inSkillCancel)
+			{
+				//取消释放
+				PlayerButtonEventReg.instance.inSkillCancel = false;
+				return;
+			}
+
 			var childrenSub = curSkill.SkillMain.SkillFirsts;
 
 			foreach (var t in childrenSub)
