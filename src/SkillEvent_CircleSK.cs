@@ -465,7 +465,7 @@ public class SkillEvent_CircleSK : BaseSkillEvent
         // The switch above still edits ssp, so it must stay before this call.
         bullet.GetComponent<SkillSystem>().Start_CircleSkill(ssp);
         List<SkillEffect> seList = playerCtrl.GetSelfSkillEffectList(skillID);
-        if (skillID != 1003 || skillID != 2102)
+        if (skillID != 1003 && skillID != 2102)
         {
             bullet.GetComponent<SkillSystem>().SetEffect(seList);
         }
