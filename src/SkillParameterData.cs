@@ -48,8 +48,8 @@ public class SkillParameterData
         playerID = (string)_json.Get("playerID").GetString();
         targetPlayerID = (string)_json.Get("targetPlayerID").GetString();
         distance = (int)_json.Get("distance").GetInt();
-        // Radius is read as an int and sent as a float, so fractional radii are lost on receipt.
-        radius = (int)_json.Get("radius").GetInt();
+        // Radius is read and sent as a float.
+        radius = (float)_json.Get("radius").GetFloat();
         width = (int)_json.Get("width").GetInt();
         center = (int)_json.Get("center").GetInt();
         step = (int)_json.Get("step").GetInt();
