@@ -110,8 +110,8 @@ public class SkillSystem : MonoBehaviour
 		{
 			if (!this.waittingNextStep && this.flyState != SkillSystem.FlyState.Stop)
 			{
-				// Moves by the world-axis vector SSP.speed scaled by speedRate each fixed step.
-				base.transform.Translate(this.SSP.speed * this.speedRate, Space.World);
+				// Moves by the local-axis vector SSP.speed scaled by speedRate each fixed step.
+				base.transform.Translate(this.SSP.speed * this.speedRate, Space.Self);
 			}
 			else if (this.reflectDirV3 != Vector3.zero)
 			{
@@ -160,7 +160,7 @@ public class SkillSystem : MonoBehaviour
 			}, 1.9f, this.SSP.stayTime * 0.4f).SetEase(Ease.Linear).SetUpdate(UpdateType.Fixed).OnComplete(delegate
 			{
 				this.speedRate = 0.3f;
-				DOTween.To(() => this.speedRate, delegate(float x)
+				this.mySpeedTweener = DOTween.To(() => this.speedRate, delegate(float x)
 				{
 					this.speedRate = x;
 				}, 0.2f, this.SSP.stayTime * 0.6f).SetEase(Ease.Linear);
