@@ -291,11 +291,15 @@ public class SkillTest : MonoBehaviour
     //</summary>
     private void NextSkill()
     {
-        // Steps index 4 each call, but the rollover test below is on index 3, which this method
-        // never raises. Only when index 3 is already at or past the ActionList count do index 2
-        // and then index 1 advance.
+        // Steps index 4 each call; when it passes the PropertyList count it wraps and index 3
+        // advances. When index 3 passes the BuffRuneList count, index 2 and then index 1 advance.
         _curIndex4 += IntervalIndex;
-        if (_curIndex3 >= RefRuneList.Instance.ActionList.Count)
+        if (_curIndex4 >= RefRuneList.Instance.PropertyList.Count)
+        {
+            _curIndex4 = 0;
+            _curIndex3 += IntervalIndex;
+        }
+        if (_curIndex3 >= RefRuneList.Instance.BuffRuneList.Count)
         {
             _curIndex3 = 0;
             _curIndex4 = 0;
@@ -306,11 +310,11 @@ public class SkillTest : MonoBehaviour
                 _curIndex4 = 0;
                 _curIndex3 = 0;
                 _curIndex1 += IntervalIndex;
-                if (_curIndex1 >= RefRuneList.Instance.BuffRuneList.Count)
+                if (_curIndex1 >= RefRuneList.Instance.ActionList.Count)
                 {
-                    // Index 1 is clamped to the last BuffRuneList entry and does not wrap, so the
+                    // Index 1 is clamped to the last ActionList entry and does not wrap, so the
                     // cycle stops moving there.
-                    _curIndex1 = RefRuneList.Instance.BuffRuneList.Count - 1;
+                    _curIndex1 = RefRuneList.Instance.ActionList.Count - 1;
                 }
             }
         }
@@ -327,8 +331,9 @@ public class SkillTest : MonoBehaviour
     /// </summary>
     private void ShowSkill()
     {
-        // Index 1 reads ActionList and index 3 reads BuffRuneList, the reverse of the list counts
-        // NextSkill checks them against. Any index out of range for its list throws here.
+        // Index 4 is -1 until the first NextSkill, so it is raised to 0 when an index box is
+        // edited first. Any other index out of range for its list throws here.
+        _curIndex4 = Mathf.Max(_curIndex4, 0);
         _rune1Id = RefRuneList.Instance.ActionList[_curIndex1].itemId;
         _rune2Id = RefRuneList.Instance.ElementDataList[_curIndex2].itemId;
         _rune3Id = RefRuneList.Instance.BuffRuneList[_curIndex3].itemId;
