@@ -282,7 +282,7 @@ public class SkillTools
     /// <summary>
     /// Returns a landing point for a blink. If the end point is blocked, it steps back toward the
     /// start in 0.4-unit steps until a downward sphere cast from 30 units up hits nothing on mask
-    /// 66560.
+    /// 66560, or the start is reached.
     /// </summary>
     public static Vector3 GetFlashPoint(Vector3 startPos, Vector3 endPos)
     {
@@ -296,10 +296,18 @@ public class SkillTools
             return endPos;
         }
 
+        float maxBack = new Vector2(endPos.x - startPos.x, endPos.z - startPos.z).magnitude;
+        float moved = 0f;
         bool use = true;
         do
         {
+            if (moved >= maxBack)
+            {
+                endPos = startPos;
+                break;
+            }
             endPos += -dir * sphereRaySave;
+            moved += (dir * sphereRaySave).magnitude;
             use = Physics.SphereCast(new Ray(endPos + new Vector3(0, 30, 0), Vector3.down), sphereRaySave, 30, 66560);
         } while (use);
 

@@ -67,16 +67,19 @@ public class SkillTrigger_Jump : SkillTrigger.SkillTriggerBase
         Vector3 p = Vector3.zero;
         RaycastHit hitInfo;
         // Probes downward from 30 units above the target on layers 10 and 16; while the probe
-        // hits, the target walks back toward the caster in 0.4 steps until it clears.
+        // hits, the target walks back toward the caster in 0.4 steps until it clears or reaches
+        // the caster.
         if (Physics.SphereCast(targetPos + new Vector3(0, 30, 0), 0.4f, Vector3.down, out hitInfo, 30, 1 << 10 | 1 << 16))
         {
             bool result = true;
+            float back = 0;
             do
             {
                 targetPos += -dir * 0.4f;
+                back += 0.4f;
                 result = Physics.SphereCast(new Ray(targetPos + new Vector3(0, 30, 0), Vector3.down), 0.4f, 30, 1 << 10 | 1 << 16);
             }
-            while (result);
+            while (result && back < _dis);
             targetPos = new Vector3(targetPos.x, SubSkill.Ctrl.transform.position.y, targetPos.z);
         }
         return targetPos;

@@ -37,8 +37,8 @@ namespace SkillTrigger.Buff
         }
         /// <summary>
         /// The target is _buffValue ahead horizontally. A 0.4-radius sphere cast down from 30 above
-        /// tests layers 10 and 16 (1024 + 65536). While it hits, the point steps back 0.4. For
-        /// example, a blocked 5 m blink tries 4.6, then 4.2.
+        /// tests layers 10 and 16 (1024 + 65536). While it hits, the point steps back 0.4, at most
+        /// back to the owner. For example, a blocked 5 m blink tries 4.6, then 4.2.
         /// </summary>
         Vector3 GetFlashPoint()
         {
@@ -49,11 +49,13 @@ namespace SkillTrigger.Buff
             if (Physics.SphereCast(new Ray(targetPos + new Vector3(0, 30, 0), Vector3.down), 0.4f, 30f, 65536 + 1024))
             {
                 bool hasObstacle = true;
+                float back = 0;
                 do
                 {
                     targetPos += -dir * 0.4f;
+                    back += 0.4f;
                     hasObstacle = Physics.SphereCast(new Ray(targetPos + new Vector3(0, 30, 0), Vector3.down), 0.4f, 30f, 65536 + 1024);
-                } while (hasObstacle);
+                } while (hasObstacle && back < dis);
                 // The owner's height is kept only when the point was stepped back.
                 targetPos = new Vector3(targetPos.x, _owner.transform.position.y, targetPos.z);
             }
