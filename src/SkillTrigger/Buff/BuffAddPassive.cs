@@ -2,14 +2,17 @@ namespace SkillTrigger.Buff
 {
     public class BuffAddPassive:BuffBase
     {
+        private string _passiveId;
+
         public override void StartLogic()
         {
             base.StartLogic();
+            _passiveId = _buffValue.ToString();
             // Only the owning client sends the RPC to all, so the passive is added once per
             // client. Finish removes it by the same id.
             if (_owner.photonView.IsMine)
             {
-                _owner.photonView.RPC("RPC_SetPassiveSkillIdList", Photon.Pun.RpcTarget.All, _buffValue.ToString());
+                _owner.photonView.RPC("RPC_SetPassiveSkillIdList", Photon.Pun.RpcTarget.All, _passiveId);
             }
         }
 
@@ -17,7 +20,7 @@ namespace SkillTrigger.Buff
         {
             if (_owner.photonView.IsMine)
             {
-                _owner.photonView.RPC("RPC_RemovePassiveSkillById", Photon.Pun.RpcTarget.All, _buffValue.ToString());
+                _owner.photonView.RPC("RPC_RemovePassiveSkillById", Photon.Pun.RpcTarget.All, _passiveId ?? _buffValue.ToString());
             }
             base.Finish();
         }
