@@ -5,6 +5,7 @@ namespace SkillTrigger.Buff
     public class BuffBecomeSheep : BuffPropertyBase
     {
         private SheepLogic Sheep;
+        private Animator _ownerAni;
         public override void StartLogic()
         {
             _addition = new BufferAddition();
@@ -25,7 +26,8 @@ namespace SkillTrigger.Buff
             Sheep.transform.rotation = _owner.characterAni.transform.rotation;
              
             // The owner's animator reference now points at the sheep, so animation calls drive the
-            // sheep until Finish calls ResumeCharacter.
+            // sheep until Finish restores it.
+            _ownerAni = _owner.characterAni;
             _owner.characterAni.gameObject.SetActive(false);
             _owner.characterAni = Sheep.Animator;
 
@@ -48,7 +50,16 @@ namespace SkillTrigger.Buff
                 _owner.playerStateNum[(int)PlayerState.EffectSeftDeceleration]--;
             }
             GamePool.instance.RecycleGO(Sheep.name,Sheep.transform);
-            (_owner as PlayerCtrl).ResumeCharacter();
+            PlayerCtrl player = _owner as PlayerCtrl;
+            if (player != null)
+            {
+                player.ResumeCharacter();
+            }
+            else if (_ownerAni != null)
+            {
+                _ownerAni.gameObject.SetActive(true);
+                _owner.characterAni = _ownerAni;
+            }
             _owner.Base_RefreshState(false);
            
         }
