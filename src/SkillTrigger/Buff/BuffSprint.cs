@@ -11,7 +11,7 @@ namespace SkillTrigger.Buff
             _owner.playerStateNum[(int) PlayerState.Sprint] = 1;
             _owner.Base_RefreshState();
             // Turns off collisions within layer 12 for the whole world while sprinting; Finish
-            // turns them back on even if another sprint or jump is active.
+            // turns them back on once no character in the room sprints, even if a jump is active.
             Physics.IgnoreLayerCollision(12, 12, true);
             base.StartLogic();
         }
@@ -34,7 +34,15 @@ namespace SkillTrigger.Buff
                 _owner.Base_RefreshState();
             }
 
-            Physics.IgnoreLayerCollision(12, 12, false);
+            bool sprinting = false;
+            foreach (PlayerPrivateData data in RoomDataManager.instance.GetAllPlayerData())
+            {
+                sprinting |= data.BaseCtrl != null && data.BaseCtrl.playerStateNum[(int) PlayerState.Sprint] > 0;
+            }
+            if (!sprinting)
+            {
+                Physics.IgnoreLayerCollision(12, 12, false);
+            }
             base.Finish();
         }
     }

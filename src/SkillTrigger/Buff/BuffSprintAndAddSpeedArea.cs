@@ -46,7 +46,6 @@ namespace SkillTrigger.Buff
                 _owner.Base_RefreshState();
             }
 
-            Physics.IgnoreLayerCollision(12, 12, false);
             base.Finish();
         }
     }
