@@ -213,7 +213,7 @@ using SkillTrigger.Buff;
                 //双倍伤害
                 System.Random rnd = new System.Random();
                 double  rndVal = rnd.NextDouble();
-                if (atker.ppData.playerDoubleRate > 0 && atker.ppData.playerDoubleRate>=rndVal && __skillId > 0)
+                if (atker != null && atker.ppData.playerDoubleRate > 0 && atker.ppData.playerDoubleRate>=rndVal && __skillId > 0)
                 {
                     damage = damage * 2;
                 }
@@ -329,7 +329,7 @@ using SkillTrigger.Buff;
                     }
                 }
                 //反弹一定比例伤害
-                if (_totalAddition.Add.ReflectDamage > 0 && __skillId > 0)
+                if (atker != null && _totalAddition.Add.ReflectDamage > 0 && __skillId > 0)
                 {
                     atker.OnDamage((int)(((int)damage) * _totalAddition.Add.ReflectDamage), OwnerID, null, 0, transform, 0);
                 }

@@ -198,6 +198,9 @@ public class BattleTests
         Assert.Equal(170, (int)robot.Health);
         Assert.Equal(self.OwnerID, robot.ppData.wasKilledby_ID);
         Assert.Equal(30, robot.ppData.DamageList[self.OwnerID]);
+        // A hit whose source carries no character (a mine, say) lands as well.
+        robot.OnDamage(30, self.OwnerID, new List<SkillEffect>(), 1, new GameObject("Mine").transform, 0);
+        Assert.Equal(140, (int)robot.Health);
         // The room's start list knows the hero by its player id.
         Assert.True(RoomDataManager.instance.IsTeamMate(self.ppData.PlayerID, self.ppData.PlayerID));
 
