@@ -66,7 +66,7 @@ namespace SkillTrigger
                     {
                         // Every target receives the same rolled effects list, so the buffs that
                         // passed the roll apply to the whole blast.
-                        hiters[i].OnDamage((int)FightTools.GetDamage(_damageType, SubSkill.Ctrl, hiter, _damage), SubSkill.Ctrl.OwnerID, effects, needLvl, SubSkill.Ctrl.transform, _thrust);
+                        hiters[i].OnDamage((int)FightTools.GetDamage(_damageType, SubSkill.Ctrl, hiters[i], _damage), SubSkill.Ctrl.OwnerID, effects, needLvl, SubSkill.Ctrl.transform, _thrust);
                     }
                 }
                 pos = hiter.transform.position;
