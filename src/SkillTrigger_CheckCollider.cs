@@ -10,6 +10,7 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
     private int _frame = 30;
     private bool _useFrame = false;
     private Collider _collider;
+    private int _startId = 0;
 
     public override void Start()
     {
@@ -28,8 +29,13 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
             // timer fires, so no hits register before then.
             _collider.enabled = false;
             //碰撞体要延后执行
+            int startId = ++_startId;
             TimerSystem.Inst.AddTimer((int)(_startTime * 1000), () =>
             {
+                if (startId != _startId)
+                {
+                    return;
+                }
                 _collider.enabled = true;
                 collider.Init(SubSkill, _colliderInfo);
             });
@@ -61,6 +67,7 @@ public class SkillTrigger_CheckCollider : SkillTrigger.SkillTriggerBase
     public override void End()
     {
         base.End();
+        _startId++;
         // Guards against the effect already being recycled before End runs.
         if (_subSkill.Fx != null)
         {
