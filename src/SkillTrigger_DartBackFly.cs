@@ -17,7 +17,8 @@ public class SkillTrigger_DartBackFly : SkillTrigger.SkillTriggerBase
     public override void Action()
     {
         base.Action();
-        _flyParam.FlyUpdate(SubSkill.Fx);
+        if (_flyParam != null)
+            _flyParam.FlyUpdate(SubSkill.Fx);
 
         // Squared distance, so the effect is removed once it is within about 1.41 units of the
         // caster.
@@ -47,7 +48,7 @@ public class SkillTrigger_DartBackFly : SkillTrigger.SkillTriggerBase
         //增加刷新飞行距离的方法
         SubSkill.Notify.add((ushort)FightMsg.BroadTrigger, Start);
         SubSkill.Notify.add((ushort)FightMsg.RefreshFlyDis, RefreshFlyDis);        
-        // Must follow GetFlyAction; for the Curve type _flyParam stays null and Reset throws.
+        // Must follow GetFlyAction; for the Curve type _flyParam stays null and Reset is skipped.
         RefreshFlyDis();
     }
 
@@ -90,6 +91,7 @@ public class SkillTrigger_DartBackFly : SkillTrigger.SkillTriggerBase
 
     private void RefreshFlyDis()
     {
-        _flyParam.Reset();
+        if (_flyParam != null)
+            _flyParam.Reset();
     }
 }
