@@ -22,6 +22,8 @@ public class SkillTrigger_PlayFx : SkillTrigger.SkillTriggerBase
 
     protected float _delayShowTime;
 
+    private int _showToken;
+
     protected string _fxSound;
 
     public override SubSkillBase SubSkill
@@ -41,9 +43,13 @@ public class SkillTrigger_PlayFx : SkillTrigger.SkillTriggerBase
         // a 250 ms timer. The position is captured at Start, not when the timer fires.
         if (_delayShowTime > 0)
         {
+            int token = _showToken;
             TimerSystem.Inst.AddTimer((int)(1000 * _delayShowTime), () =>
             {
-                CreateFx(initPos);
+                if (token == _showToken)
+                {
+                    CreateFx(initPos);
+                }
             });
         }
         else
@@ -172,7 +178,7 @@ public class SkillTrigger_PlayFx : SkillTrigger.SkillTriggerBase
     public override void Action()
     {
         base.Action();
-        if (_isAddToTarget)
+        if (_isAddToTarget && _fx != null)
         {
             if (_isCircle)
             {
@@ -209,13 +215,14 @@ public class SkillTrigger_PlayFx : SkillTrigger.SkillTriggerBase
             }
             if (SubSkill.Fx == null)
             {
-                Debug.LogError("End  " + _fx.GetInstanceID() + ",, time = " + Time.time);
+                Debug.LogError("End  " + (_fx != null ? _fx.GetInstanceID() : 0) + ",, time = " + Time.time);
             }
         }
         if (SubSkill.Fx == null && _fx != null)
         {
             GamePool.instance.RecycleGO(_fxName, _fx.transform);
         }
+        _showToken++;
         base.End();
     }
 
