@@ -4,11 +4,13 @@ using UnityEngine;
 
 public static class UUID
 {
+    private static readonly System.Random sharedRand = new System.Random();
+
     public static int RandomID()
     {
         StringBuilder build = new StringBuilder();
-        // Seeding from TickCount means calls within the same tick return the same id.
-        System.Random rand = new System.Random(Environment.TickCount);
+        // One shared generator is used, so calls within the same tick still get different ids.
+        System.Random rand = sharedRand;
         //第一个数不为0
         build.Append(rand.Next(1, 10));
         // Nine digits starting with 1 to 9 give 100000000 to 999999999, which always fits in an
