@@ -17,9 +17,12 @@ public class WndNewHint : BaseWndSingleton<WndNewHint, WneNewHintMono>
     public override void OnOpen()
     {
         base.OnOpen();
+        if(_thisTimer != null)
+        {
+            TimerSystem.Inst.Remove(_thisTimer);
+        }
         _thisTimer = null;
-        // A fresh timer is started on every open; the earlier handle is dropped without being
-        // removed.
+        // A fresh timer is started on every open; the earlier one is removed first.
         _thisTimer = TimerSystem.Inst.AddTimer(2000, () => { OnClose(); });
     }
 
