@@ -23,7 +23,10 @@ public class WndNewResult : BaseWndSingleton<WndNewResult, WndNewResultMono>
     public override void OnOpen()
     {
         base.OnOpen();
-        itemList.Clear();
+        for (int i = 0; i < itemList.Count; i++)
+        {
+            itemList[i].Hide();
+        }
         _addCurrency = 0;
     }
 
