@@ -31,7 +31,10 @@ public class WndNewResult2 : BaseWndSingleton<WndNewResult2, WndNewResultMono>
     {
         CommonFunction.SetObjActive(mono.gameObject, true);
 
-        itemList.Clear();
+        foreach (WndNewResultItem item in itemList)
+        {
+            item.Hide();
+        }
         _addCurrency = 0;
     }
 
