@@ -96,6 +96,7 @@ public class WndNewResultItem : BaseSubWndItem<WndNewResultItemMono>
                     // the list must not be empty.
                     _tempRank = BaseRefDataSingleton<RefRankList>.Instance.refList[BaseRefDataSingleton<RefRankList>.Instance.refList.Count - 1];
                 }
+                CommonFunction.SetObjActive(mono.imgRankIcon.gameObject, true);
                 CommonFunction.SetIcon(mono.imgRankIcon, _tempRank.icon);
             }
             else
