@@ -319,6 +319,7 @@ public class WordsFilter : MonoBehaviour
         // Filter reads wordlenght after a match, so a stale value would widen the masked span.
         wordlenght = 0;//必须置零
         nextCursor = cursor + 1;
+        string normalText = ToDBC(sourctText);
         bool has = false;
         int result = 0;
         //blacWord 是屏蔽词群中的某个词的余下部分，只要在文本中的后续字符中有吻合的，那就说明，匹配上了。
@@ -332,7 +333,7 @@ public class WordsFilter : MonoBehaviour
             for (int j = nextCursor; j < sourctText.Length; j++)
             {
                 //根据判断字符是否为关键字或者屏蔽词框选干扰词
-                if (!isCHS(sourctText[j]) && !isNum(sourctText[j]) && !isAlphabet(sourctText[j]))
+                if (!isCHS(normalText[j]) && !isNum(normalText[j]) && !isAlphabet(normalText[j]))
                 {
                     offSet++;
                     if (nextCursor + offSet >= sourctText.Length)
@@ -343,7 +344,7 @@ public class WordsFilter : MonoBehaviour
             }
             if (nextCursor + offSet >= sourctText.Length)
                 break;
-            if (blackWord[i] == sourctText[nextCursor + offSet])
+            if (blackWord[i] == normalText[nextCursor + offSet])
             {
                 result = i;
                 has = true;
@@ -379,8 +380,8 @@ public class WordsFilter : MonoBehaviour
             char[] ChstringArray = sourctText.ToCharArray();
             for (int index = 0; index < SourctText.Length; index++)
             {
-                // The first character is looked up in its normalized form, while Check compares
-                // the rest against the raw text.
+                // The first character is looked up in its normalized form, and Check compares
+                // the rest against the normalized text too.
                 WordGroup set = MEMORYLEXICON[ToDBC(SourctText)[index]];
                 if (set != null)
                 {
@@ -439,7 +440,7 @@ public class WordsFilter : MonoBehaviour
                     {
                         string val = set.GetWord(i);
                         //如果是屏蔽词，或者Check, true表示当前读取锚点位置加上满足这个屏蔽词序列后的语素长度是吻合这个屏蔽词的，然后进行替换。
-                        if (val.Length > 0 && Check(val))
+                        if (val.Length == 0 || Check(val))
                         {
                             return true;
                         }
@@ -476,7 +477,7 @@ public class WordsFilter : MonoBehaviour
                     {
                         string val = set.GetWord(i);
                         //如果是屏蔽词，或者Check, true表示当前读取锚点位置加上满足这个屏蔽词序列后的语素长度是吻合这个屏蔽词的，然后进行替换。
-                        if (val.Length > 0 && Check(val))
+                        if (val.Length == 0 || Check(val))
                         {
                             // Returns the original first character plus the stored normalized
                             // tail; skipped noise characters are not included.

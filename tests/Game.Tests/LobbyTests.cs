@@ -83,6 +83,10 @@ public class LobbyTests
             Assert.Contains("\"PlayerName\":\"Big *****\"", host.Server.GetLeaderboard(host.DeviceId));
             // An empty name puts the saved one back.
             Assert.Contains("wndNewMainMono/inputFieldPlayerName [input \"Big *****\"]", shown);
+
+            // A banned word in capitals is caught too.
+            host.Run("wait 3", "type Canvas/Ui_Offline/wndNewMainMono/inputFieldPlayerName My IDIOT", "wait 1");
+            Assert.Equal("My *****", host.Pref("GameData_PlayerName"));
         }
     }
 
