@@ -45,7 +45,7 @@ public class FlyAction_Around : FlyActionBase
         if (_ctrl.HasDead && Fx.activeSelf)
         {
             Fx.SetActive(false);
-            _ctrl.Notify.broadcast(106, false);
+            _ctrl.Notify.broadcast((ushort)FightMsg.SkillFinish, false);
         }
         else
         {

@@ -88,7 +88,7 @@ public class LavaSystem : MonoBehaviour
             ba.InUnsafeArea = false;
             if (ba.Notify != null)
             {
-                ba.Notify.broadcast(114, SkillTrigger.ConditionType.InGrassOrLava, false);
+                ba.Notify.broadcast((ushort)FightMsg.CancelPassive, SkillTrigger.ConditionType.InGrassOrLava, false);
             }
             ba.InLavaTime = 0;
             ba.LavaDamageCount = 0;

@@ -2503,7 +2503,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
     {
         _isCreateRandomSkill = false;
         FightTaskInfoBase f_task = new FightTaskInfoBase(TaskType.GetSkillsOneGame, (int)GameDataManager.RoomType, 1);
-        GameModeManager.Instance.GameMode.Notify.broadcast(407, f_task);
+        GameModeManager.Instance.GameMode.Notify.broadcast((ushort)ModeMsg.CalculateFightTask, f_task);
 
         photonView.RPC(Method_RPC_SetPassiveSkillIdList, RpcTarget.All, dt.Id);
     }
@@ -2877,7 +2877,7 @@ public class PlayerCtrl : CharacterBaseCtrl, IPunObservable
         if (add < 0)
         {
             FightTaskInfoBase f_task = new FightTaskInfoBase(TaskType.UseHookOneGame, (int)GameDataManager.RoomType, 1);
-            GameModeManager.Instance.GameMode.Notify.broadcast(407, f_task);
+            GameModeManager.Instance.GameMode.Notify.broadcast((ushort)ModeMsg.CalculateFightTask, f_task);
         }
 
         if (LocalPlayerInstance.OwnerID == OwnerID && crystalUpdateDelegate != null)

@@ -124,7 +124,7 @@ public class SkillTrigger_PlayFx : SkillTrigger.SkillTriggerBase
             }
         }
         // Broadcast even when _fx is null, so listeners must cope with a null effect.
-        SubSkill.Notify.broadcast(105, _fx);
+        SubSkill.Notify.broadcast((ushort)FightMsg.CreateFx, _fx);
         if (skillData.SkillType == RuneSkillType.Area && pfData.Type != 5)
         {
             AreaRune ar = skillData.ActionData as AreaRune;

@@ -51,7 +51,7 @@ public class SkillTrigger_PlayFx_CustomDir : SkillTrigger_PlayFx
                 }
             }
         }
-        SubSkill.Notify.broadcast(105, _fx);
+        SubSkill.Notify.broadcast((ushort)FightMsg.CreateFx, _fx);
         AreaPerformanceRune pfData = skillData.PerformanceData as AreaPerformanceRune;
         if (skillData.SkillType == RuneSkillType.Area && pfData.Type != 5)
         {

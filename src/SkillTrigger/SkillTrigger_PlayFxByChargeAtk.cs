@@ -89,7 +89,7 @@ namespace SkillTrigger
                     }
                 }
             }
-            SubSkill.Notify.broadcast(105, _fx);
+            SubSkill.Notify.broadcast((ushort)FightMsg.CreateFx, _fx);
             if (SubSkill.Fx == null)
             {
                 Debug.LogError("name = " + _subSkill.Ctrl.name + ",,skillid = " + _subSkill.MainSkillId + ",," + _fxName);

@@ -53,7 +53,7 @@ namespace SkillTrigger.Buff
                     // Layer 12 stops colliding with itself for the whole game while any Jump is
                     // active; Finish turns this back on globally, even if another Jump or Sprint
                     // still needs it.
-                    Physics.IgnoreLayerCollision(12, 12, true);
+                    Physics.IgnoreLayerCollision(LayerManager.LAYER_PLAYER, LayerManager.LAYER_PLAYER, true);
                     break;
                 case SkillEffectType.Honor:
                     _owner.playerStateNum[(int) PlayerState.Honor] = 1;
@@ -173,7 +173,7 @@ namespace SkillTrigger.Buff
                     break;
                 case SkillEffectType.Jump:
                     _owner.playerStateNum[(int) PlayerState.Jump] = 0;
-                    Physics.IgnoreLayerCollision(12, 12, false);
+                    Physics.IgnoreLayerCollision(LayerManager.LAYER_PLAYER, LayerManager.LAYER_PLAYER, false);
                     break;
                 // Buttons unlock only when the last Silent stack ends, and only for the local
                 // human player.

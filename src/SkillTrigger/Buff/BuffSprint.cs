@@ -12,7 +12,7 @@ namespace SkillTrigger.Buff
             _owner.Base_RefreshState();
             // Turns off collisions within layer 12 for the whole world while sprinting; Finish
             // turns them back on once no character in the room sprints, even if a jump is active.
-            Physics.IgnoreLayerCollision(12, 12, true);
+            Physics.IgnoreLayerCollision(LayerManager.LAYER_PLAYER, LayerManager.LAYER_PLAYER, true);
             base.StartLogic();
         }
 
@@ -41,7 +41,7 @@ namespace SkillTrigger.Buff
             }
             if (!sprinting)
             {
-                Physics.IgnoreLayerCollision(12, 12, false);
+                Physics.IgnoreLayerCollision(LayerManager.LAYER_PLAYER, LayerManager.LAYER_PLAYER, false);
             }
             base.Finish();
         }

@@ -17,7 +17,7 @@ namespace SkillTrigger.Buff
             float rushSpeed = _buffValue;
             _owner.playerStateNum[(int) PlayerState.Sprint] = 1;
             _owner.Base_RefreshState();
-            Physics.IgnoreLayerCollision(12, 12, true);
+            Physics.IgnoreLayerCollision(LayerManager.LAYER_PLAYER, LayerManager.LAYER_PLAYER, true);
             base.StartLogic();
         }
 
