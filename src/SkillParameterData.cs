@@ -40,22 +40,22 @@ public class SkillParameterData
     /// </summary>
     public SkillParameterData(JsonValue _json)
     {
-        skillID = (int)_json.Get("skillID").GetInt();
-        instanceID = (long)_json.Get("instanceID").GetLong();
-        stayTime = (float)_json.Get("stayTime").GetFloat();
-        isReflect = (bool)_json.Get("isReflect").GetBoolean();
+        skillID = _json.Get("skillID").GetInt();
+        instanceID = _json.Get("instanceID").GetLong();
+        stayTime = _json.Get("stayTime").GetFloat();
+        isReflect = _json.Get("isReflect").GetBoolean();
 
-        playerID = (string)_json.Get("playerID").GetString();
-        targetPlayerID = (string)_json.Get("targetPlayerID").GetString();
-        distance = (int)_json.Get("distance").GetInt();
+        playerID = _json.Get("playerID").GetString();
+        targetPlayerID = _json.Get("targetPlayerID").GetString();
+        distance = _json.Get("distance").GetInt();
         // Radius is read and sent as a float.
-        radius = (float)_json.Get("radius").GetFloat();
-        width = (int)_json.Get("width").GetInt();
-        center = (int)_json.Get("center").GetInt();
-        step = (int)_json.Get("step").GetInt();
-        adjustScale = (float)_json.Get("adjustScale").GetFloat();
-        damageRate = (float)_json.Get("damageRate").GetFloat(); //骇爆专用
-        moveSpeedEveryFrame = (float)_json.Get("moveSpeedEveryFrame").GetFloat(); //骇爆专用
+        radius = _json.Get("radius").GetFloat();
+        width = _json.Get("width").GetInt();
+        center = _json.Get("center").GetInt();
+        step = _json.Get("step").GetInt();
+        adjustScale = _json.Get("adjustScale").GetFloat();
+        damageRate = _json.Get("damageRate").GetFloat(); //骇爆专用
+        moveSpeedEveryFrame = _json.Get("moveSpeedEveryFrame").GetFloat(); //骇爆专用
 
         List<float> floatList1 = new List<float>();
         JsonUtilityPlus.CopyJsonToFloatList(_json.Get("bornV3List"), ref floatList1);
