@@ -10,14 +10,13 @@ public static class UUID
     {
         StringBuilder build = new StringBuilder();
         // One shared generator is used, so calls within the same tick still get different ids.
-        System.Random rand = sharedRand;
         //第一个数不为0
-        build.Append(rand.Next(1, 10));
+        build.Append(sharedRand.Next(1, 10));
         // Nine digits starting with 1 to 9 give 100000000 to 999999999, which always fits in an
         // int.
         for (var i = 1; i < 9; i++)
         {
-            build.Append(rand.Next(0, 10));
+            build.Append(sharedRand.Next(0, 10));
         }
         int id = int.Parse(build.ToString());
         return id;
@@ -26,8 +25,6 @@ public static class UUID
     public static string RandomID(string id1, string id2, int index = 0)
     {
         StringBuilder build = new StringBuilder();
-        // This seeded rand is not used; the digits come from RandomTool.
-        System.Random rand = new System.Random(Environment.TickCount);
 
         build.Append(id1);
         build.Append(id2);
