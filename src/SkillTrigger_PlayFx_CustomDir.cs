@@ -9,8 +9,8 @@ public class SkillTrigger_PlayFx_CustomDir : SkillTrigger_PlayFx
     //添加特效
     public override void Start()
     {
-        // base.Start already places an effect; this override then takes a second one from the pool
-        // or the sub-skill and keeps it in _fx.
+        // base.Start places an effect, which becomes the sub-skill's Fx; this override places that
+        // one again, or takes one from the pool when there is none, and keeps it in _fx.
         base.Start();
         Vector3 initPos = SubSkill.SkillTarget.StartPos == Vector3.zero ?
             _subSkill.Ctrl.effectObjInPlayerAni.transform.TransformPoint(_fxOffset) : SubSkill.SkillTarget.StartPos;
