@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Text;
 using UnityEngine;
 
@@ -60,9 +59,9 @@ public abstract class ParseRuneBase : IParseRune
 
     protected virtual void ParseStartFx(StringBuilder strBuilder, RuneSkillData dt)
     {
-        // Values are joined with string concatenation; delay and scale are written in the
-        // invariant culture's format.
-        strBuilder.Append("PlayStartFx(100, " + Convert.ToString(dt.RuneFxData.FxDelay, CultureInfo.InvariantCulture) + ", , , , " + dt.RuneFxData.Projectile + ", " + dt.RuneFxData.Position + ", 0, 0, 0, " + Convert.ToString(dt.FxScale, CultureInfo.InvariantCulture) + ");\n");
+        // Values are joined with string concatenation, so floats are written in the current
+        // culture's format, which ParseRuneSkill.ParseRune sets to the invariant one.
+        strBuilder.Append("PlayStartFx(100, " + dt.RuneFxData.FxDelay + ", , , , " + dt.RuneFxData.Projectile + ", " + dt.RuneFxData.Position + ", 0, 0, 0, " + dt.FxScale + ");\n");
     }
 
     protected virtual void ParseHitTarget(StringBuilder stringBuilder, RuneSkillData dt)
