@@ -395,10 +395,6 @@ public class MyGameManager : MonoBehaviourPunCallbacks
         if (isDeath == false)
         {
             int SaveId = beanCreateID;
-            // beanCreateID is overwritten before the staleness check, so even an ignored request
-            // moves it to lastLength + count. Example: local 20, request with lastLength 10 and 10
-            // IDs is dropped but leaves the counter at 20.
-            beanCreateID = lastLength + beansIdArray.Length;
             // A request is dropped only when the local counter is already past the sender's
             // starting counter; an equal counter is accepted.
             if (SaveId > lastLength)
@@ -406,6 +402,8 @@ public class MyGameManager : MonoBehaviourPunCallbacks
                 DebugGame.LogWarning("无视落后的全场豆豆创建请求", DebugColor.Null);
                 return;
             }
+            // Only an accepted request moves the counter, to lastLength + count.
+            beanCreateID = lastLength + beansIdArray.Length;
         }
         //开始添加豆豆存储池
         for (int i = 0; i < beansIdArray.Length; i++)
