@@ -18,9 +18,10 @@ public class SkillPerfAreaBase : SkillPerfBase
         }
         (_subSkill as SubSkill_Area).RecycleFx();
         RuneSkillData data=SkillTrigger.ParseSkillTxt.Instance.GetRuneSkillData(_subSkill.MainSkillId);
-        // Rune skills are unsilenced at the end only when this skill locked them and the caster
-        // has no silence state of its own.
-        if (data.LockSkill() && _subSkill.Ctrl.playerStateNum[(int)PlayerState.Silent] == 0)
+        // Rune skills are unsilenced at the end only when this skill locked them, the caster
+        // has no silence state of its own and is the local player.
+        if (data.LockSkill() && _subSkill.Ctrl.playerStateNum[(int)PlayerState.Silent] == 0 && PlayerButtonEventReg.instance != null
+            && PlayerCtrl.LocalPlayerInstance == _subSkill.Ctrl)
         {
             PlayerButtonEventReg.instance.SilenceAllRuneSkill(false, string.Empty);
         }

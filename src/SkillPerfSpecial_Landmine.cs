@@ -53,9 +53,10 @@ public class SkillPerfSpecial_Landmine : SkillPerfSpecial
         }
 
 
-        if (rDt.LockSkill() && _subSkill.Ctrl.playerStateNum[9] == 0)
+        // As in the base class, only the local player's buttons are unsilenced.
+        if (rDt.LockSkill() && _subSkill.Ctrl.playerStateNum[9] == 0 && PlayerButtonEventReg.instance != null
+            && PlayerCtrl.LocalPlayerInstance == _subSkill.Ctrl)
         {
-            // Unlike the base class, this does not check for a local player or a null instance.
             PlayerButtonEventReg.instance.SilenceAllRuneSkill();
         }
 
