@@ -50,7 +50,7 @@ public class SkillEntity : SkillEntityBase
         }
 
         // Every entity on this ctrl listens for UseSkillWithData. The handler does not filter by
-        // id and casts with the data it is given.
+        // id and casts with the data it is given, once: only the first active skill casts it.
         _ctrl.Notify.add<string, SkillTarget, RuneSkillData>((ushort)FightMsg.UseSkillTest, UseSkill);
     }
 
@@ -166,6 +166,10 @@ public class SkillEntity : SkillEntityBase
 
     public void UseSkill(string atkId, SkillTarget target, RuneSkillData runeSkillData)
     {
+        if (_ctrl.SkillComponent.ActiveSkills[0] != this)
+        {
+            return;
+        }
         _skillMain = ParseRuneSkill.Instance.ParseRune(_ctrl.OwnerID, runeSkillData);
         _skillMain.UseSkill(atkId, target, _skillStep);
     }
