@@ -231,6 +231,21 @@ public class BattleTests
         Assert.NotNull(robot.AiComponent.CurAI);
         Assert.Contains(robot.AiComponent.CurAI.Data, AIDataList.Instance.refList);
         Assert.NotEqual(start, robot.transform.position);
+
+        // A robot's mine whose rune locks its skills ends while the hero's own cast has the hero's
+        // rune buttons locked: they stay locked.
+        PlayerButtonEventReg.instance.SilenceAllRuneSkill(true);
+        RuneFxData fx = new RuneFxData(string.Empty, "Mine", "MineHit", 0f, 0f, string.Empty, "0|0|0", (int)SkillTargetEnum.Enemy);
+        fx.FxSound = string.Empty;
+        fx.HitSound = string.Empty;
+        RuneSkillData mine = new RuneSkillData("7000000500100001", new ElementRuneData(0, 0), new BuffRuneData(), RuneSkillType.Special, FunctionType.Damage, DamageType.Fixed, 10f, 1f,
+            new SpecialRuneData(3002, (int)SpecialRuneType.Sprint, 0.3f, 1, 8, 8), null, fx, new PropertyRuneData(), 5001);
+        SkillTrigger.ParseSkillTxt.Instance.RuneSkillDic[mine.SkillId] = mine;
+        SkillMain cast = ParseRuneSkill.Instance.ParseRune(robot.OwnerID, mine);
+        cast.UseSkill(robot.OwnerID, new SkillTarget(Vector3.zero, robot.transform.position, "0"), 1);
+        Engine.Frame();
+        cast.StopSkill();
+        Assert.True(PlayerButtonEventReg.instance.inSilence);
     }
 
     [Fact]
@@ -253,6 +268,12 @@ public class BattleTests
             Host.Execute("wait " + (self.SkillComponent.Skills[0].CDTime + 0.1f).ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
         Assert.True(passive.IsInCD());
+
+        // The rune test panel's cast of a skill with its data is cast once, not once a rune skill.
+        Assert.True(self.SkillComponent.ActiveSkills.Count > 1);
+        RuneSkillData tried = SkillTrigger.ParseSkillTxt.Instance.AddRuneSkillData("3002400100000000");
+        self.Notify.broadcast<string, SkillTarget, RuneSkillData>((ushort)FightMsg.UseSkillTest, self.OwnerID, new SkillTarget(), tried);
+        Assert.Single(self.SkillComponent.ActiveSkills, s => s.SkillMain != null && s.SkillMain.MainSkillId == tried.SkillId);
     }
 
     [Fact]
